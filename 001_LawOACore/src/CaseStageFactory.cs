@@ -1,0 +1,8 @@
+using SqlSugar;
+namespace LawOA.Core
+{
+    public class CaseStageFactory : DbContext<CaseStageModel>
+    {
+
+    }
+}

@@ -1,0 +1,8 @@
+using SqlSugar;
+namespace LawOA.Core
+{
+    public class CaseStateFactory : DbContext<CaseStateModel>
+    {
+
+    }
+}

@@ -1,0 +1,152 @@
+using System;
+using System.Collections.Generic;
+using System.Web;
+using System.Data;
+using LawOA.Core;
+
+namespace LawOA.Web.lawoa
+{
+    public class caseedit_qt : BasePage
+    {
+        public string paget = "";
+        public int pageid = -1;
+        public int pagecatid = -1;
+        public LawCaseModel pageInfo;
+        public LawCaseQtModel extInfo = new LawCaseQtModel();
+
+        public CaseCatModel currentCate;
+
+        private LawCaseFactory fac = new LawCaseFactory();
+
+        protected void Page_Load(object sender, System.EventArgs e)
+        {
+            Security.CheckRedirect(3, ref loginLawyer);
+            if (!Page.IsPostBack)
+            {
+                paget = RequestHelper.GetString("t");
+                pagecatid = RequestHelper.GetInt("catid", -1);
+                string action = RequestHelper.GetString("action");
+
+                CaseCatFactory catFac = new CaseCatFactory();
+                if (paget == "add")
+                {
+                    if (pagecatid == -1)
+                    {
+                        Response.Redirect("casecatsel.aspx");
+                    }
+                    currentCate = catFac.GetById(pagecatid);
+                    pageInfo = new LawCaseModel();
+                    pageInfo.lawyerid = loginLawyer.lid;
+                }
+                else if (paget == "edit")
+                {
+                    pageid = RequestHelper.GetInt("cid", 0);
+                    pageInfo = fac.GetById(pageid);
+                    currentCate = catFac.GetById(pageInfo.catid);
+                    var tempextInfo = (LawCaseQtModel)SerializeHelper.LoadFromXml(new LawCaseQtModel().GetType(), pageInfo.extmodelxml);
+                    if (tempextInfo != null)
+                    {
+                        extInfo = tempextInfo;
+                    }
+
+                    if (loginLawyer.userlevel < 10 &&
+                        pageInfo.lawyerid != loginLawyer.lid &&
+                        pageInfo.colawyerid != loginLawyer.lid)
+                    {
+                        UtilHelper.OutputJsTip(Page, "没有权限修改此案件信息！", "caselist.aspx");
+                        return;
+                    }
+
+                    int[] arr = new int[] { 8, 14, 18, 24, 25, 27, 33, 39, 45 };
+                    List<int> stateidList = new List<int>();
+                    stateidList.AddRange(arr);
+                    if (stateidList.Contains(pageInfo.stateid))
+                    {
+                        UtilHelper.OutputJsTip(Page, "已归档案件不能修改！", "caselist.aspx");
+                        return;
+                    }
+                }
+                SavePost(action, paget);
+            }
+        }
+
+        private void SavePost(string action, string t)
+        {
+            if (action == "save")
+            {
+                if (t == "add")
+                {
+                    LawCaseModel info = new LawCaseModel();
+
+                    info.brief = RequestHelper.GetString("brief");
+                    info.lawyerid = RequestHelper.GetInt("lawyerid", loginLawyer.lid);
+                    info.colawyerid = RequestHelper.GetInt("colawyerid", -1);
+                    info.clientid = RequestHelper.GetInt("clientid", -1);
+                    info.stateid = RequestHelper.GetInt("stateid", 0);
+
+
+                    info.opposingpartyname = RequestHelper.GetString("opposingpartyname");
+
+                    info.createtime = DateTime.Now;
+                    info.lastmodifiedtime = info.createtime;
+                    info.catid = RequestHelper.GetInt("catid", -1);
+                    info.catabbr = currentCate.catabbr;
+                    info.serialnumber = BuildSerialnumber(info.createtime.Year, currentCate.catabbr);
+                    info.approved = 0;
+                    info.dateguidang = RequestHelper.GetSelectDateTime("dateshouan", UtilHelper.MinDateTime);
+
+                    info.summary = RequestHelper.GetString("summary");
+
+                    LawCaseQtModel extinfo = new LawCaseQtModel();
+                    extinfo.dateshouan = RequestHelper.GetSelectDateTime("dateshouan", DateTime.Now);
+                    extinfo.biaodie = RequestHelper.GetInt("biaodie", 0);
+                    extinfo.lvshifei = RequestHelper.GetInt("lvshifei", 0);
+                    extinfo.bananfei = RequestHelper.GetInt("bananfei", 0);
+                    extinfo.unpaidreason = RequestHelper.GetString("unpaidreason");
+                    extinfo.remark = RequestHelper.GetString("remark");
+                    info.extmodelxml = SerializeHelper.SaveToString(extinfo);
+
+                    int k = fac.Insert(info);
+
+                    RemindDateBLL.SendNewCaseRemind(info);
+
+
+                    UtilHelper.OutputJsTip(Page, "新增案件成功！", "casedoc.aspx?cid=" + k);
+                }
+                else if (t == "edit")
+                {
+                    LawCaseModel info = fac.GetById(pageid);
+
+                    info.brief = RequestHelper.GetString("brief");
+                    info.lawyerid = RequestHelper.GetInt("lawyerid", loginLawyer.lid);
+                    info.colawyerid = RequestHelper.GetInt("colawyerid", -1);
+                    info.clientid = RequestHelper.GetInt("clientid", -1);
+                    info.stateid = RequestHelper.GetInt("stateid", 0);
+
+
+                    info.opposingpartyname = RequestHelper.GetString("opposingpartyname");
+
+                    info.lastmodifiedtime = DateTime.Now;
+                    info.catid = RequestHelper.GetInt("catid", -1);
+                    info.catabbr = currentCate.catabbr;
+
+                    info.dateguidang = RequestHelper.GetSelectDateTime("dateshouan", UtilHelper.MinDateTime);
+
+                    info.summary = RequestHelper.GetString("summary");
+
+                    LawCaseQtModel extinfo = new LawCaseQtModel();
+                    extinfo.dateshouan = RequestHelper.GetSelectDateTime("dateshouan", DateTime.Now);
+                    extinfo.biaodie = RequestHelper.GetInt("biaodie", 0);
+                    extinfo.lvshifei = RequestHelper.GetInt("lvshifei", 0);
+                    extinfo.bananfei = RequestHelper.GetInt("bananfei", 0);
+                    extinfo.unpaidreason = RequestHelper.GetString("unpaidreason");
+                    extinfo.remark = RequestHelper.GetString("remark");
+                    info.extmodelxml = SerializeHelper.SaveToString(extinfo);
+
+                    fac.Update(info);
+                    UtilHelper.OutputJsTip(Page, "修改案件成功！", "casedoc.aspx?cid=" + info.cid);
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,376 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Text.RegularExpressions;
+using LawOA.Core;
+
+namespace LawOA.Web.lawoa
+{
+    public class caselist : LawOA.Core.BasePage
+    {
+        public List<LawOA.Core.LawCaseModel> lawCaseList = new List<LawOA.Core.LawCaseModel>();
+
+        public string PagerHtml = "";
+
+        private LawOA.Core.LawCaseFactory fac = new LawOA.Core.LawCaseFactory();
+
+        private LawOA.Core.CaseFileFactory cfFac = new LawOA.Core.CaseFileFactory();
+
+        private LawOA.Core.ClientFactory clientfac = new LawOA.Core.ClientFactory();
+
+        private Dictionary<int, string> lawyers = new Dictionary<int, string>();
+
+        private Dictionary<int, string> states = new Dictionary<int, string>();
+
+        private Dictionary<int, string> cates = new Dictionary<int, string>();
+
+        private Dictionary<int, string> stages = new Dictionary<int, string>();
+
+        private Dictionary<int, string> roles = new Dictionary<int, string>();
+
+        protected void Page_Load(object sender, System.EventArgs e)
+        {
+            Security.CheckRedirect(3, ref loginLawyer);
+            if (!base.Page.IsPostBack)
+            {
+                string action = RequestHelper.GetString("action");
+                string orderField = RequestHelper.GetString("ob");
+                string orderType = RequestHelper.GetString("ot");
+                string pagerUrl = "?p={0}&ob=" + orderField + "&ot=" + orderType;
+                string where = "";
+                if (action == "del")
+                {
+                    if (this.loginLawyer.userlevel >= 10)
+                    {
+                        int cid = RequestHelper.GetInt("cid", 0);
+                        LawOA.Core.LawCaseModel lawCase = this.fac.GetById(cid);
+                        TimeSpan timeSpan = System.DateTime.Now - lawCase.createtime;
+                        if (lawCase.approved == 1 && timeSpan.TotalDays > 30.0)
+                        {
+                            UtilHelper.OutputJsTip(base.Page, "为避免误操作导致数据丢失，系统不允许删除已审批且新增时间超过30天的案件！", "caselist.aspx");
+                        }
+                        else
+                        {
+                            List<LawOA.Core.CaseFileModel> caseFiles = this.cfFac.GetByCid(cid);
+                            foreach (LawOA.Core.CaseFileModel caseFile in caseFiles)
+                            {
+                                System.IO.File.Delete(base.Server.MapPath(caseFile.filepath));
+                                this.cfFac.Delete(caseFile.fid);
+                            }
+                            LawOA.Core.CaseDocFactory caseDocFactory = new LawOA.Core.CaseDocFactory();
+                            List<LawOA.Core.CaseDocModel> caseDocs = caseDocFactory.GetByCid(cid);
+                            foreach (LawOA.Core.CaseDocModel caseDoc in caseDocs)
+                            {
+                                caseDocFactory.Delete(caseDoc.docid);
+                            }
+                            this.fac.Delete(cid);
+                            UtilHelper.OutputJsTip(base.Page, "已删除案件！", "caselist.aspx");
+                        }
+                    }
+                    else
+                    {
+                        UtilHelper.OutputJsTip(base.Page, "您无权限删除案件！", "caselist.aspx");
+                    }
+                }
+                else
+                {
+                    if (action == "search")
+                    {
+                        string serialNumber = RequestHelper.GetQueryString("serialnumber").Trim();
+                        int lawyerId = RequestHelper.GetQueryInt("lawyerid", -1);
+                        int catId = RequestHelper.GetQueryInt("catid", -1);
+                        int stateId = RequestHelper.GetQueryInt("stateid", -1);
+                        string clientName = RequestHelper.GetQueryString("clientname").Trim();
+                        string opposingPartyName = RequestHelper.GetQueryString("opposingpartyname").Trim();
+                        string dateStart = RequestHelper.GetQueryString("dateshouanstart");
+                        string dateEnd = RequestHelper.GetQueryString("dateshouanend");
+                        pagerUrl = pagerUrl + "&action=search&vt=so";
+                        if (serialNumber != "")
+                        {
+                            where = "serialnumber='" + EscapeSql(serialNumber) + "'";
+                            pagerUrl = pagerUrl + "&serialnumber=" + base.Server.UrlEncode(serialNumber);
+                        }
+                        if (lawyerId > -1)
+                        {
+                            where = ((where == "") ? string.Concat(new object[]
+							{
+								"(lawyerid=",
+								lawyerId,
+								" or colawyerid=",
+								lawyerId,
+								")"
+							}) : (where + " and (lawyerid=" + lawyerId + " or colawyerid=" + lawyerId + ")"));
+                            pagerUrl = pagerUrl + "&lawyerid=" + lawyerId;
+                        }
+                        if (clientName != "")
+                        {
+                            string clientNameSql = EscapeSql(clientName);
+                            string listIds = this.clientfac.GetListIds("clientname like '%" + clientNameSql + "%'");
+                            string clientWhere = (listIds == "") ? ("clientname like '%" + clientNameSql + "%'") : ("clientid in (" + listIds + ") or clientname like '%" + clientNameSql + "%'");
+                            where = ((where == "") ? ("(" + clientWhere + ")") : (where + " and (" + clientWhere + ")"));
+                            pagerUrl = pagerUrl + "&clientname=" + base.Server.UrlEncode(clientName);
+                        }
+                        if (catId > -1)
+                        {
+                            where = ((where == "") ? ("catid=" + catId) : (where + " and catid=" + catId));
+                            pagerUrl = pagerUrl + "&catid=" + catId;
+                        }
+                        if (stateId > -1)
+                        {
+                            where = ((where == "") ? ("stateid=" + stateId) : (where + " and stateid=" + stateId));
+                            pagerUrl = pagerUrl + "&stateid=" + stateId;
+                        }
+                        if (opposingPartyName != "")
+                        {
+                            where = ((where == "") ? ("opposingpartyname like '%" + EscapeSql(opposingPartyName) + "%'") : (where + " and opposingpartyname like '%" + EscapeSql(opposingPartyName) + "%'"));
+                            pagerUrl = pagerUrl + "&opposingpartyname=" + base.Server.UrlEncode(opposingPartyName);
+                        }
+                        System.DateTime dateTime;
+                        if (System.DateTime.TryParse(dateStart, out dateTime))
+                        {
+                            if (where == "")
+                            {
+                                where = string.Format("DateDiff(d,'{0}',createtime)>=0", dateTime.ToString("yyyy-MM-dd"));
+                            }
+                            else
+                            {
+                                where += string.Format(" and DateDiff(d,'{0}',createtime)>=0", dateTime.ToString("yyyy-MM-dd"));
+                            }
+                            pagerUrl = pagerUrl + "&dateshouanstart=" + dateStart;
+                        }
+                        if (System.DateTime.TryParse(dateEnd, out dateTime))
+                        {
+                            if (where == "")
+                            {
+                                where = string.Format("DateDiff(d,'{0}',createtime)<=0", dateTime.ToString("yyyy-MM-dd"));
+                            }
+                            else
+                            {
+                                where += string.Format(" and DateDiff(d,'{0}',createtime)<=0", dateTime.ToString("yyyy-MM-dd"));
+                            }
+                            pagerUrl = pagerUrl + "&dateshouanend=" + dateEnd;
+                        }
+                    }
+                    else
+                    {
+                        if (action == "viewsp")
+                        {
+                            string viewType = RequestHelper.GetString("t");
+                            if (viewType != null)
+                            {
+                                if (!(viewType == "dsp"))
+                                {
+                                    if (!(viewType == "brsp"))
+                                    {
+                                        if (!(viewType == "qtrsp"))
+                                        {
+                                            if (!(viewType == "brfp"))
+                                            {
+                                                if (viewType == "qtrfp")
+                                                {
+                                                    where = "approved=2 and approverid<>" + this.loginLawyer.lid;
+                                                }
+                                            }
+                                            else
+                                            {
+                                                where = "approved=2 and approverid=" + this.loginLawyer.lid;
+                                            }
+                                        }
+                                        else
+                                        {
+                                            where = "approved=1 and approverid<>" + this.loginLawyer.lid;
+                                        }
+                                    }
+                                    else
+                                    {
+                                        where = "approved=1 and approverid=" + this.loginLawyer.lid;
+                                    }
+                                }
+                                else
+                                {
+                                    where = "approved=0";
+                                }
+                            }
+                            pagerUrl = pagerUrl + "&action=viewsp&vt=sp&t=" + viewType;
+                        }
+                    }
+                }
+                int pageIndex = RequestHelper.GetInt("p", 1);
+                int pageSize = 20;
+                int recordCount = 0;
+                if (this.loginLawyer.userlevel < 10 && action != "search")
+                {
+                    where = string.Format("lawyerid={0} or colawyerid={0}", this.loginLawyer.lid);
+                }
+                if (orderField == "")
+                {
+                    orderField = "cid";
+                }
+                if (orderType == "")
+                {
+                    orderType = "desc";
+                }
+                if (!Regex.IsMatch(orderField, "^[A-Za-z_][A-Za-z0-9_]*$"))
+                {
+                    orderField = "cid";
+                }
+                if (!string.Equals(orderType, "asc", StringComparison.OrdinalIgnoreCase) && !string.Equals(orderType, "desc", StringComparison.OrdinalIgnoreCase))
+                {
+                    orderType = "desc";
+                }
+                string orderby = orderField + " " + orderType;
+                this.lawCaseList = this.fac.GetList(where, orderby, pageIndex, pageSize, ref recordCount);
+                this.PagerHtml = UtilHelper.BuildAdminPager("共有 {0} 条", recordCount, pageSize, pageIndex, pagerUrl);
+                this.LoadDicts();
+            }
+        }
+
+        private static string EscapeSql(string value)
+        {
+            if (value == null)
+            {
+                return "";
+            }
+            return value.Replace("'", "''");
+        }
+
+        private void LoadDicts()
+        {
+            LawOA.Core.LawyerFactory lawyerFactory = new LawOA.Core.LawyerFactory();
+            List<LawOA.Core.LawyerModel> lawyerList = lawyerFactory.GetList();
+            foreach (LawOA.Core.LawyerModel lawyer in lawyerList)
+            {
+                if (!this.lawyers.ContainsKey(lawyer.lid))
+                {
+                    this.lawyers.Add(lawyer.lid, lawyer.username);
+                }
+            }
+            LawOA.Core.CaseStateFactory caseStateFactory = new LawOA.Core.CaseStateFactory();
+            List<LawOA.Core.CaseStateModel> stateList = caseStateFactory.GetList();
+            foreach (LawOA.Core.CaseStateModel state in stateList)
+            {
+                if (!this.states.ContainsKey(state.sid))
+                {
+                    this.states.Add(state.sid, state.statename);
+                }
+            }
+            LawOA.Core.CaseCatFactory caseCatFactory = new LawOA.Core.CaseCatFactory();
+            List<LawOA.Core.CaseCatModel> cateList = caseCatFactory.GetList();
+            foreach (LawOA.Core.CaseCatModel cate in cateList)
+            {
+                if (!this.cates.ContainsKey(cate.cid))
+                {
+                    this.cates.Add(cate.cid, cate.catname);
+                }
+            }
+            LawOA.Core.CaseStageFactory caseStageFactory = new LawOA.Core.CaseStageFactory();
+            List<LawOA.Core.CaseStageModel> stageList = caseStageFactory.GetList();
+            foreach (LawOA.Core.CaseStageModel stage in stageList)
+            {
+                if (!this.stages.ContainsKey(stage.sid))
+                {
+                    this.stages.Add(stage.sid, stage.stagename);
+                }
+            }
+            LawOA.Core.ClientRoleFactory clientRoleFactory = new LawOA.Core.ClientRoleFactory();
+            List<LawOA.Core.ClientRoleModel> roleList = clientRoleFactory.GetList();
+            foreach (LawOA.Core.ClientRoleModel role in roleList)
+            {
+                if (!this.roles.ContainsKey(role.rid))
+                {
+                    this.roles.Add(role.rid, role.rolename);
+                }
+            }
+        }
+
+        public string GetLawyerName(int lid)
+        {
+            if (this.lawyers.ContainsKey(lid))
+            {
+                return this.lawyers[lid];
+            }
+            return "";
+        }
+
+        public string GetStateName(int sid)
+        {
+            if (this.states.ContainsKey(sid))
+            {
+                if (sid == 0 || sid == 2)
+                {
+                    return "<span class=\"text-red\">" + this.states[sid] + "</span>";
+                }
+                return this.states[sid];
+            }
+            else
+            {
+                return "";
+            }
+        }
+
+        public string GetStageName(int sid)
+        {
+            if (this.stages.ContainsKey(sid))
+            {
+                return this.stages[sid];
+            }
+            return "";
+        }
+
+        public string GetCateName(int cid)
+        {
+            if (this.cates.ContainsKey(cid))
+            {
+                return this.cates[cid];
+            }
+            return "";
+        }
+
+        public string GetRoleName(int rid)
+        {
+            if (this.roles.ContainsKey(rid))
+            {
+                return this.roles[rid];
+            }
+            return "";
+        }
+
+        public string GetClientName(LawOA.Core.LawCaseModel lcm)
+        {
+            if (lcm == null)
+            {
+                return "";
+            }
+            if (lcm.clientid <= 0)
+            {
+                return lcm.clientname;
+            }
+            LawOA.Core.ClientFactory clientFactory = new LawOA.Core.ClientFactory();
+            LawOA.Core.ClientModel client = clientFactory.GetById(lcm.clientid);
+            if (client != null)
+            {
+                return client.clientname;
+            }
+            return lcm.clientname;
+        }
+
+        public string GetThUrl(string defaultOrderBy)
+        {
+            string urlFormat = "?ob={0}&ot={1}&action={2}";
+            string currentOrderBy = RequestHelper.GetString("ob");
+            string currentOrderType = RequestHelper.GetString("ot");
+            string currentAction = RequestHelper.GetString("action");
+            if (defaultOrderBy == currentOrderBy)
+            {
+                return string.Format(urlFormat, defaultOrderBy, (currentOrderType == "asc") ? "desc" : "asc", currentAction);
+            }
+            return string.Format(urlFormat, defaultOrderBy, (currentOrderType == "") ? "asc" : currentOrderType, currentAction);
+        }
+
+        public string GetRH(string args)
+        {
+            return RequestHelper.GetString(args);
+        }
+    }
+}

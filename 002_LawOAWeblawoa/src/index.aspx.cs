@@ -1,0 +1,24 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using LawOA.Core;
+
+namespace LawOA.Web.lawoa
+{
+    /// <summary>
+    /// 主页
+    /// </summary>
+    public class index : BasePage
+    {
+        public IndexPageModel pageInfo;
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            Security.CheckRedirect(10, ref loginLawyer);
+            if (!Page.IsPostBack)
+            {
+                pageInfo = new IndexPageModel();
+            }
+        }
+    }
+}

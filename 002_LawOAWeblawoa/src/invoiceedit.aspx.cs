@@ -1,0 +1,94 @@
+using System;
+using System.Text;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using LawOA.Core;
+
+namespace LawOA.Web.lawoa
+{
+    public class invoiceedit :BasePage
+    {
+        public InvoiceModel pageInfo;
+        public string paget = "";
+        public string pageid = "";
+        InvoiceFactory fac = new InvoiceFactory();
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            Security.CheckRedirect(3, ref loginLawyer);
+
+            if (!Page.IsPostBack)
+            {
+                string t = RequestHelper.GetString("t");
+                string action = RequestHelper.GetString("action");
+
+                paget = t;
+
+                if (t == "add")
+                {
+                    pageInfo = new InvoiceModel();
+                }
+                else if (t == "edit")
+                {
+                    int iid = RequestHelper.GetInt("iid", 0);
+                    pageid = iid.ToString();
+                    pageInfo = fac.GetById(iid);
+                }
+                
+                SavePost(action, t);
+            }
+        }
+
+        void SavePost(string action, string t)
+        {
+            if (action == "save")
+            {
+                if (t == "add")//开票
+                {
+                    var mdata = new InvoiceModel();
+                    mdata.lawyerid = loginLawyer.lid;
+                    mdata.purpose = RequestHelper.GetString("purpose");
+                    mdata.moneycount = decimal.Parse(RequestHelper.GetString("moneycount"));
+                    mdata.icate = RequestHelper.GetString("icate");
+
+                    mdata.title = RequestHelper.GetString("title");
+                    mdata.taxpayernumber = RequestHelper.GetString("taxpayernumber");
+                    mdata.bankofdeposit = RequestHelper.GetString("bankofdeposit");
+                    mdata.bankaccount = RequestHelper.GetString("bankaccount");
+                    mdata.address = RequestHelper.GetString("address");
+                    mdata.tel = RequestHelper.GetString("tel");
+                    mdata.remark = RequestHelper.GetString("remark");                    
+
+                    fac.Insert(mdata);
+
+                    UtilHelper.OutputJsTip(this.Page, "发票开票申请成功！", "invoicelist.aspx");
+
+                }
+                else if (t == "edit")//编辑
+                {
+                    int iid = RequestHelper.GetInt("iid", 0);
+                    var dbmodel = fac.GetById(iid);
+                                        
+                    dbmodel.purpose = RequestHelper.GetString("purpose");
+                    dbmodel.moneycount = decimal.Parse(RequestHelper.GetString("moneycount"));
+                    dbmodel.icate = RequestHelper.GetString("icate");
+
+                    dbmodel.title = RequestHelper.GetString("title");
+                    dbmodel.taxpayernumber = RequestHelper.GetString("taxpayernumber");
+                    dbmodel.bankofdeposit = RequestHelper.GetString("bankofdeposit");
+                    dbmodel.bankaccount = RequestHelper.GetString("bankaccount");
+                    dbmodel.address = RequestHelper.GetString("address");
+                    dbmodel.tel = RequestHelper.GetString("tel");
+                    dbmodel.remark = RequestHelper.GetString("remark");                    
+
+                    fac.Update(dbmodel);
+
+                    UtilHelper.OutputJsTip(this.Page, "发票开票申请修改成功！", "invoicelist.aspx");
+
+                }
+            }
+        }
+        
+    }
+}

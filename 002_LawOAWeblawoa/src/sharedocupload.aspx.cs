@@ -1,0 +1,27 @@
+using System;
+using System.Web.UI;
+using LawOA.Core;
+
+
+namespace LawOA.Web.lawoa
+{
+    public class sharedocupload : BasePage
+    {
+        public ShareDocModel pageInfo;
+        ShareDocFactory fac = new ShareDocFactory();
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            LawyerModel lm = Security.CheckRedirect(3, ref loginLawyer);
+            if (!Page.IsPostBack)
+            {
+            }
+        }
+        public int sdid { get
+            {
+                return RequestHelper.GetInt("sdid", 0);
+            }
+        }
+
+    }
+}
