@@ -44,7 +44,7 @@ namespace LawOA.Core
         /// 获得一个T对象
         /// </summary>
         /// <returns></returns>
-        public virtual T GetById(int id)
+        public virtual T GetById(dynamic id)
         {
             return CurrentDb.GetById(id);
         }

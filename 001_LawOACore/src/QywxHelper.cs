@@ -278,6 +278,36 @@ namespace LawOA.Core
         public string errmsg { get; set; }
     }
 
+    public class WxAccessTokenResult : WorkJsonResult
+    {
+        public string access_token { get; set; }
+        public int expires_in { get; set; }
+    }
+
+    public class QywxMsgResult : WorkJsonResult
+    {
+    }
+
+    public class QywxMemberModel
+    {
+        public string userid { get; set; }
+        public string name { get; set; }
+        public string mobile { get; set; }
+        public Int64[] department { get; set; }
+        /// <summary>
+        /// 1 enabled, 0 disabled; a member that is created without setting it is enabled.
+        /// </summary>
+        public int enable { get; set; } = 1;
+    }
+
+    public class QywxTextCardMsgModel
+    {
+        public string touser { get; set; }
+        public string msgtype { get; set; } = "textcard";
+        public string agentid { get; set; }
+        public TextCardContentModel textcard { get; set; }
+    }
+
     public class TextCardContentModel
     {
         public string title { get; set; }

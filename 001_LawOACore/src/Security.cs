@@ -81,7 +81,7 @@ namespace LawOA.Core
         /// 验证权限，如果失败转向登陆页面
         /// </summary>
         /// <param name="level"></param>
-        public static void CheckRedirect(int level, ref LawyerModel lm)
+        public static LawyerModel CheckRedirect(int level, ref LawyerModel lm)
         {
             LawyerModel um = Check();
             if (um == null)
@@ -90,10 +90,11 @@ namespace LawOA.Core
             if (um.userlevel >= level)
             {
                 lm = um;
-                return;
+                return um;
             }
 
             HttpContext.Current.Response.Redirect("login.aspx");
+            return null;
         }
 
         /// <summary>

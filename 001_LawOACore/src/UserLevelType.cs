@@ -18,4 +18,14 @@ namespace LawOA.Core
         /// </summary>
         public const int Administrater = 99;
     }
+
+    /// <summary>
+    /// 岗位权限，对应用户类型的级别
+    /// </summary>
+    public enum Employees_Power
+    {
+        LawManagement = UserLevelType.Lawyer,
+        DeputyDirector = UserLevelType.Partner,
+        SealManagement = UserLevelType.Partner
+    }
 }

@@ -1,0 +1,268 @@
+-- Schema of the site's SQLite database: one table per [SugarTable] model in 001_LawOACore/src,
+-- one column per public property. start.sh creates App_Data/lawoa.db from this file when it is missing.
+
+CREATE TABLE [Announcement] (
+    [aid] INTEGER PRIMARY KEY AUTOINCREMENT,
+    [title] TEXT,
+    [cateid] INTEGER,
+    [titlecolor] TEXT,
+    [pubdate] DATETIME,
+    [lawyerid] INTEGER,
+    [enddate] DATETIME,
+    [topnum] INTEGER,
+    [content] TEXT
+);
+
+CREATE TABLE [CaseCat] (
+    [cid] INTEGER PRIMARY KEY,
+    [catname] TEXT,
+    [catabbr] TEXT,
+    [catdesc] TEXT,
+    [ordernum] INTEGER
+);
+
+CREATE TABLE [CaseDoc] (
+    [docid] INTEGER PRIMARY KEY AUTOINCREMENT,
+    [caseid] INTEGER,
+    [doccat] TEXT,
+    [tplid] INTEGER,
+    [lawyerid] INTEGER,
+    [createdate] DATETIME,
+    [lastmoddate] DATETIME,
+    [docxml] TEXT
+);
+
+CREATE TABLE [CaseDocTpl] (
+    [tplid] INTEGER PRIMARY KEY AUTOINCREMENT,
+    [catid] INTEGER,
+    [isedit] INTEGER,
+    [tplfilename] TEXT,
+    [remark] TEXT,
+    [isusable] INTEGER
+);
+
+CREATE TABLE [CaseFile] (
+    [fid] INTEGER PRIMARY KEY AUTOINCREMENT,
+    [cid] INTEGER,
+    [filename] TEXT,
+    [filepath] TEXT,
+    [filesize] INTEGER,
+    [uploaddate] DATETIME
+);
+
+CREATE TABLE [CaseStage] (
+    [sid] INTEGER PRIMARY KEY,
+    [stagename] TEXT,
+    [stagedesc] TEXT,
+    [catid] INTEGER
+);
+
+CREATE TABLE [CaseState] (
+    [sid] INTEGER PRIMARY KEY,
+    [statename] TEXT,
+    [statedesc] TEXT,
+    [catid] INTEGER
+);
+
+CREATE TABLE [CaseYear] (
+    [yid] INTEGER PRIMARY KEY AUTOINCREMENT,
+    [catabbr] TEXT,
+    [caseyear] INTEGER,
+    [caseseqno] INTEGER
+);
+
+CREATE TABLE [Client] (
+    [cid] INTEGER PRIMARY KEY AUTOINCREMENT,
+    [clientname] TEXT,
+    [clientlinkman] TEXT,
+    [legalrepresentative] TEXT,
+    [address] TEXT,
+    [tel] TEXT,
+    [mobilelegalrepresentative] TEXT,
+    [mobilelinkman] TEXT,
+    [fax] TEXT,
+    [email] TEXT,
+    [starttime] DATETIME,
+    [creator] TEXT,
+    [createtime] DATETIME,
+    [remark] TEXT
+);
+
+CREATE TABLE [ClientRole] (
+    [rid] INTEGER PRIMARY KEY,
+    [rolename] TEXT,
+    [roledesc] TEXT,
+    [catid] INTEGER
+);
+
+CREATE TABLE [DocYear] (
+    [yid] INTEGER PRIMARY KEY AUTOINCREMENT,
+    [caseid] INTEGER,
+    [docyear] INTEGER,
+    [docseqno] INTEGER
+);
+
+CREATE TABLE [EmployeeContact] (
+    [ecid] INTEGER PRIMARY KEY AUTOINCREMENT,
+    [lawyerid] INTEGER,
+    [sex] TEXT,
+    [department] TEXT,
+    [position] TEXT,
+    [mobilephone] TEXT,
+    [telphone] TEXT,
+    [qqnumber] TEXT,
+    [wxnumber] TEXT,
+    [email] TEXT,
+    [updatedate] DATETIME
+);
+
+CREATE TABLE [IncomeExpense] (
+    [ieid] INTEGER PRIMARY KEY AUTOINCREMENT,
+    [caseid] INTEGER,
+    [clientid] INTEGER,
+    [iecate] TEXT,
+    [iemode] TEXT,
+    [ietype] INTEGER,
+    [moneycount] DECIMAL(18,2),
+    [pubdate] DATETIME,
+    [lawyerid] INTEGER,
+    [verify] INTEGER,
+    [verifydate] DATETIME,
+    [verifyid] INTEGER,
+    [remark] TEXT
+);
+
+CREATE TABLE [Invoice] (
+    [iid] INTEGER PRIMARY KEY AUTOINCREMENT,
+    [lawyerid] INTEGER,
+    [caseid] INTEGER,
+    [purpose] TEXT,
+    [icate] TEXT,
+    [title] TEXT,
+    [taxpayernumber] TEXT,
+    [bankofdeposit] TEXT,
+    [bankaccount] TEXT,
+    [address] TEXT,
+    [tel] TEXT,
+    [moneycount] DECIMAL(18,2),
+    [remark] TEXT,
+    [pubdate] DATETIME,
+    [opened] INTEGER,
+    [openeddate] DATETIME,
+    [openedid] INTEGER
+);
+
+CREATE TABLE [LawCase] (
+    [cid] INTEGER PRIMARY KEY AUTOINCREMENT,
+    [serialnumber] TEXT,
+    [brief] TEXT,
+    [summary] TEXT,
+    [catabbr] TEXT,
+    [catid] INTEGER,
+    [lawyerid] INTEGER,
+    [colawyerid] INTEGER,
+    [stateid] INTEGER,
+    [clientid] INTEGER,
+    [clientname] TEXT,
+    [opposingpartyname] TEXT,
+    [dateguidang] DATETIME,
+    [approved] INTEGER,
+    [approverid] INTEGER,
+    [approvedtime] DATETIME,
+    [createtime] DATETIME,
+    [lastmodifiedtime] DATETIME,
+    [approvecomment] TEXT,
+    [extmodelxml] TEXT
+);
+
+CREATE TABLE [Lawyer] (
+    [lid] INTEGER PRIMARY KEY AUTOINCREMENT,
+    [username] TEXT,
+    [userpassword] TEXT,
+    [idcardno] TEXT,
+    [qualificationid] TEXT,
+    [certifiedid] TEXT,
+    [address] TEXT,
+    [userlevel] INTEGER,
+    [leavepost] INTEGER,
+    [tel] TEXT,
+    [mobile] TEXT,
+    [email] TEXT,
+    [qywxid] TEXT,
+    [intro] TEXT,
+    [starttime] DATETIME,
+    [endtime] DATETIME,
+    [remark] TEXT,
+    [createtime] DATETIME,
+    [lastlogintime] DATETIME,
+    [lastlogouttime] DATETIME
+);
+
+CREATE TABLE [RemindDate] (
+    [cid] INTEGER PRIMARY KEY,
+    [catid] INTEGER,
+    [flgwendtime] DATETIME,
+    [blockdepositsenddate] DATETIME,
+    [datexuanpan] DATETIME,
+    [lingqupanjuedate] DATETIME,
+    [lingqucaidingdate] DATETIME,
+    [datekaiting] DATETIME,
+    [datejuzheng] DATETIME
+);
+
+CREATE TABLE [SealFile] (
+    [fid] INTEGER PRIMARY KEY AUTOINCREMENT,
+    [sid] INTEGER,
+    [filename] TEXT,
+    [filepath] TEXT,
+    [filesize] INTEGER,
+    [uploaddate] DATETIME
+);
+
+CREATE TABLE [Seal] (
+    [sid] INTEGER PRIMARY KEY AUTOINCREMENT,
+    [applicantlawyerid] INTEGER,
+    [createtime] DATETIME,
+    [approverid] INTEGER,
+    [approvedtime] DATETIME,
+    [title] TEXT,
+    [remark] TEXT,
+    [approved] INTEGER,
+    [hasReminded] INTEGER,
+    [approvecomment] TEXT,
+    [sealcate] TEXT
+);
+
+CREATE TABLE [ShareDoc] (
+    [sdid] INTEGER PRIMARY KEY AUTOINCREMENT,
+    [topdirids] TEXT,
+    [parentsdid] INTEGER,
+    [isdir] INTEGER,
+    [filename] TEXT,
+    [fileext] TEXT,
+    [filepath] TEXT,
+    [filesize] INTEGER,
+    [lawyerid] INTEGER,
+    [createdate] DATETIME
+);
+
+CREATE TABLE [Vacate] (
+    [vid] INTEGER PRIMARY KEY AUTOINCREMENT,
+    [lawyerid] INTEGER,
+    [lawyername] TEXT,
+    [vcate] TEXT,
+    [startdate] DATETIME,
+    [startapm] TEXT,
+    [enddate] DATETIME,
+    [endapm] TEXT,
+    [daynums] TEXT,
+    [reason] TEXT,
+    [pubdate] DATETIME,
+    [approved] INTEGER,
+    [approverid] INTEGER,
+    [approvedtime] DATETIME,
+    [approvecomment] TEXT
+);
+
+-- Seed: the administrator (password admin123, see README).
+INSERT INTO [Lawyer] ([username], [userpassword], [userlevel], [leavepost], [createtime]) VALUES ('admin', '0192023a7bbd73250516f069df18b500', 99, 0, '2026-01-01 00:00:00');
