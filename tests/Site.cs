@@ -44,13 +44,16 @@ namespace LawOA.Tests
             var probe = new Browser(BaseUrl);
             for (int i = 0; ; i++)
             {
+                string page = null;
                 try
                 {
-                    if (probe.Get("login.aspx").Contains("PublicLoginKey")) break;
+                    page = probe.Get("login.aspx");
                 }
                 catch (HttpRequestException) when (i < 240)
                 {
                 }
+                if (page != null && page.Contains("PublicLoginKey")) break;
+                if (i >= 240) throw new InvalidOperationException("The site did not start: " + page);
                 Thread.Sleep(500);
             }
         }
