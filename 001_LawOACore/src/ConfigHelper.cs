@@ -199,5 +199,10 @@ namespace LawOA.Core
         /// </summary>
         public string QywxAgentid { get; set; } = "";
 
+        /// <summary>
+        /// 企业微信API域名
+        /// </summary>
+        public string QywxApiHost { get; set; } = "https://qyapi.weixin.qq.com/";
+
     }
 }

@@ -15,9 +15,9 @@ namespace LawOA.Core
     public class QywxHelper
     {
         ///<summary>
-        /// 企业微信API域名
+        /// 企业微信API域名（ConfigModel.QywxApiHost）
         ///</summary>
-        private const string ApiWorkHost = "https://qyapi.weixin.qq.com/";
+        private static string ApiWorkHost { get { return ConfigHelper.Instance().QywxApiHost; } }
 
         public static WxAccessTokenResult GetToken(string corpId, string corpSecret)
         {
