@@ -50,7 +50,7 @@ namespace LawOA.Web.lawoa
                     info.moneycount = decimal.Parse(RequestHelper.GetString("moneycount"));
                     info.remark = RequestHelper.GetString("remark");
                     fac.Insert(info);
-                    UtilHelper.OutputJsTip(Page, string.Format("新增{0}成功！", ietype == 1 ? "收入" : "支出"), "incomeexpenselist.aspx");
+                    UtilHelper.OutputJsTip(Page, string.Format("新增{0}成功！", ietype == 1 ? "收入" : "支出"), "incomeexpenselist.aspx?ietype=" + ietype);
                     return;
                 }
                 else if (t == "edit")
@@ -66,7 +66,7 @@ namespace LawOA.Web.lawoa
                     info.moneycount = decimal.Parse(RequestHelper.GetString("moneycount"));
                     info.remark = RequestHelper.GetString("remark");
                     fac.Update(info);
-                    UtilHelper.OutputJsTip(Page, string.Format("修改{0}成功！", ietype == 1 ? "收入" : "支出"), "incomeexpenselist.aspx");
+                    UtilHelper.OutputJsTip(Page, string.Format("修改{0}成功！", ietype == 1 ? "收入" : "支出"), "incomeexpenselist.aspx?ietype=" + ietype);
                 }
             }
         }
