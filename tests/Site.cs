@@ -132,7 +132,7 @@ namespace LawOA.Tests
 
         public string Get(string path) => Send(new HttpRequestMessage(HttpMethod.Get, path));
 
-        public byte[] GetBytes(string path) => http.GetByteArrayAsync(path).Result;
+        public byte[] GetBytes(string path) => http.GetByteArrayAsync(path).GetAwaiter().GetResult();
 
         public string Post(string path, params (string name, string value)[] fields)
         {
@@ -150,10 +150,10 @@ namespace LawOA.Tests
 
         string Send(HttpRequestMessage request)
         {
-            using (HttpResponseMessage response = http.SendAsync(request).Result)
+            using (HttpResponseMessage response = http.SendAsync(request).GetAwaiter().GetResult())
             {
                 LastPath = response.RequestMessage.RequestUri.AbsolutePath;
-                return response.Content.ReadAsStringAsync().Result;
+                return response.Content.ReadAsStringAsync().GetAwaiter().GetResult();
             }
         }
 
