@@ -1,0 +1,157 @@
+using System.IO;
+using System.Text;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace LawOA.Tests
+{
+    public class SealVacateTests : IClassFixture<Site>
+    {
+        readonly Site site;
+
+        public SealVacateTests(Site site) { this.site = site; }
+
+        static string Id(string html, string pattern) => Regex.Match(html, pattern).Groups[1].Value;
+
+        string AddSeal(Browser lawyer, string title)
+        {
+            string html = lawyer.Post("sealedit.aspx?t=add&action=save", ("title", title), ("sealcate", "律师函"), ("remark", "备注"));
+            Assert.StartsWith("新增印章申请成功", Browser.Alert(html));
+            return Id(html, @"sealdoc\.aspx\?sid=(\d+)");
+        }
+
+        string AddLeave(Browser lawyer)
+        {
+            lawyer.Post("vacateedit.aspx?t=add&action=save", ("vcate", "年假"), ("startdate", "2026-12-20"), ("startapm", "am"),
+                ("enddate", "2026-12-21"), ("endapm", "pm"), ("daynums", "2"), ("reason", "休息"));
+            return Id(lawyer.Get("vacatelist.aspx"), @"vacateview\.aspx\?vid=(\d+)");
+        }
+
+        [Fact]
+        public void ASealRequestIsPendingThenApprovedByTheAdministrator()
+        {
+            Browser lawyer = site.Lawyer();
+            string sid = AddSeal(lawyer, "律师函用章");
+            string html = lawyer.Get("seallist.aspx?c=dsp");
+            Assert.Contains("律师函用章", html);
+            Assert.Contains("未审批", lawyer.Get("sealview.aspx?sid=" + sid));
+
+            Browser admin = site.Admin();
+            Assert.Contains("律师函用章", admin.Get("sealyesno.aspx?t=yes&sid=" + sid));
+            admin.Post("sealyesno.aspx?t=yes&action=save&sid=" + sid, ("approvecomment", "同意盖章"));
+            Assert.Equal("/seallist.aspx", admin.LastPath);
+            html = lawyer.Get("sealview.aspx?sid=" + sid);
+            Assert.Contains("已审批", html);
+            Assert.Contains("同意盖章", html);
+            Assert.Contains("sealview.aspx?sid=" + sid + "\"", lawyer.Get("seallist.aspx?c=ysp"));
+        }
+
+        [Fact]
+        public void ARefusedSealRequestShowsNotPassed()
+        {
+            string sid = AddSeal(site.Lawyer(), "行政用章申请");
+            site.Admin().Post("sealyesno.aspx?t=no&action=save&sid=" + sid, ("approvecomment", "材料不全"));
+            string html = site.Lawyer().Get("sealview.aspx?sid=" + sid);
+            Assert.Contains("未通过", html);
+            Assert.Contains("材料不全", html);
+        }
+
+        [Fact]
+        public void ASealFileIsUploadedListedAndDeleted()
+        {
+            Browser lawyer = site.Lawyer();
+            string sid = AddSeal(lawyer, "用印文件");
+            byte[] bytes = Encoding.UTF8.GetBytes("合同正文");
+            string json = lawyer.PostFile("upload_ajax.ashx?action=upsealfile&sid=" + sid, "sealfiles", "contract.txt", bytes);
+            Assert.Contains("\"status\": 1", json);
+            string path = Id(json, "\"path\": \"([^\"]+)\"");
+            Assert.Equal(bytes, lawyer.GetBytes(path.TrimStart('/')));
+            Assert.Contains("contract.txt", lawyer.Get("sealview.aspx?sid=" + sid));
+
+            string doc = lawyer.Get("sealdoc.aspx?sid=" + sid);
+            Assert.Contains("caption: \"contract.txt\"", doc);
+            string del = Id(doc, "url: \"(upload_ajax\\.ashx\\?action=delsealfile&fid=\\d+)\"");
+            Assert.Contains("删除文件成功", lawyer.Get(del));
+            Assert.DoesNotContain("contract.txt", lawyer.Get("sealdoc.aspx?sid=" + sid));
+            Assert.False(File.Exists(Path.Combine(site.Root, path.TrimStart('/'))));
+        }
+
+        [Fact]
+        public void TheAdministratorDeletesASealWithItsFiles()
+        {
+            Browser lawyer = site.Lawyer();
+            string sid = AddSeal(lawyer, "作废印章");
+            string json = lawyer.PostFile("upload_ajax.ashx?action=upsealfile&sid=" + sid, "sealfiles", "old.txt", new byte[] { 1 });
+            string file = Path.Combine(site.Root, Id(json, "\"path\": \"/([^\"]+)\""));
+            Assert.True(File.Exists(file));
+            Assert.StartsWith("已删除印章", Browser.Alert(site.Admin().Get("seallist.aspx?t=del&sid=" + sid)));
+            Assert.False(File.Exists(file));
+            Assert.DoesNotContain("sealview.aspx?sid=" + sid + "\"", lawyer.Get("seallist.aspx"));
+        }
+
+        [Fact]
+        public void ALawyerEditsALeaveRequest()
+        {
+            Browser lawyer = site.Lawyer();
+            string vid = AddLeave(lawyer);
+            Assert.Contains("value=\"2026-12-20\"", lawyer.Get("vacateedit.aspx?t=edit&vid=" + vid));
+            string html = lawyer.Post("vacateedit.aspx?t=edit&action=save&vid=" + vid, ("vcate", "病假"), ("startdate", "2026-12-22"),
+                ("startapm", "pm"), ("enddate", "2026-12-23"), ("endapm", "am"), ("daynums", "1"), ("reason", "看病"));
+            Assert.StartsWith("编辑请假申请成功", Browser.Alert(html));
+            html = lawyer.Get("vacateview.aspx?vid=" + vid);
+            Assert.Contains("病假", html);
+            Assert.Contains("2026-12-22 下午", html);
+        }
+
+        [Fact]
+        public void ALeaveRequestIsApprovedAndAnotherRefused()
+        {
+            Browser lawyer = site.Lawyer();
+            string vid = AddLeave(lawyer);
+            Assert.Contains("未审批", lawyer.Get("vacateview.aspx?vid=" + vid));
+            Browser admin = site.Admin();
+            admin.Post("vacateyesno.aspx?t=yes&action=save&vid=" + vid, ("approvecomment", "准假"));
+            Assert.Equal("/vacatelist.aspx", admin.LastPath);
+            string html = lawyer.Get("vacateview.aspx?vid=" + vid);
+            Assert.Contains("已审批", html);
+            Assert.Contains("2026-12-20 上午", html);
+
+            vid = AddLeave(lawyer);
+            admin.Post("vacateyesno.aspx?t=no&action=save&vid=" + vid, ("approvecomment", "人手不足"));
+            Assert.Contains("未通过", lawyer.Get("vacateview.aspx?vid=" + vid));
+        }
+
+        [Fact]
+        public void ALawyerBelowPartnerCannotApproveOrDeleteSeals()
+        {
+            Browser lawyer = site.Lawyer();
+            string sid = AddSeal(lawyer, "待审印章");
+            string vid = AddLeave(lawyer);
+            lawyer.Get("sealyesno.aspx?t=yes&sid=" + sid);
+            Assert.Equal("/login.aspx", lawyer.LastPath);
+            lawyer.Get("vacateyesno.aspx?t=yes&vid=" + vid);
+            Assert.Equal("/login.aspx", lawyer.LastPath);
+            lawyer.Post("sealyesno.aspx?t=yes&action=save&sid=" + sid);
+            lawyer.Get("seallist.aspx?t=tgsp&sid=" + sid);
+            lawyer.Get("vacatelist.aspx?t=tgsp&vid=" + vid);
+            Assert.Contains("未审批", lawyer.Get("sealview.aspx?sid=" + sid));
+            Assert.Contains("未审批", lawyer.Get("vacateview.aspx?vid=" + vid));
+            Assert.StartsWith("您没有权限删除印章", Browser.Alert(lawyer.Get("seallist.aspx?t=del&sid=" + sid)));
+            Assert.Contains("待审印章", lawyer.Get("sealview.aspx?sid=" + sid));
+        }
+
+        [Fact]
+        public void AnApprovedLeaveIsKeptAndAPendingOneDeleted()
+        {
+            Browser lawyer = site.Lawyer();
+            string kept = AddLeave(lawyer);
+            site.Admin().Get("vacatelist.aspx?t=tgsp&vid=" + kept);
+            Assert.StartsWith("此请假申请已被审批通过", Browser.Alert(lawyer.Get("vacatelist.aspx?t=del&vid=" + kept)));
+            string gone = AddLeave(lawyer);
+            Assert.StartsWith("已成功删除请假申请", Browser.Alert(lawyer.Get("vacatelist.aspx?t=del&vid=" + gone)));
+            string list = lawyer.Get("vacatelist.aspx");
+            Assert.Contains("vid=" + kept + "\"", list);
+            Assert.DoesNotContain("vid=" + gone + "\"", list);
+        }
+    }
+}
