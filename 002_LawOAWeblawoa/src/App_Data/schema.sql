@@ -266,3 +266,29 @@ CREATE TABLE [Vacate] (
 
 -- Seed: the administrator (password admin123, see README).
 INSERT INTO [Lawyer] ([username], [userpassword], [userlevel], [leavepost], [createtime]) VALUES ('admin', '0192023a7bbd73250516f069df18b500', 99, 0, '2026-01-01 00:00:00');
+
+-- Seed: case categories. Ids 0, 1, 3, 4 and 8 are the ones DocTplBasePage and the task handlers
+-- use; catabbr A (litigation) or B (other) picks the yearly counter of BasePage.BuildSerialnumber.
+INSERT INTO [CaseCat] ([cid], [catname], [catabbr], [catdesc], [ordernum]) VALUES
+ (0, '民事', 'A', '', 1), (1, '行政', 'A', '', 2), (2, '执行', 'A', '', 3), (3, '刑事', 'A', '', 4),
+ (4, '法律顾问', 'B', '', 5), (8, '专项法律服务', 'B', '', 6), (9, '其他', 'B', '', 7);
+
+-- Seed: case states. 0 is where a new case starts (the add form offers only the first state),
+-- caseyesno sets 1 on approval and 2 on refusal; the archived ids are those the case pages check
+-- (8, 14, 18, 24, 25, 27, 33, 39, 45). catid -1: shared by all categories.
+INSERT INTO [CaseState] ([sid], [statename], [statedesc], [catid]) VALUES
+ (0, '待审批', '', -1), (1, '已立案', '', -1), (2, '未通过', '', -1),
+ (3, '办理中', '', 0), (8, '已归档', '', 0), (9, '办理中', '', 1), (14, '已归档', '', 1),
+ (15, '执行中', '', 2), (18, '已归档', '', 2), (19, '办理中', '', 3), (24, '已归档', '', 3),
+ (26, '服务中', '', 4), (27, '已归档', '', 4), (28, '办理中', '', 8), (33, '已归档', '', 8),
+ (34, '办理中', '', 9), (39, '已归档', '', 9);
+
+-- Seed: case stages (the stage names a civil, administrative or criminal case records).
+INSERT INTO [CaseStage] ([sid], [stagename], [stagedesc], [catid]) VALUES
+ (1, '一审', '', -1), (2, '二审', '', -1), (3, '再审', '', -1), (4, '劳动人事仲裁', '', 0),
+ (5, '商事仲裁', '', 0), (6, '执行', '', 0), (7, '侦查', '', 3), (8, '审查起诉', '', 3);
+
+-- Seed: client roles.
+INSERT INTO [ClientRole] ([rid], [rolename], [roledesc], [catid]) VALUES
+ (1, '原告', '', 0), (2, '被告', '', 0), (3, '第三人', '', 0), (4, '原告', '', 1), (5, '被告', '', 1),
+ (6, '第三人', '', 1), (7, '申请执行人', '', 2), (8, '被执行人', '', 2), (9, '被告人', '', 3), (10, '被害人', '', 3);

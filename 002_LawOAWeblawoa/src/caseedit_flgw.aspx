@@ -1,0 +1,25 @@
+<%@ Page Language="C#" Inherits="LawOA.Web.lawoa.caseedit_flgw" %>
+<script runat="server">
+string D(string n, DateTime v) { return "<select name=\"" + n + "_year\">" + EchoOptions("year", v.Year) + "</select><select name=\"" + n + "_month\">" + EchoOptions("month", v.Month) + "</select><select name=\"" + n + "_day\">" + EchoOptions("day", v.Day) + "</select>"; }
+string T(string n, object v) { return "<input type=\"text\" name=\"" + n + "\" value=\"" + HttpUtility.HtmlEncode(Convert.ToString(v)) + "\" />"; }
+</script>
+<!DOCTYPE html>
+<html>
+<head><meta charset="utf-8" /><title>法律顾问</title></head>
+<body>
+<%= OutputLeftMenu() %>
+<h1><%= paget == "edit" ? "编辑" : "新增" %><%= HttpUtility.HtmlEncode(currentCate.catname) %>案件</h1>
+<form method="post" action="caseedit_flgw.aspx?t=<%= paget %>&amp;action=save&amp;cid=<%= pageid %>&amp;catid=<%= currentCate.cid %>">
+<p>案由 <%= T("brief", pageInfo.brief) %></p>
+<p>主办律师 <select name="lawyerid"><%= OutputLawyerOptions(pageInfo.lawyerid) %></select>
+协办律师 <select name="colawyerid"><option value="-1">无</option><%= OutputLawyerOptions(pageInfo.colawyerid) %></select></p>
+<p>委托人 <select name="clientid"><option value="-1">（填写）</option><%= OutputClientOptions(pageInfo.clientid) %></select> <%= T("clientname", pageInfo.clientname) %></p>
+<p>状态 <select name="stateid"><%= OutputStateOptions(pageInfo.stateid, currentCate.cid) %></select></p>
+<p>服务期 <%= D("starttime", extInfo.starttime) %> 至 <%= D("endtime", extInfo.endtime) %></p>
+<p>律师费 <%= T("lvshifei", extInfo.lvshifei) %> 办案费 <%= T("bananfei", extInfo.bananfei) %> 未收原因 <%= T("unpaidreason", extInfo.unpaidreason) %></p>
+<p>备注 <%= T("remark", extInfo.remark) %></p>
+<p>案情摘要 <textarea name="summary"><%= HttpUtility.HtmlEncode(pageInfo.summary) %></textarea></p>
+<p><input type="submit" value="保存" /></p>
+</form>
+</body>
+</html>

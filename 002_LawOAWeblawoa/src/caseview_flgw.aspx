@@ -1,0 +1,27 @@
+<%@ Page Language="C#" Inherits="LawOA.Web.lawoa.caseview_flgw" %>
+<script runat="server">
+string V(object v) { return v is DateTime ? EchoDateTime((DateTime)v, "yyyy-MM-dd") : HttpUtility.HtmlEncode(Convert.ToString(v)); }
+</script>
+<!DOCTYPE html>
+<html>
+<head><meta charset="utf-8" /><title>法律顾问</title></head>
+<body>
+<%= OutputLeftMenu() %>
+<h1><%= V(pageInfo.brief) %></h1>
+<p><a href="caseedit_flgw.aspx?t=edit&amp;cid=<%= pageInfo.cid %>">编辑</a></p>
+<table border="1">
+<tr><th>案件编号</th><td><%= V(pageInfo.serialnumber) %></td></tr>
+<tr><th>类别</th><td><%= V(GetCateName(pageInfo.catid)) %></td></tr>
+<tr><th>主办律师</th><td><%= V(GetLawyerName(pageInfo.lawyerid)) %></td></tr>
+<tr><th>协办律师</th><td><%= V(GetLawyerName(pageInfo.colawyerid)) %></td></tr>
+<tr><th>委托人</th><td><%= V(pageInfo.clientid == -1 ? pageInfo.clientname : GetClientName(pageInfo.clientid)) %></td></tr>
+<tr><th>状态</th><td><%= V(GetStateName(pageInfo.stateid)) %> <%= GetApprovedStatus(pageInfo.approved) %></td></tr>
+<tr><th>服务期</th><td><%= V(extInfo.starttime) %> 至 <%= V(extInfo.endtime) %></td></tr>
+<tr><th>律师费</th><td><%= V(extInfo.lvshifei) %></td></tr>
+<tr><th>办案费</th><td><%= V(extInfo.bananfei) %></td></tr>
+<tr><th>未收原因</th><td><%= V(extInfo.unpaidreason) %></td></tr>
+<tr><th>备注</th><td><%= V(extInfo.remark) %></td></tr>
+<tr><th>案情摘要</th><td><%= V(pageInfo.summary) %></td></tr>
+</table>
+</body>
+</html>
