@@ -46,6 +46,7 @@ namespace LawOA.Web.lawoa
                     if ((this.loginLawyer.userlevel < 10) && ((this.pageInfo.lawyerid != this.loginLawyer.lid) && (this.pageInfo.colawyerid != this.loginLawyer.lid)))
                     {
                         UtilHelper.OutputJsTip(this.Page, "没有权限修改此案件信息！", "caselist.aspx");
+                        return;
                     }
                     int[] collection = new int[] { 8, 14, 0x12, 0x18, 0x19, 0x1b, 0x21, 0x27, 0x2d };
                     List<int> list = new List<int>();
@@ -53,6 +54,7 @@ namespace LawOA.Web.lawoa
                     if (list.Contains(this.pageInfo.stateid))
                     {
                         UtilHelper.OutputJsTip(this.Page, "已归档案件不能修改！", "caselist.aspx");
+                        return;
                     }
                 }
                 this.SavePost(action, this.paget);
