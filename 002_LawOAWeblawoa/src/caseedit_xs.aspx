@@ -22,7 +22,7 @@ string T(string n, object v) { return "<input type=\"text\" name=\"" + n + "\" v
 <p>结案日期 <%= D("datejiean", extInfo.datejiean) %> 归档日期 <%= D("dateguidang", pageInfo.dateguidang) %></p>
 <p>律师费 <%= T("lvshifei", extInfo.lvshifei) %> 办案费 <%= T("bananfei", extInfo.bananfei) %> 未收原因 <%= T("unpaidreason", extInfo.unpaidreason) %></p>
 <p>主办法官 <%= T("zhubanfaguan", extInfo.zhubanfaguan) %> 合议庭成员 <%= T("yitingchengyuan", extInfo.yitingchengyuan) %> 书记员 <%= T("shujiyuan", extInfo.shujiyuan) %></p>
-<p>辩护词 <input type="file" name="dabianzhuang" /> 法律意见书 <input type="file" name="falvyijianshu" /> 其他文书 <input type="file" name="otherlawfile" /></p>
+<p>答辩状 <input type="file" name="dabianzhuang" /> 法律意见书 <input type="file" name="falvyijianshu" /> 其他文书 <input type="file" name="otherlawfile" /></p>
 <p>案情摘要 <textarea name="summary"><%= HttpUtility.HtmlEncode(pageInfo.summary) %></textarea></p>
 <p><input type="submit" value="保存" /></p>
 </form>
