@@ -44,6 +44,7 @@ namespace LawOA.Tests
             Assert.Matches("<td>ls" + DateTime.Now.Year + abbr + @"\d{3}_\d{3}</td>", view);
             Assert.Contains("案由" + code, view);
             Assert.Contains("2026-12-28", view);
+            Assert.DoesNotContain("<th>归档日期</th><td>2026-12-28", view);
             Assert.Contains("扩展" + code, view);
             Assert.Contains("<td>admin</td>", view);
         }

@@ -16,7 +16,7 @@ string T(string n, object v) { return "<input type=\"text\" name=\"" + n + "\" v
 <p>委托人 <select name="clientid"><option value="-1">无</option><%= OutputClientOptions(pageInfo.clientid) %></select></p>
 <p>对方当事人 <%= T("opposingpartyname", pageInfo.opposingpartyname) %></p>
 <p>状态 <select name="stateid"><%= OutputStateOptions(pageInfo.stateid, currentCate.cid) %></select></p>
-<p>收案日期 <%= D("dateshouan", extInfo.dateshouan) %></p>
+<p>收案日期 <%= D("dateshouan", extInfo.dateshouan) %> 归档日期 <%= D("dateguidang", pageInfo.dateguidang) %></p>
 <p>标的 <%= T("biaodie", extInfo.biaodie) %> 律师费 <%= T("lvshifei", extInfo.lvshifei) %> 办案费 <%= T("bananfei", extInfo.bananfei) %> 未收原因 <%= T("unpaidreason", extInfo.unpaidreason) %></p>
 <p>备注 <%= T("remark", extInfo.remark) %></p>
 <p>案情摘要 <textarea name="summary"><%= HttpUtility.HtmlEncode(pageInfo.summary) %></textarea></p>

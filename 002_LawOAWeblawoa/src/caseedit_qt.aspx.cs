@@ -93,7 +93,7 @@ namespace LawOA.Web.lawoa
                     info.catabbr = currentCate.catabbr;
                     info.serialnumber = BuildSerialnumber(info.createtime.Year, currentCate.catabbr);
                     info.approved = 0;
-                    info.dateguidang = RequestHelper.GetSelectDateTime("dateshouan", UtilHelper.MinDateTime);
+                    info.dateguidang = RequestHelper.GetSelectDateTime("dateguidang", UtilHelper.MinDateTime);
 
                     info.summary = RequestHelper.GetString("summary");
 
@@ -130,7 +130,7 @@ namespace LawOA.Web.lawoa
                     info.catid = RequestHelper.GetInt("catid", -1);
                     info.catabbr = currentCate.catabbr;
 
-                    info.dateguidang = RequestHelper.GetSelectDateTime("dateshouan", UtilHelper.MinDateTime);
+                    info.dateguidang = RequestHelper.GetSelectDateTime("dateguidang", UtilHelper.MinDateTime);
 
                     info.summary = RequestHelper.GetString("summary");
 

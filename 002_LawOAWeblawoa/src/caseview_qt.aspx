@@ -18,6 +18,7 @@ string V(object v) { return v is DateTime ? EchoDateTime((DateTime)v, "yyyy-MM-d
 <tr><th>状态</th><td><%= V(GetStateName(pageInfo.stateid)) %> <%= GetApprovedStatus(pageInfo.approved) %></td></tr>
 <tr><th>对方当事人</th><td><%= V(pageInfo.opposingpartyname) %></td></tr>
 <tr><th>收案日期</th><td><%= V(extInfo.dateshouan) %></td></tr>
+<tr><th>归档日期</th><td><%= V(pageInfo.dateguidang) %></td></tr>
 <tr><th>标的</th><td><%= V(extInfo.biaodie) %></td></tr>
 <tr><th>律师费</th><td><%= V(extInfo.lvshifei) %></td></tr>
 <tr><th>办案费</th><td><%= V(extInfo.bananfei) %></td></tr>
