@@ -54,7 +54,7 @@ namespace LawOA.Web.lawoa
                     {
                         whereSql = string.Format("clientname like '%{0}%'", searchkw.Replace("'", "''"));
                     }
-                    exUrl += "&t=" + t + "&kw=" + Server.UrlEncode(searchkw);
+                    exUrl += "&t=" + t + "&searchkw=" + Server.UrlEncode(searchkw);
                 }
                 clientList = fac.GetList(whereSql, orderbyString, pageindex, pagesize, ref totalCount);
                 PagerHtml = UtilHelper.BuildAdminPager("共有 {0} 个客户", totalCount, pagesize, pageindex, exUrl);
