@@ -30,6 +30,7 @@ public class announcementedit :BasePage
                 pageid = aid.ToString();
 
                 pageInfo = fac.GetById(aid);
+                editorcontent.Value = pageInfo.content;
             }
             this.SavePost(action, t);
         }
