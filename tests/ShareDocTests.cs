@@ -1,4 +1,5 @@
 using System;
+using System.Net.Http;
 using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -71,7 +72,7 @@ namespace LawOA.Tests
             Assert.StartsWith("该目录下有子目录或文件，不能删除", Browser.Alert(admin.Get("sharedoclist.aspx?t=del&sdid=" + outer)));
             Assert.DoesNotContain("空目录", admin.Get("sharedoclist.aspx?t=del&sdid=" + inner));
             Assert.DoesNotContain("old.txt", admin.Get("sharedoclist.aspx?t=del&sdid=" + fileId));
-            Assert.ThrowsAny<AggregateException>(() => admin.GetBytes(path));
+            Assert.ThrowsAny<HttpRequestException>(() => admin.GetBytes(path));
             Assert.DoesNotContain("待清理", admin.Get("sharedoclist.aspx?t=del&sdid=" + outer));
         }
 
