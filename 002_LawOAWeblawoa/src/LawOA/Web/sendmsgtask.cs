@@ -36,8 +36,8 @@ namespace LawOA.Web
                 {
                     continue;
                 }
-                LawyerModel mainLawyer = Lawyers[caseModel.lawyerid];
-                LawyerModel colawyer = Lawyers[caseModel.colawyerid];
+                Lawyers.TryGetValue(caseModel.lawyerid, out LawyerModel mainLawyer);
+                Lawyers.TryGetValue(caseModel.colawyerid, out LawyerModel colawyer);
                 if (mainLawyer == null || colawyer == null)
                 {
                     continue;
@@ -63,8 +63,8 @@ namespace LawOA.Web
                 {
                     continue;
                 }
-                LawyerModel mainLawyer = Lawyers[caseModel.lawyerid];
-                LawyerModel colawyer = Lawyers[caseModel.colawyerid];
+                Lawyers.TryGetValue(caseModel.lawyerid, out LawyerModel mainLawyer);
+                Lawyers.TryGetValue(caseModel.colawyerid, out LawyerModel colawyer);
                 if (mainLawyer == null || colawyer == null)
                 {
                     continue;
@@ -90,8 +90,8 @@ namespace LawOA.Web
                 {
                     continue;
                 }
-                LawyerModel mainLawyer = Lawyers[caseModel.lawyerid];
-                LawyerModel colawyer = Lawyers[caseModel.colawyerid];
+                Lawyers.TryGetValue(caseModel.lawyerid, out LawyerModel mainLawyer);
+                Lawyers.TryGetValue(caseModel.colawyerid, out LawyerModel colawyer);
                 if (mainLawyer == null || colawyer == null)
                 {
                     continue;
@@ -117,8 +117,8 @@ namespace LawOA.Web
                 {
                     continue;
                 }
-                LawyerModel mainLawyer = Lawyers[caseModel.lawyerid];
-                LawyerModel colawyer = Lawyers[caseModel.colawyerid];
+                Lawyers.TryGetValue(caseModel.lawyerid, out LawyerModel mainLawyer);
+                Lawyers.TryGetValue(caseModel.colawyerid, out LawyerModel colawyer);
                 if (mainLawyer == null || colawyer == null)
                 {
                     continue;
@@ -144,8 +144,8 @@ namespace LawOA.Web
                 {
                     continue;
                 }
-                LawyerModel mainLawyer = Lawyers[caseModel.lawyerid];
-                LawyerModel colawyer = Lawyers[caseModel.colawyerid];
+                Lawyers.TryGetValue(caseModel.lawyerid, out LawyerModel mainLawyer);
+                Lawyers.TryGetValue(caseModel.colawyerid, out LawyerModel colawyer);
                 if (mainLawyer == null || colawyer == null)
                 {
                     continue;

@@ -38,8 +38,8 @@ namespace LawOA.Web
                 {
                     continue;
                 }
-                LawyerModel mainLawyer = Lawyers[caseModel.lawyerid];
-                LawyerModel colawyer = Lawyers[caseModel.colawyerid];
+                Lawyers.TryGetValue(caseModel.lawyerid, out LawyerModel mainLawyer);
+                Lawyers.TryGetValue(caseModel.colawyerid, out LawyerModel colawyer);
                 if (mainLawyer == null || colawyer == null)
                 {
                     continue;
@@ -63,8 +63,8 @@ namespace LawOA.Web
                 {
                     continue;
                 }
-                LawyerModel mainLawyer = Lawyers[caseModel.lawyerid];
-                LawyerModel colawyer = Lawyers[caseModel.colawyerid];
+                Lawyers.TryGetValue(caseModel.lawyerid, out LawyerModel mainLawyer);
+                Lawyers.TryGetValue(caseModel.colawyerid, out LawyerModel colawyer);
                 if (mainLawyer == null || colawyer == null)
                 {
                     continue;
@@ -88,8 +88,8 @@ namespace LawOA.Web
                 {
                     continue;
                 }
-                LawyerModel mainLawyer = Lawyers[caseModel.lawyerid];
-                LawyerModel colawyer = Lawyers[caseModel.colawyerid];
+                Lawyers.TryGetValue(caseModel.lawyerid, out LawyerModel mainLawyer);
+                Lawyers.TryGetValue(caseModel.colawyerid, out LawyerModel colawyer);
                 if (mainLawyer == null || colawyer == null)
                 {
                     continue;
@@ -113,8 +113,8 @@ namespace LawOA.Web
                 {
                     continue;
                 }
-                LawyerModel mainLawyer = Lawyers[caseModel.lawyerid];
-                LawyerModel colawyer = Lawyers[caseModel.colawyerid];
+                Lawyers.TryGetValue(caseModel.lawyerid, out LawyerModel mainLawyer);
+                Lawyers.TryGetValue(caseModel.colawyerid, out LawyerModel colawyer);
                 if (mainLawyer == null || colawyer == null)
                 {
                     continue;
@@ -138,8 +138,8 @@ namespace LawOA.Web
                 {
                     continue;
                 }
-                LawyerModel mainLawyer = Lawyers[caseModel.lawyerid];
-                LawyerModel colawyer = Lawyers[caseModel.colawyerid];
+                Lawyers.TryGetValue(caseModel.lawyerid, out LawyerModel mainLawyer);
+                Lawyers.TryGetValue(caseModel.colawyerid, out LawyerModel colawyer);
                 if (mainLawyer == null || colawyer == null)
                 {
                     continue;
