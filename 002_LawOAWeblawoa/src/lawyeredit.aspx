@@ -12,6 +12,7 @@
 <p>级别 <select name="userlevel">
 <option value="3"<%= pageInfo.userlevel == 3 ? " selected='selected'" : "" %>><%= LawyerLevelView(3) %></option>
 <option value="10"<%= pageInfo.userlevel == 10 ? " selected='selected'" : "" %>><%= LawyerLevelView(10) %></option>
+<% if (pageInfo.userlevel == 99) { %><option value="99" selected="selected"><%= LawyerLevelView(99) %></option><% } %>
 </select></p>
 <p>企业微信账号 <input type="text" name="qywxid" value="<%= HttpUtility.HtmlEncode(pageInfo.qywxid) %>" /></p>
 <p>身份证号 <input type="text" name="idcardno" value="<%= HttpUtility.HtmlEncode(pageInfo.idcardno) %>" /></p>
