@@ -1,0 +1,40 @@
+<%@ Page Language="C#" Inherits="LawOA.Web.lawoa.casedoc" %>
+<!DOCTYPE html>
+<html>
+<head><meta charset="utf-8" /><title>案件文书</title></head>
+<body>
+<%= OutputLeftMenu() %>
+<h1>案件文书：<a href="caseview_<%= CaseCatFirstLetter(GetCateName(caseInfo.catid)) %>.aspx?cid=<%= caseInfo.cid %>"><%= HttpUtility.HtmlEncode(caseInfo.brief) %></a></h1>
+<p><%= HttpUtility.HtmlEncode(caseInfo.serialnumber) %> <%= HttpUtility.HtmlEncode(GetCateName(caseInfo.catid)) %></p>
+<% if (CheckIsAddEditDoc(caseInfo.stateid)) { %>
+<h2>待填写范文</h2>
+<ul>
+<% foreach (var t in wttplList) { %><li><a href="doctpl/<%= t.tplfilename %>?cid=<%= caseInfo.cid %>&amp;tplid=<%= t.tplid %>"><%= HttpUtility.HtmlEncode(t.remark) %></a></li>
+<% } %>
+</ul>
+<% } %>
+<h2>已填写范文</h2>
+<ul>
+<% foreach (var t in yttplList) { %><li><a href="doctpl/<%= t.tplfilename %>?cid=<%= caseInfo.cid %>&amp;tplid=<%= t.tplid %>"><%= HttpUtility.HtmlEncode(t.remark) %></a></li>
+<% } %>
+</ul>
+<h2>查看范文</h2>
+<ul>
+<% foreach (var t in viewtplList) { %><li><a href="doctpl/<%= t.tplfilename %>?cid=<%= caseInfo.cid %>&amp;tplid=<%= t.tplid %>"><%= HttpUtility.HtmlEncode(t.remark) %></a></li>
+<% } %>
+</ul>
+<h2>案件文档</h2>
+<% if (CheckIsAddEditDoc(caseInfo.stateid)) { %><p><a href="uploadlawfile.aspx?catid=<%= caseInfo.cid %>">上传文档</a></p><% } %>
+<ul id="files"></ul>
+<script>
+var initialPreviewConfig = [<%= initialPreviewConfig %>];
+for (var i = 0; i < initialPreviewConfig.length; i++) {
+    var f = initialPreviewConfig[i], li = document.createElement("li");
+    li.innerHTML = "<a></a> " + f.size + " <a href=\"" + f.url + "\">删除</a>";
+    li.firstChild.href = f.downloadUrl;
+    li.firstChild.textContent = f.caption;
+    document.getElementById("files").appendChild(li);
+}
+</script>
+</body>
+</html>
