@@ -292,3 +292,11 @@ INSERT INTO [CaseStage] ([sid], [stagename], [stagedesc], [catid]) VALUES
 INSERT INTO [ClientRole] ([rid], [rolename], [roledesc], [catid]) VALUES
  (1, '原告', '', 0), (2, '被告', '', 0), (3, '第三人', '', 0), (4, '原告', '', 1), (5, '被告', '', 1),
  (6, '第三人', '', 1), (7, '申请执行人', '', 2), (8, '被执行人', '', 2), (9, '被告人', '', 3), (10, '被害人', '', 3);
+
+-- Seed: contract templates, the views in doctpl/ (code-behind DocTplBasePage), for the categories
+-- that DocTplBasePage fills from the case. isedit 0: listed on casedoc.aspx to view only.
+INSERT INTO [CaseDocTpl] ([catid], [tplfilename], [remark], [isedit], [isusable]) VALUES
+ (0, 'lsjzwt.aspx', '律师见证委托合同', 1, 1), (1, 'xzwtdl.aspx', '行政诉讼委托代理合同', 1, 1),
+ (1, 'xzsqwts.aspx', '行政诉讼授权委托书', 0, 1), (3, 'xswtxy.aspx', '刑事案件委托协议', 1, 1),
+ (4, 'cnflgwqy.aspx', '常年法律顾问合同（企业）', 1, 1), (4, 'cnflgwzf.aspx', '常年法律顾问合同（政府）', 1, 1),
+ (8, 'zxflfw.aspx', '专项法律服务协议', 1, 1);
