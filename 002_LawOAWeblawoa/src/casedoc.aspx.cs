@@ -51,6 +51,7 @@ namespace LawOA.Web.lawoa
                 if ((this.loginLawyer.userlevel < 10) && ((this.caseInfo.lawyerid != this.loginLawyer.lid) && (this.caseInfo.colawyerid != this.loginLawyer.lid)))
                 {
                     UtilHelper.OutputJsTip(this.Page, "没有权限处理此案件的范文附件！", "caselist.aspx");
+                    return;
                 }
                 List<CaseDocModel> byCid = factory2.GetByCid(queryInt);
                 this.tplList = factory3.GetByCatId(this.caseInfo.catid);
