@@ -108,6 +108,9 @@ namespace LawOA.Tests
             string cid = AddCase(admin, "xz", 1, ("brief", "行政案"), ("clientid", "-1"));
             string upload = "upload_ajax.ashx?action=upcasefile&cid=" + cid;
             Assert.Contains("您不能上传文件", site.Anonymous().PostFile(upload, "casefiles", "a.txt", new byte[] { 1 }));
+            Browser anonymous = site.Anonymous();
+            anonymous.Get("doctpl/xzwtdl.aspx?cid=" + cid + "&tplid=1");
+            Assert.Equal("/login.aspx", anonymous.LastPath);
             Assert.Contains("请选择要上传文件", admin.Post(upload));
             admin.PostFile(upload, "casefiles", "a.txt", new byte[] { 1 });
 

@@ -85,7 +85,7 @@ namespace LawOA.Core
         {
             LawyerModel um = Check();
             if (um == null)
-                HttpContext.Current.Response.Redirect("login.aspx");
+                HttpContext.Current.Response.Redirect("~/login.aspx");
 
             if (um.userlevel >= level)
             {
@@ -93,7 +93,7 @@ namespace LawOA.Core
                 return um;
             }
 
-            HttpContext.Current.Response.Redirect("login.aspx");
+            HttpContext.Current.Response.Redirect("~/login.aspx");
             return null;
         }
 
