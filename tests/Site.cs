@@ -49,11 +49,15 @@ namespace LawOA.Tests
                 {
                     page = probe.Get("login.aspx");
                 }
-                catch (HttpRequestException) when (i < 240)
+                catch (HttpRequestException)
                 {
                 }
                 if (page != null && page.Contains("PublicLoginKey")) break;
-                if (i >= 240) throw new InvalidOperationException("The site did not start: " + page);
+                if (i >= 240)
+                {
+                    Dispose();
+                    throw new InvalidOperationException("The site did not start: " + page);
+                }
                 Thread.Sleep(500);
             }
         }
