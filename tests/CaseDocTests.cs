@@ -15,8 +15,7 @@ namespace LawOA.Tests
 
         /// <summary>Adds a case through caseedit_CODE.aspx; returns the id of the casedoc.aspx it sends to.</summary>
         static string AddCase(Browser b, string code, int catid, params (string, string)[] fields) =>
-            Regex.Match(b.Post("caseedit_" + code + ".aspx?t=add&action=save&cid=-1&catid=" + catid,
-                fields.Concat(new[] { ("stateid", "0"), ("colawyerid", "-1") }).ToArray()), @"casedoc\.aspx\?cid=(\d+)").Groups[1].Value;
+            b.SaveCase(code, "add", "-1", catid, fields.Concat(new[] { ("stateid", "0"), ("colawyerid", "-1") }).ToArray()).cid;
 
         static string Section(string html, string title) =>
             Regex.Match(html, "<h2>" + title + "</h2>(.*?)(<h2>|</body>)", RegexOptions.Singleline).Groups[1].Value;

@@ -13,8 +13,8 @@ namespace LawOA.Tests
 
         /// <summary>Adds a civil case through caseedit_ms.aspx; returns its id.</summary>
         static string Add(Browser b, string brief, string client, string opposing, string clientid = "-1") =>
-            Regex.Match(b.Post("caseedit_ms.aspx?t=add&action=save&cid=-1&catid=0", ("brief", brief), ("stateid", "0"), ("clientname", client),
-                ("opposingpartyname", opposing), ("colawyerid", "-1"), ("clientid", clientid)), @"casedoc\.aspx\?cid=(\d+)").Groups[1].Value;
+            b.SaveCase("ms", "add", "-1", 0, ("brief", brief), ("stateid", "0"), ("clientname", client),
+                ("opposingpartyname", opposing), ("colawyerid", "-1"), ("clientid", clientid)).cid;
 
         static string Search(Browser b, params (string name, string value)[] q) =>
             b.Get("caselist.aspx?action=search&vt=so" + string.Concat(q.Select(f => "&" + f.name + "=" + Uri.EscapeDataString(f.value))));

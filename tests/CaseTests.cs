@@ -11,16 +11,10 @@ namespace LawOA.Tests
 
         public CaseTests(Site site) { this.site = site; }
 
-        static (string, string)[] Date(string name, int y, int m, int d) =>
-            new[] { (name + "_year", y.ToString()), (name + "_month", m.ToString()), (name + "_day", d.ToString()) };
+        static (string, string)[] Date(string name, int y, int m, int d) => Browser.DateFields(name, new DateTime(y, m, d));
 
-        /// <summary>Posts a form of caseedit_CODE.aspx; returns the alert and the case id of the casedoc.aspx it sends to.</summary>
-        static (string alert, string cid) Save(Browser b, string code, string t, string cid, int catid, params (string, string)[] fields)
-        {
-            string html = b.Post("caseedit_" + code + ".aspx?t=" + t + "&action=save&cid=" + cid + "&catid=" + catid,
-                fields.Concat(new[] { ("colawyerid", "-1"), ("clientid", "-1") }).ToArray());
-            return (Browser.Alert(html), Regex.Match(html, @"window.location='casedoc\.aspx\?cid=(\d+)'").Groups[1].Value);
-        }
+        static (string alert, string cid) Save(Browser b, string code, string t, string cid, int catid, params (string, string)[] fields) =>
+            b.SaveCase(code, t, cid, catid, fields.Concat(new[] { ("colawyerid", "-1"), ("clientid", "-1") }).ToArray());
 
         [Theory]
         [InlineData("ms", 0, "A", "dateshouan", "zhubanfaguan")]

@@ -8,7 +8,6 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text.Json;
-using System.Text.RegularExpressions;
 using System.Threading;
 using Xunit;
 
@@ -89,16 +88,15 @@ namespace LawOA.Tests
             .Select(b => new[] { b.GetProperty("touser").GetString(), b.GetProperty("textcard").GetProperty("title").GetString(),
                 b.GetProperty("textcard").GetProperty("description").GetString() }).ToArray() : new string[0][];
 
-        static (string, string)[] Date(string name, DateTime d) =>
-            new[] { (name + "_year", d.Year.ToString()), (name + "_month", d.Month.ToString()), (name + "_day", d.Day.ToString()) };
+        static (string, string)[] Date(string name, DateTime d) => Browser.DateFields(name, d);
 
         /// <summary>Saves a case through caseedit_CODE.aspx as the administrator (lead lawyer, lid 1); returns its id.</summary>
         string Save(string code, int catid, string t, string cid, string brief, string colawyerid, params (string, string)[] fields)
         {
-            string html = site.Admin().Post("caseedit_" + code + ".aspx?t=" + t + "&action=save&cid=" + cid + "&catid=" + catid, fields.Concat(new[] {
+            var (alert, id) = site.Admin().SaveCase(code, t, cid, catid, fields.Concat(new[] {
                 ("brief", brief), ("stateid", "0"), ("lawyerid", "1"), ("colawyerid", colawyerid), ("clientid", "-1"), ("clientname", "委托人甲") }).ToArray());
-            Assert.Contains("案件成功", Browser.Alert(html));
-            return Regex.Match(html, @"casedoc\.aspx\?cid=(\d+)").Groups[1].Value;
+            Assert.Contains("案件成功", alert);
+            return id;
         }
 
         [Fact]

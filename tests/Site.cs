@@ -161,6 +161,17 @@ namespace LawOA.Tests
             }
         }
 
+        /// <summary>Posts the form of caseedit_CODE.aspx; returns the alert and the id of the casedoc.aspx it sends to.</summary>
+        public (string alert, string cid) SaveCase(string code, string t, string cid, int catid, params (string, string)[] fields)
+        {
+            string html = Post("caseedit_" + code + ".aspx?t=" + t + "&action=save&cid=" + cid + "&catid=" + catid, fields);
+            return (Alert(html), Regex.Match(html, @"window.location='casedoc\.aspx\?cid=(\d+)'").Groups[1].Value);
+        }
+
+        /// <summary>The three selects NAME_year, NAME_month, NAME_day that RequestHelper.GetSelectDateTime reads.</summary>
+        public static (string, string)[] DateFields(string name, DateTime d) =>
+            new[] { (name + "_year", d.Year.ToString()), (name + "_month", d.Month.ToString()), (name + "_day", d.Day.ToString()) };
+
         /// <summary>The text of the alert that UtilHelper.OutputJsTip writes, or null.</summary>
         public static string Alert(string html)
         {
