@@ -26,15 +26,7 @@
 <h2>案件文档</h2>
 <% if (CheckIsAddEditDoc(caseInfo.stateid)) { %><p><a href="uploadlawfile.aspx?catid=<%= caseInfo.cid %>">上传文档</a></p><% } %>
 <ul id="files"></ul>
-<script>
-var initialPreviewConfig = [<%= initialPreviewConfig %>];
-for (var i = 0; i < initialPreviewConfig.length; i++) {
-    var f = initialPreviewConfig[i], li = document.createElement("li");
-    li.innerHTML = "<a></a> " + f.size + " <a href=\"" + f.url + "\">删除</a>";
-    li.firstChild.href = f.downloadUrl;
-    li.firstChild.textContent = f.caption;
-    document.getElementById("files").appendChild(li);
-}
-</script>
+<script>var initialPreviewConfig = [<%= initialPreviewConfig %>];</script>
+<script src="filelist.js"></script>
 </body>
 </html>

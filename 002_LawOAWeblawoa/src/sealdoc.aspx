@@ -9,16 +9,8 @@
 <p><input type="file" name="sealfiles" /> <input type="submit" value="上传" /></p>
 </form>
 <ul id="files"></ul>
-<script>
-var initialPreviewConfig = [<%= initialPreviewConfig %>];
-for (var i = 0; i < initialPreviewConfig.length; i++) {
-    var f = initialPreviewConfig[i], li = document.createElement("li");
-    li.innerHTML = "<a></a> " + f.size + " <a href=\"" + f.url + "\">删除</a>";
-    li.firstChild.href = f.downloadUrl;
-    li.firstChild.textContent = f.caption;
-    document.getElementById("files").appendChild(li);
-}
-</script>
+<script>var initialPreviewConfig = [<%= initialPreviewConfig %>];</script>
+<script src="filelist.js"></script>
 <p><a href="seallist.aspx">返回</a></p>
 </body>
 </html>
