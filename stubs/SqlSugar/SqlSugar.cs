@@ -145,9 +145,10 @@ namespace SqlSugar
                 var list = new List<T>();
                 using (SqliteDataReader reader = cmd.ExecuteReader())
                 {
+                    PropertyInfo[] columns = EntityInfo.Of(typeof(T)).ColumnsOf(reader);
                     while (reader.Read())
                     {
-                        list.Add(EntityInfo.Of(typeof(T)).Read<T>(reader));
+                        list.Add(EntityInfo.Read<T>(reader, columns));
                     }
                 }
                 return list;
@@ -410,12 +411,19 @@ namespace SqlSugar
             }
         }
 
-        public T Read<T>(SqliteDataReader reader) where T : class, new()
+        /// <summary>The property of each column of the reader's result, or null.</summary>
+        public PropertyInfo[] ColumnsOf(SqliteDataReader reader)
+        {
+            return Enumerable.Range(0, reader.FieldCount).Select(i =>
+                Columns.FirstOrDefault(c => string.Equals(c.Name, reader.GetName(i), StringComparison.OrdinalIgnoreCase))).ToArray();
+        }
+
+        public static T Read<T>(SqliteDataReader reader, PropertyInfo[] columns) where T : class, new()
         {
             var obj = new T();
-            for (int i = 0; i < reader.FieldCount; i++)
+            for (int i = 0; i < columns.Length; i++)
             {
-                PropertyInfo p = Columns.FirstOrDefault(c => string.Equals(c.Name, reader.GetName(i), StringComparison.OrdinalIgnoreCase));
+                PropertyInfo p = columns[i];
                 object value = reader.GetValue(i);
                 if (p != null && !(value is DBNull))
                 {
