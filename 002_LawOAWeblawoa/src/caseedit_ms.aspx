@@ -1,8 +1,5 @@
 <%@ Page Language="C#" Inherits="LawOA.Web.lawoa.caseedit_ms" %>
-<script runat="server">
-string D(string n, DateTime v) { return "<select name=\"" + n + "_year\">" + EchoOptions("year", v.Year) + "</select><select name=\"" + n + "_month\">" + EchoOptions("month", v.Month) + "</select><select name=\"" + n + "_day\">" + EchoOptions("day", v.Day) + "</select>"; }
-string T(string n, object v) { return "<input type=\"text\" name=\"" + n + "\" value=\"" + HttpUtility.HtmlEncode(Convert.ToString(v)) + "\" />"; }
-</script>
+<!-- #include file="caseedit.inc" -->
 <!DOCTYPE html>
 <html>
 <head><meta charset="utf-8" /><title>民事案件</title></head>

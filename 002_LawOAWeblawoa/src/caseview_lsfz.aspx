@@ -1,8 +1,5 @@
 <%@ Page Language="C#" Inherits="LawOA.Web.lawoa.caseview_lsfz" %>
-<script runat="server">
-string V(object v) { return v is DateTime ? EchoDateTime((DateTime)v, "yyyy-MM-dd") : HttpUtility.HtmlEncode(Convert.ToString(v)); }
-string F(string f) { return f == "" ? "" : "<a href=\"misdata/caseuploads/" + pageInfo.createtime.Year + "/" + HttpUtility.UrlPathEncode(f) + "\">" + HttpUtility.HtmlEncode(f) + "</a> "; }
-</script>
+<!-- #include file="caseview.inc" -->
 <!DOCTYPE html>
 <html>
 <head><meta charset="utf-8" /><title>专项法律服务</title></head>

@@ -1,7 +1,5 @@
 <%@ Page Language="C#" Inherits="LawOA.Web.lawoa.caseview_zx" %>
-<script runat="server">
-string V(object v) { return v is DateTime ? EchoDateTime((DateTime)v, "yyyy-MM-dd") : HttpUtility.HtmlEncode(Convert.ToString(v)); }
-</script>
+<!-- #include file="caseview.inc" -->
 <!DOCTYPE html>
 <html>
 <head><meta charset="utf-8" /><title>执行案件</title></head>
