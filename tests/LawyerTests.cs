@@ -36,7 +36,13 @@ namespace LawOA.Tests
         public void TheUnlicensedEditionRefusesASecondAccount()
         {
             site.Lawyer();
-            Assert.Contains("未授权版最多只可拥有一个账号", Browser.Alert(site.Admin().Get("lawyeredit.aspx?t=add")));
+            Browser admin = site.Admin();
+            Assert.Contains("未授权版最多只可拥有一个账号", Browser.Alert(admin.Get("lawyeredit.aspx?t=add")));
+            string html = admin.Post("lawyeredit.aspx?t=add&action=save", ("username", "lawyer2"), ("userpassword", "lawyer234"), ("userlevel", "3"), ("leavepost", "false"));
+            Assert.Contains("未授权版最多只可拥有一个账号", Browser.Alert(html));
+            string list = admin.Get("lawyerlist.aspx");
+            Assert.DoesNotContain(">lawyer2</a>", list);
+            Assert.Contains("共有 1 个律师", list);
         }
 
         [Fact]

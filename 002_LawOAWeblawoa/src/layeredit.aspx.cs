@@ -30,6 +30,7 @@ namespace LawOA.Web.lawoa
                     if (fac.GetList("userlevel<>99", "").Count >= 1)
                     {
                         UtilHelper.OutputJsTip(this.Page, "未授权版最多只可拥有一个账号！", "lawyerlist.aspx");
+                        return;
                     }
                 }
                 else if (t == "edit")
