@@ -34,14 +34,15 @@ namespace LawOA.Tests
         public void ACivilContractIsFilledFromCaseClientAndLawyerThenSavedAndReopenedFromTheFilledList()
         {
             Browser admin = site.Admin();
-            admin.Post("clientedit.aspx?t=add&action=save&cid=", ("clientname", "东方贸易公司"), ("legalrepresentative", "张董"));
+            admin.Post("clientedit.aspx?t=add&action=save&cid=", ("clientname", "东方贸易公司"), ("legalrepresentative", "张董"), ("address", "杭州市西湖路1号"), ("tel", "0571-8888"));
             string client = Regex.Match(admin.Get("clientlist.aspx"), @"clientview\.aspx\?cid=(\d+)"">东方贸易公司<").Groups[1].Value;
             string cid = AddCase(admin, "ms", 0, ("brief", "买卖合同纠纷"), ("clientid", client));
 
             string tpl = Link(Section(admin.Get("casedoc.aspx?cid=" + cid), "待填写范文"), "律师见证委托合同");
             Assert.Equal("doctpl/lsjzwt.aspx?cid=" + cid + "&tplid=1", tpl);
             string form = admin.Get(tpl);
-            Assert.Equal(new[] { "东方贸易公司", "张董", "买卖合同纠纷", "admin" }, new[] { "甲方", "法定代表人", "案由", "指派律师" }.Select(n => Value(form, n)));
+            Assert.Equal(new[] { "东方贸易公司", "张董", "杭州市西湖路1号", "0571-8888", "买卖合同纠纷", "admin" },
+                new[] { "甲方", "法定代表人", "甲方地址", "甲方电话", "案由", "指派律师" }.Select(n => Value(form, n)));
 
             var (action, inputs) = Form(tpl, form);
             string saved = admin.Post(action, inputs.Select(i => i.Item1 == "甲方" ? (i.Item1, "东方贸易集团") : i).ToArray());
@@ -53,7 +54,7 @@ namespace LawOA.Tests
             Assert.Equal(tpl, Link(Section(doc, "已填写范文"), "律师见证委托合同"));
             string reopened = admin.Get(tpl);
             Assert.Equal("东方贸易集团", Value(reopened, "甲方"));
-            Assert.Equal("买卖合同纠纷", Value(reopened, "案由"));
+            Assert.Equal(("买卖合同纠纷", "杭州市西湖路1号"), (Value(reopened, "案由"), Value(reopened, "甲方地址")));
         }
 
         [Fact]
@@ -65,19 +66,19 @@ namespace LawOA.Tests
             string second = AddCase(admin, "flgw", 4, ("brief", "常年顾问乙"), ("clientid", "-1"), ("lvshifei", "10000"));
 
             string tpl = Tpl(first, "常年法律顾问合同（政府）"), form = admin.Get(tpl);
-            Assert.Matches("^\\d{4}$", Value(form, "顾字第几号"));
-            int no = int.Parse(Value(form, "顾字第几号"));
-            Assert.Equal((DateTime.Now.Year % 100).ToString(), Value(form, "年份"));
-            Assert.Equal(new[] { "西湖区政府", "伍", "50000" }, new[] { "甲方", "顾问费", "顾问费小写" }.Select(n => Value(form, n)));
-            Assert.Equal(no, int.Parse(Value(admin.Get(Tpl(first, "常年法律顾问合同（企业）")), "顾字第几号")));
+            Assert.Matches("^\\d{4}$", Value(form, "第几号"));
+            int no = int.Parse(Value(form, "第几号"));
+            Assert.Equal((DateTime.Now.Year % 100).ToString(), Value(form, "发函年"));
+            Assert.Equal(new[] { "西湖区政府", "伍", "50000", "admin" }, new[] { "甲方", "顾问费", "顾问费小写", "委派律师" }.Select(n => Value(form, n)));
+            Assert.Equal(no, int.Parse(Value(admin.Get(Tpl(first, "常年法律顾问合同（企业）")), "第几号")));
 
             string other = admin.Get(Tpl(second, "常年法律顾问合同（企业）"));
-            Assert.Equal(no + 1, int.Parse(Value(other, "顾字第几号")));
+            Assert.Equal(no + 1, int.Parse(Value(other, "第几号")));
             Assert.Equal(("", "10000"), (Value(other, "顾问费"), Value(other, "顾问费小写")));
 
             var (action, inputs) = Form(tpl, form);
             admin.Post(action, inputs);
-            Assert.Equal(no, int.Parse(Value(admin.Get(tpl), "顾字第几号")));
+            Assert.Equal(no, int.Parse(Value(admin.Get(tpl), "第几号")));
         }
 
         [Fact]

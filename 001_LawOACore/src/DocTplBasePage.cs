@@ -51,8 +51,8 @@ namespace LawOA.Core
                 }
                 else
                 {
-                    _tplnv.Add("顾字第几号", GetDocNo);
-                    _tplnv.Add("年份", DateTime.Now.Year.ToString().Substring(2, 2));
+                    _tplnv.Add("第几号", GetDocNo);
+                    _tplnv.Add("发函年", DateTime.Now.Year.ToString().Substring(2, 2));
                     LawCaseModel cinfo = lcfac.GetById(tplcid);
                     switch (cinfo.catid)
                     {

@@ -7,8 +7,8 @@
 <form method="post" action="lsjzwt.aspx?action=save&amp;cid=<%= tplcid %>&amp;tplid=<%= tplid %>">
 <p>甲方 <input name="甲方" value="<%= OpDictValue("甲方") %>" /></p>
 <p>法定代表人 <input name="法定代表人" value="<%= OpDictValue("法定代表人") %>" /></p>
-<p>地址 <input name="地址" value="<%= OpDictValue("地址") %>" /></p>
-<p>联系电话 <input name="联系电话" value="<%= OpDictValue("联系电话") %>" /></p>
+<p>地址 <input name="甲方地址" value="<%= OpDictValue("甲方地址") %>" /></p>
+<p>联系电话 <input name="甲方电话" value="<%= OpDictValue("甲方电话") %>" /></p>
 <p>乙方负责人 <input name="乙方负责人" value="<%= OpDictValue("乙方负责人") %>" /></p>
 <p>职务 <input name="职务" value="<%= OpDictValue("职务") %>" /></p>
 <p>案由 <input name="案由" value="<%= OpDictValue("案由") %>" /></p>

@@ -7,13 +7,13 @@
 <form method="post" action="xswtxy.aspx?action=save&amp;cid=<%= tplcid %>&amp;tplid=<%= tplid %>">
 <p>甲方 <input name="甲方" value="<%= OpDictValue("甲方") %>" /></p>
 <p>身份证号码 <input name="身份证号码" value="<%= OpDictValue("身份证号码") %>" /></p>
-<p>电话 <input name="电话" value="<%= OpDictValue("电话") %>" /></p>
-<p>地址 <input name="地址" value="<%= OpDictValue("地址") %>" /></p>
+<p>电话 <input name="甲方电话" value="<%= OpDictValue("甲方电话") %>" /></p>
+<p>地址 <input name="甲方地址" value="<%= OpDictValue("甲方地址") %>" /></p>
 <p>乙方负责人 <input name="乙方负责人" value="<%= OpDictValue("乙方负责人") %>" /></p>
 <p>负责人职务 <input name="负责人职务" value="<%= OpDictValue("负责人职务") %>" /></p>
 <p>被告人 <input name="被告人" value="<%= OpDictValue("被告人") %>" /></p>
 <p>涉嫌罪名 <input name="涉嫌罪名" value="<%= OpDictValue("涉嫌罪名") %>" /></p>
-<p>侦查机关 <input name="侦查机关" value="<%= OpDictValue("侦查机关") %>" /></p>
+<p>侦查机关 <input name="执法机关" value="<%= OpDictValue("执法机关") %>" /></p>
 <p>案件阶段 <input name="案件阶段" value="<%= OpDictValue("案件阶段") %>" /></p>
 <p>甲被关系 <input name="甲被关系" value="<%= OpDictValue("甲被关系") %>" /></p>
 <p>指派律师 <input name="指派律师" value="<%= OpDictValue("指派律师") %>" /></p>

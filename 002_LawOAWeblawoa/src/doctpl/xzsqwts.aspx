@@ -5,11 +5,11 @@
 <body>
 <h1>行政诉讼授权委托书</h1>
 <form method="post" action="xzsqwts.aspx?action=save&amp;cid=<%= tplcid %>&amp;tplid=<%= tplid %>">
-<p>委托单位 <input name="委托单位" value="<%= OpDictValue("委托单位") %>" /></p>
-<p>地址 <input name="地址" value="<%= OpDictValue("地址") %>" /></p>
+<p>委托单位 <input name="委托人" value="<%= OpDictValue("委托人") %>" /></p>
+<p>地址 <input name="甲方地址" value="<%= OpDictValue("甲方地址") %>" /></p>
 <p>法定代表人 <input name="法定代表人" value="<%= OpDictValue("法定代表人") %>" /></p>
 <p>案由 <input name="案由" value="<%= OpDictValue("案由") %>" /></p>
-<p>代理人 <input name="代理人" value="<%= OpDictValue("代理人") %>" /></p>
+<p>代理人 <input name="指派律师" value="<%= OpDictValue("指派律师") %>" /></p>
 <p>委托期限年 <input name="委托期限年" value="<%= OpDictValue("委托期限年") %>" /></p>
 <p>委托期限月 <input name="委托期限月" value="<%= OpDictValue("委托期限月") %>" /></p>
 <p>委托期限日 <input name="委托期限日" value="<%= OpDictValue("委托期限日") %>" /></p>
