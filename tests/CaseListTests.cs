@@ -73,6 +73,23 @@ namespace LawOA.Tests
         }
 
         [Fact]
+        public void AnApprovedCaseIsListedAsNotArchivedOnTheHomePageUntilItIsArchived()
+        {
+            Browser admin = site.Admin();
+            int Unarchived() => int.Parse(Regex.Match(admin.Get("index.aspx"), "未归档案件：(\\d+)").Groups[1].Value);
+            bool Listed(string cid) => Regex.Match(admin.Get("index.aspx"), "<h2>未归档案件</h2>(.*?)</ul>", RegexOptions.Singleline).Value.Contains("caseview_ms.aspx?cid=" + cid + "\"");
+            int before = Unarchived();
+            string cid = Add(admin, "归档前案件", "归档委托人", "");
+            Assert.False(Listed(cid));
+            admin.Get("caseyesno.aspx?action=tgsp&cid=" + cid);
+            Assert.Equal(before + 1, Unarchived());
+            Assert.True(Listed(cid));
+            admin.SaveCase("ms", "edit", cid, 0, ("brief", "归档前案件"), ("stateid", "8"), ("clientname", "归档委托人"), ("colawyerid", "-1"), ("clientid", "-1"));
+            Assert.Equal(before, Unarchived());
+            Assert.False(Listed(cid));
+        }
+
+        [Fact]
         public void OnlyTheAdministratorDeletesACaseAndALawyerListsOnlyHisOwn()
         {
             Browser admin = site.Admin(), lawyer = site.Lawyer();

@@ -118,7 +118,7 @@ namespace LawOA.Web.lawoa
         {
             get
             {
-                return new List<LawCaseModel>();
+                return casefac.GetList("approved=1 and stateid not in (8,14,18,24,25,27,33,39,45)", "", 1, 10, ref NoGuidangCaseCount);
             }
         }
 
