@@ -13,9 +13,9 @@ namespace LawOA.Tests
 
         static string Id(string html, string pattern) => Regex.Match(html, pattern).Groups[1].Value;
 
-        string AddSeal(Browser lawyer, string title)
+        string AddSeal(Browser lawyer, string title, string sealcate = "律师函")
         {
-            string html = lawyer.Post("sealedit.aspx?t=add&action=save", ("title", title), ("sealcate", "律师函"), ("remark", "备注"));
+            string html = lawyer.Post("sealedit.aspx?t=add&action=save", ("title", title), ("sealcate", sealcate), ("remark", "备注"));
             Assert.StartsWith("新增印章申请成功", Browser.Alert(html));
             return Id(html, @"sealdoc\.aspx\?sid=(\d+)");
         }
@@ -87,6 +87,23 @@ namespace LawOA.Tests
             Assert.StartsWith("已删除印章", Browser.Alert(site.Admin().Get("seallist.aspx?t=del&sid=" + sid)));
             Assert.False(File.Exists(file));
             Assert.DoesNotContain("sealview.aspx?sid=" + sid + "\"", lawyer.Get("seallist.aspx"));
+        }
+
+        [Fact]
+        public void PageTwoOfTheFilteredSealUsageListKeepsTheLawyerAndTypeFilter()
+        {
+            Browser lawyer = site.Lawyer(), admin = site.Admin();
+            string lid = Id(admin.Get("lawyerlist.aspx"), @"lawyeredit\.aspx\?t=edit&amp;lid=(\d+)");
+            AddSeal(admin, "他人律师函");
+            AddSeal(lawyer, "本人行政用章", "行政用章");
+            for (int i = 0; i < 21; i++) AddSeal(lawyer, "分页律师函" + i);
+
+            string page1 = admin.Post("seallist.aspx?c=sygl", ("lawyerid", lid), ("cate", "律师函"));
+            string next = Id(page1, @"<a href='(\?p=2[^']*)'>2</a>");
+            Assert.Equal("?p=2&c=sygl&lawyerid=" + lid + "&cate=%e5%be%8b%e5%b8%88%e5%87%bd", next);
+            var titles = Regex.Matches(admin.Get("seallist.aspx" + next), @"sealview\.aspx\?sid=\d+"">([^<]+)</a>");
+            Assert.NotEmpty(titles);
+            Assert.All(titles, m => Assert.DoesNotContain(m.Groups[1].Value, new[] { "他人律师函", "本人行政用章" }));
         }
 
         [Fact]

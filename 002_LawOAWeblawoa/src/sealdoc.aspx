@@ -6,7 +6,7 @@
 <%= OutputLeftMenu() %>
 <h1>用印文件：<a href="sealview.aspx?sid=<%= sealInfo.sid %>"><%= HttpUtility.HtmlEncode(sealInfo.title) %></a></h1>
 <form method="post" enctype="multipart/form-data" action="upload_ajax.ashx?action=upsealfile&amp;sid=<%= sealInfo.sid %>">
-<p><input type="file" name="sealfiles" /> <input type="submit" value="上传" /></p>
+<p><input type="file" name="sealfiles" required /> <input type="submit" value="上传" /></p>
 </form>
 <ul id="files"></ul>
 <script>var initialPreviewConfig = [<%= initialPreviewConfig %>];</script>

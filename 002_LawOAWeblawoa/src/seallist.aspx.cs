@@ -94,6 +94,7 @@ namespace LawOA.Web.lawoa
                             //印章使用统计处理
                             int lid = RequestHelper.GetInt("lawyerid",0);
                             string sealcate = CheckSealCat(RequestHelper.GetString("cate"));
+                            url = url + "&lawyerid=" + lid + "&cate=" + Server.UrlEncode(sealcate);
                             if (lid >0)
                             {
                                 strWhere = "applicantlawyerid=" + lid;

@@ -6,7 +6,7 @@
 <%= OutputLeftMenu() %>
 <h1>上传案件文档</h1>
 <form method="post" enctype="multipart/form-data" action="upload_ajax.ashx?action=upcasefile&amp;cid=<%= catid %>">
-<p>文件 <input type="file" name="casefiles" /></p>
+<p>文件 <input type="file" name="casefiles" required /></p>
 <p><input type="submit" value="上传" /></p>
 </form>
 <p><a href="casedoc.aspx?cid=<%= catid %>">返回</a></p>
