@@ -76,17 +76,20 @@ namespace LawOA.Tests
         public void AnApprovedCaseIsListedAsNotArchivedOnTheHomePageUntilItIsArchived()
         {
             Browser admin = site.Admin();
-            int Unarchived() => int.Parse(Regex.Match(admin.Get("index.aspx"), "未归档案件：(\\d+)").Groups[1].Value);
-            bool Listed(string cid) => Regex.Match(admin.Get("index.aspx"), "<h2>未归档案件</h2>(.*?)</ul>", RegexOptions.Singleline).Value.Contains("caseview_ms.aspx?cid=" + cid + "\"");
-            int before = Unarchived();
+            // The count of 未归档案件 on index.aspx and whether its list links to the case, from one load of the page.
+            (int, bool) Home(string cid)
+            {
+                string html = admin.Get("index.aspx");
+                return (int.Parse(Regex.Match(html, "未归档案件：(\\d+)").Groups[1].Value),
+                        Regex.Match(html, "<h2>未归档案件</h2>(.*?)</ul>", RegexOptions.Singleline).Value.Contains("caseview_ms.aspx?cid=" + cid + "\""));
+            }
             string cid = Add(admin, "归档前案件", "归档委托人", "");
-            Assert.False(Listed(cid));
+            var (before, listed) = Home(cid);
+            Assert.False(listed);
             admin.Get("caseyesno.aspx?action=tgsp&cid=" + cid);
-            Assert.Equal(before + 1, Unarchived());
-            Assert.True(Listed(cid));
+            Assert.Equal((before + 1, true), Home(cid));
             admin.SaveCase("ms", "edit", cid, 0, ("brief", "归档前案件"), ("stateid", "8"), ("clientname", "归档委托人"), ("colawyerid", "-1"), ("clientid", "-1"));
-            Assert.Equal(before, Unarchived());
-            Assert.False(Listed(cid));
+            Assert.Equal((before, false), Home(cid));
         }
 
         [Fact]
