@@ -77,6 +77,48 @@ namespace LawOA.Tests
         }
 
         [Fact]
+        public void ALawyerCannotDeleteOrEditAnotherLawyersRecordAndTheAdministratorsEditKeepsItsOwner()
+        {
+            Browser admin = site.Admin(), lawyer = site.Lawyer();
+            AddIe(admin, 2, "房租", "5000", "所里房租");
+            string ieid = IdAfter(admin.Get("incomeexpenselist.aspx?ietype=2"), "所里房租", "ieid");
+            Assert.StartsWith("没有权限删除此信息", Browser.Alert(lawyer.Get("incomeexpenselist.aspx?t=del&ietype=2&ieid=" + ieid)));
+            Assert.StartsWith("没有权限修改此信息", Browser.Alert(lawyer.Post("incomeexpenseedit.aspx?t=edit&action=save&ietype=2&ieid=" + ieid,
+                ("iecate", "其他"), ("iemode", "现金"), ("moneycount", "1"), ("caseid", "0"), ("clientid", "0"), ("remark", "所里房租"))));
+            Assert.Contains("value=\"5000\"", admin.Get("incomeexpenseedit.aspx?t=edit&ietype=2&ieid=" + ieid));
+
+            AddIe(lawyer, 2, "交通费", "30", "律师交通费");
+            string own = IdAfter(lawyer.Get("incomeexpenselist.aspx?ietype=2"), "律师交通费", "ieid");
+            admin.Post("incomeexpenseedit.aspx?t=edit&action=save&ietype=2&ieid=" + own, ("iecate", "交通费"), ("iemode", "现金"),
+                ("moneycount", "35"), ("caseid", "0"), ("clientid", "0"), ("remark", "律师交通费"));
+            Assert.Contains("律师交通费", lawyer.Get("incomeexpenselist.aspx?ietype=2"));
+        }
+
+        [Fact]
+        public void ALawyerCannotSeeChangeOrDeleteAnotherLawyersInvoiceNorChangeAnIssuedOneOrSaveOneWithoutAnAmount()
+        {
+            Browser admin = site.Admin(), lawyer = site.Lawyer();
+            AddInvoice(admin, "丙公司");
+            string iid = Regex.Match(admin.Get("invoicelist.aspx"), "iid=(\\d+)\">丙公司").Groups[1].Value;
+            Assert.DoesNotContain("纳税人识别号", lawyer.Get("invoiceview.aspx?iid=" + iid));
+            Assert.Equal("/invoicelist.aspx", lawyer.LastPath);
+            lawyer.Post("invoiceedit.aspx?t=edit&action=save&iid=" + iid, ("purpose", "律师费"), ("moneycount", "1"), ("title", "丁公司"));
+            Assert.StartsWith("没有权限删除此发票申请", Browser.Alert(lawyer.Get("invoicelist.aspx?t=del&iid=" + iid)));
+            Assert.Contains("抬头：丙公司", admin.Get("invoiceview.aspx?iid=" + iid));
+
+            AddInvoice(lawyer, "律师开票公司");
+            iid = Regex.Match(lawyer.Get("invoicelist.aspx"), "iid=(\\d+)\">律师开票公司").Groups[1].Value;
+            admin.Get("invoicelist.aspx?t=kpok&iid=" + iid);
+            Assert.StartsWith("此申请已开发票", Browser.Alert(lawyer.Post("invoiceedit.aspx?t=edit&action=save&iid=" + iid,
+                ("purpose", "律师费"), ("moneycount", "1"), ("title", "律师开票公司"))));
+            Assert.Contains("金额：3000 元", lawyer.Get("invoiceview.aspx?iid=" + iid));
+
+            Assert.StartsWith("请输入正确的金额", Browser.Alert(lawyer.Post("invoiceedit.aspx?t=add&action=save", ("purpose", "律师费"),
+                ("moneycount", ""), ("title", "无金额公司"))));
+            Assert.DoesNotContain("无金额公司", lawyer.Get("invoicelist.aspx"));
+        }
+
+        [Fact]
         public void AnInvoiceIsViewedEditedMarkedIssuedAndAnotherDeleted()
         {
             Browser admin = site.Admin();

@@ -47,7 +47,12 @@ namespace LawOA.Web.lawoa
                     info.iemode = RequestHelper.GetString("iemode");
                     info.ietype = ietype;
                     info.lawyerid = loginLawyer.lid;
-                    info.moneycount = decimal.Parse(RequestHelper.GetString("moneycount"));
+                    if (!decimal.TryParse(RequestHelper.GetString("moneycount"), out decimal moneycount))
+                    {
+                        UtilHelper.OutputJsTip(Page, "请输入正确的金额！", "");
+                        return;
+                    }
+                    info.moneycount = moneycount;
                     info.remark = RequestHelper.GetString("remark");
                     fac.Insert(info);
                     UtilHelper.OutputJsTip(Page, string.Format("新增{0}成功！", ietype == 1 ? "收入" : "支出"), "incomeexpenselist.aspx?ietype=" + ietype);
@@ -57,13 +62,22 @@ namespace LawOA.Web.lawoa
                 {
                     int ieid = RequestHelper.GetInt("ieid", 0);
                     var info = fac.GetById(ieid);
+                    if (info == null || (loginLawyer.userlevel < 10 && (info.lawyerid != loginLawyer.lid || info.verify == 1)))
+                    {
+                        UtilHelper.OutputJsTip(Page, "没有权限修改此信息！", "incomeexpenselist.aspx?ietype=" + ietype);
+                        return;
+                    }
                     info.caseid = RequestHelper.GetInt("caseid", 0);
                     info.clientid = RequestHelper.GetInt("clientid", 0);
                     info.iecate = RequestHelper.GetString("iecate");
                     info.iemode = RequestHelper.GetString("iemode");
                     info.ietype = ietype;
-                    info.lawyerid = loginLawyer.lid;
-                    info.moneycount = decimal.Parse(RequestHelper.GetString("moneycount"));
+                    if (!decimal.TryParse(RequestHelper.GetString("moneycount"), out decimal moneycount))
+                    {
+                        UtilHelper.OutputJsTip(Page, "请输入正确的金额！", "");
+                        return;
+                    }
+                    info.moneycount = moneycount;
                     info.remark = RequestHelper.GetString("remark");
                     fac.Update(info);
                     UtilHelper.OutputJsTip(Page, string.Format("修改{0}成功！", ietype == 1 ? "收入" : "支出"), "incomeexpenselist.aspx?ietype=" + ietype);

@@ -30,7 +30,15 @@ namespace LawOA.Web.lawoa
                 {
                     int ieid = RequestHelper.GetInt("ieid", 0);
                     var info = fac.GetById(ieid);
-                    if (info.verify == 1)
+                    if (info == null)
+                    {
+                        Response.Redirect("incomeexpenselist.aspx?ietype=" + ietype);
+                    }
+                    if (loginLawyer.userlevel < 10 && info.lawyerid != loginLawyer.lid)
+                    {
+                        UtilHelper.OutputJsTip(Page, "没有权限删除此信息！", "incomeexpenselist.aspx?ietype=" + ietype);
+                    }
+                    else if (info.verify == 1)
                     {
                         string msg = string.Format("{0}，需留档保存，不可删除！", ietype == 1 ? "此收入已被确认到账" : "此支出已被确认");
                         UtilHelper.OutputJsTip(Page, msg, "incomeexpenselist.aspx?ietype=" + ietype);

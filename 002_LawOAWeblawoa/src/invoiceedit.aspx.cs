@@ -34,6 +34,10 @@ namespace LawOA.Web.lawoa
                     int iid = RequestHelper.GetInt("iid", 0);
                     pageid = iid.ToString();
                     pageInfo = fac.GetById(iid);
+                    if (pageInfo == null || (loginLawyer.userlevel < 10 && pageInfo.lawyerid != loginLawyer.lid))
+                    {
+                        Response.Redirect("invoicelist.aspx");
+                    }
                 }
                 
                 SavePost(action, t);
@@ -49,7 +53,12 @@ namespace LawOA.Web.lawoa
                     var mdata = new InvoiceModel();
                     mdata.lawyerid = loginLawyer.lid;
                     mdata.purpose = RequestHelper.GetString("purpose");
-                    mdata.moneycount = decimal.Parse(RequestHelper.GetString("moneycount"));
+                    if (!decimal.TryParse(RequestHelper.GetString("moneycount"), out decimal moneycount))
+                    {
+                        UtilHelper.OutputJsTip(this.Page, "请输入正确的金额！", "");
+                        return;
+                    }
+                    mdata.moneycount = moneycount;
                     mdata.icate = RequestHelper.GetString("icate");
 
                     mdata.title = RequestHelper.GetString("title");
@@ -69,9 +78,18 @@ namespace LawOA.Web.lawoa
                 {
                     int iid = RequestHelper.GetInt("iid", 0);
                     var dbmodel = fac.GetById(iid);
-                                        
+                    if (loginLawyer.userlevel < 10 && dbmodel.opened == 1)
+                    {
+                        UtilHelper.OutputJsTip(this.Page, "此申请已开发票，数据需留档保存，禁止修改！", "invoicelist.aspx");
+                        return;
+                    }
+                    if (!decimal.TryParse(RequestHelper.GetString("moneycount"), out decimal moneycount))
+                    {
+                        UtilHelper.OutputJsTip(this.Page, "请输入正确的金额！", "");
+                        return;
+                    }
                     dbmodel.purpose = RequestHelper.GetString("purpose");
-                    dbmodel.moneycount = decimal.Parse(RequestHelper.GetString("moneycount"));
+                    dbmodel.moneycount = moneycount;
                     dbmodel.icate = RequestHelper.GetString("icate");
 
                     dbmodel.title = RequestHelper.GetString("title");

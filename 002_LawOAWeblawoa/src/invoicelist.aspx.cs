@@ -33,7 +33,15 @@ namespace LawOA.Web.lawoa
                 {
                     int iid = RequestHelper.GetInt("iid", 0);
                     var dbmodel = fac.GetById(iid);
-                    if (dbmodel.opened == 1)
+                    if (dbmodel == null)
+                    {
+                        Response.Redirect("invoicelist.aspx");
+                    }
+                    if (loginLawyer.userlevel < 10 && dbmodel.lawyerid != loginLawyer.lid)
+                    {
+                        UtilHelper.OutputJsTip(this.Page, "没有权限删除此发票申请！", "invoicelist.aspx");
+                    }
+                    else if (dbmodel.opened == 1)
                     {
                         UtilHelper.OutputJsTip(this.Page, "此申请已开发票，数据需留档保存，禁止删除！", "invoicelist.aspx");
                     }

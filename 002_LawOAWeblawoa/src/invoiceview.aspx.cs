@@ -19,7 +19,11 @@ namespace LawOA.Web.lawoa
             {
                 int iid = RequestHelper.GetInt("iid", 0);
 
-                pageInfo = fac.GetById(iid);               
+                pageInfo = fac.GetById(iid);
+                if (pageInfo == null || (loginLawyer.userlevel < 10 && pageInfo.lawyerid != loginLawyer.lid))
+                {
+                    Response.Redirect("invoicelist.aspx");
+                }
             }
         }
 
