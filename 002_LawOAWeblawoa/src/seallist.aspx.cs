@@ -90,6 +90,8 @@ namespace LawOA.Web.lawoa
                                 strWhere = "approved=2";
                             break;
                         case "sygl":
+                            if (loginLawyer.userlevel < 10)
+                                goto default;
                             strWhere = "";
                             //印章使用统计处理
                             int lid = RequestHelper.GetInt("lawyerid",0);

@@ -57,9 +57,17 @@ namespace LawOA.Web.lawoa
                 {
                     int vid = RequestHelper.GetInt("vid", 0);
                     VacateModel cm = fac.GetById(vid);
-                    cm.lawyername = loginLawyer.username;
+                    if (cm == null || (loginLawyer.userlevel < (int)Employees_Power.DeputyDirector && cm.lawyerid != loginLawyer.lid))
+                    {
+                        UtilHelper.OutputJsTip(Page, "没有权限修改此请假申请！", "vacatelist.aspx");
+                        return;
+                    }
+                    if (cm.approved == 1)
+                    {
+                        UtilHelper.OutputJsTip(Page, "此请假申请已被审批通过，数据需留档保存，禁止修改！", "vacatelist.aspx");
+                        return;
+                    }
                     cm.vcate = RequestHelper.GetString("vcate");
-                    cm.lawyerid = loginLawyer.lid;
                     cm.startdate = RequestHelper.GetDateTime("startdate", DateTime.Now);
                     cm.enddate = RequestHelper.GetDateTime("enddate", DateTime.Now);
                     cm.startapm = RequestHelper.GetString("startapm");

@@ -29,7 +29,15 @@ namespace LawOA.Web.lawoa
                 {
                     int vid = RequestHelper.GetInt("vid", 0);
                     VacateModel _modelex = fac.GetById(vid);
-                    if (_modelex.approved == 1)
+                    if (_modelex == null)
+                    {
+                        Response.Redirect("vacatelist.aspx");
+                    }
+                    if (loginLawyer.userlevel < (int)Employees_Power.DeputyDirector && _modelex.lawyerid != loginLawyer.lid)
+                    {
+                        UtilHelper.OutputJsTip(Page, "没有权限删除此请假申请！", "vacatelist.aspx");
+                    }
+                    else if (_modelex.approved == 1)
                     {
                         UtilHelper.OutputJsTip(Page, "此请假申请已被审批通过，数据需留档保存，禁止删除！", "vacatelist.aspx");
                     }
