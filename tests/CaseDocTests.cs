@@ -102,6 +102,27 @@ namespace LawOA.Tests
         }
 
         [Fact]
+        public void ACaseFileOfAScriptTypeIsNotStoredABackslashNameIsKeptAndOnlyTheCasesLawyersDeleteIt()
+        {
+            Browser admin = site.Admin();
+            string cid = AddCase(admin, "ms", 0, ("brief", "脚本文件案件"), ("clientid", "-1"));
+            string upload = "upload_ajax.ashx?action=upcasefile&cid=" + cid;
+            Assert.Contains("不允许上传此类型的文件", admin.PostFile(upload, "casefiles", "page.aspx", new byte[] { 1 }));
+            admin.PostFile("caseedit_ms.aspx?t=edit&action=save&cid=" + cid + "&catid=0", "dailicifile", "agent.ashx", new byte[] { 1 },
+                ("brief", "脚本文件案件"), ("stateid", "0"), ("colawyerid", "-1"), ("clientid", "-1"));
+            Assert.Empty(System.IO.Directory.GetFiles(site.Root, "*.as?x", System.IO.SearchOption.AllDirectories)
+                .Where(p => p.Contains("misdata")));
+
+            string json = admin.PostFile(upload, "casefiles", "reply\\2026.docx", new byte[] { 1 });
+            Assert.Equal("reply\\2026.docx", System.Text.Json.JsonDocument.Parse(json).RootElement.GetProperty("name").GetString());
+            string doc = admin.Get("casedoc.aspx?cid=" + cid);
+            Assert.Contains("caption: \"reply\\\\2026.docx\"", doc);
+            string del = Regex.Match(doc, "url: \"(upload_ajax\\.ashx\\?action=delfile&fid=\\d+)\"").Groups[1].Value;
+            Assert.Contains("没有权限删除此文件", site.Lawyer().Get(del));
+            Assert.Contains("2026.docx", admin.Get("casedoc.aspx?cid=" + cid));
+        }
+
+        [Fact]
         public void UploadsNeedALoginAndAFileAndOnlyTheCasesLawyersSeeItsDocuments()
         {
             Browser admin = site.Admin();

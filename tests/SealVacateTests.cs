@@ -139,6 +139,47 @@ namespace LawOA.Tests
         }
 
         [Fact]
+        public void ALawyerChangesOnlyHisOwnPendingLeaveAndSeesOnlyHisOwnSealUsage()
+        {
+            Browser admin = site.Admin(), lawyer = site.Lawyer();
+            var edit = new[] { ("vcate", "病假"), ("startdate", "2026-12-22"), ("startapm", "pm"), ("enddate", "2026-12-23"),
+                ("endapm", "am"), ("daynums", "1"), ("reason", "看病") };
+            string others = AddLeave(admin);
+            Assert.StartsWith("没有权限修改此请假申请", Browser.Alert(lawyer.Post("vacateedit.aspx?t=edit&action=save&vid=" + others, edit)));
+            Assert.StartsWith("没有权限删除此请假申请", Browser.Alert(lawyer.Get("vacatelist.aspx?t=del&vid=" + others)));
+            Assert.Contains("2026-12-20 上午", admin.Get("vacateview.aspx?vid=" + others));
+
+            string approved = AddLeave(lawyer);
+            admin.Get("vacatelist.aspx?t=tgsp&vid=" + approved);
+            Assert.StartsWith("此请假申请已被审批通过", Browser.Alert(lawyer.Post("vacateedit.aspx?t=edit&action=save&vid=" + approved, edit)));
+            Assert.Contains("2026-12-20 上午", lawyer.Get("vacateview.aspx?vid=" + approved));
+
+            AddSeal(admin, "所里用印");
+            AddSeal(lawyer, "本人用印");
+            string usage = lawyer.Get("seallist.aspx?c=sygl");
+            Assert.Contains("本人用印", usage);
+            Assert.DoesNotContain("所里用印", usage);
+        }
+
+        [Fact]
+        public void ASealFileOfAScriptTypeIsRefusedABackslashNameIsKeptAndOnlyTheApplicantDeletesIt()
+        {
+            Browser admin = site.Admin();
+            string sid = AddSeal(admin, "所里用印文件");
+            string upload = "upload_ajax.ashx?action=upsealfile&sid=" + sid;
+            Assert.Contains("不允许上传此类型的文件", admin.PostFile(upload, "sealfiles", "stamp.asmx", new byte[] { 1 }));
+            string json = admin.PostFile(upload, "sealfiles", "stamp\\2026.txt", new byte[] { 1 });
+            Assert.Equal("stamp\\2026.txt", System.Text.Json.JsonDocument.Parse(json).RootElement.GetProperty("name").GetString());
+
+            string doc = admin.Get("sealdoc.aspx?sid=" + sid);
+            Assert.Contains("caption: \"stamp\\\\2026.txt\"", doc);
+            Assert.DoesNotContain("stamp.asmx", doc);
+            string del = Id(doc, "url: \"(upload_ajax\\.ashx\\?action=delsealfile&fid=\\d+)\"");
+            Assert.Contains("没有权限删除此文件", site.Lawyer().Get(del));
+            Assert.Contains("2026.txt", admin.Get("sealdoc.aspx?sid=" + sid));
+        }
+
+        [Fact]
         public void ALawyerBelowPartnerCannotApproveOrDeleteSeals()
         {
             Browser lawyer = site.Lawyer();

@@ -869,10 +869,11 @@ namespace LawOA.Core
 
         public string UploadCaseFiles(string formName,string filepre, string filename, DateTime createtime)
         {
-            // With no file posted, or an empty one, nothing is touched and the old filename is
-            // returned so the caller keeps it.
+            // With no file posted, an empty one, or one with an extension that the site would run
+            // (UtilHelper.IsServerScriptExt), nothing is touched and the old filename is returned
+            // so the caller keeps it.
             HttpPostedFile file = Request.Files[formName];
-            if (file != null && file.ContentLength > 0)
+            if (file != null && file.ContentLength > 0 && !UtilHelper.IsServerScriptExt(UtilHelper.GetFileExt(file.FileName)))
             {
                 
                 

@@ -221,6 +221,16 @@ namespace LawOA.Core
         }
 
         /// <summary>
+        /// 是否为网站会当作程序执行的扩展名（上传文件不得使用）
+        /// </summary>
+        /// <param name="ext">不带点的扩展名</param>
+        /// <returns></returns>
+        public static bool IsServerScriptExt(string ext)
+        {
+            return Array.IndexOf(new string[] { "aspx", "ashx", "asmx", "svc", "rem", "soap", "xoml", "xamlx" }, ext.ToLowerInvariant()) >= 0;
+        }
+
+        /// <summary>
         /// 4根据原文件名返回GUID文件名（包含原扩展名）
         /// </summary>
         /// <param name="oldfilename"></param>

@@ -78,7 +78,7 @@ namespace LawOA.Web.lawoa
                 {
                     CaseFileModel model2 = list2[i - 1];
                     this.initialPreview = this.initialPreview + string.Format("\"<i class='fa fa-file-word-o'></i>\"{0}", (list2.Count == i) ? "" : ",");
-                    this.initialPreviewConfig = this.initialPreviewConfig + string.Format("{{ caption: \"{0}\", size: {1}, width: \"120px\", url: \"upload_ajax.ashx?action=delfile&fid={2}\", key: {2},downloadUrl: \"{3}\"}}{4}", new object[] { model2.filename, model2.filesize, model2.fid, model2.filepath, (list2.Count == i) ? "" : "," });
+                    this.initialPreviewConfig = this.initialPreviewConfig + string.Format("{{ caption: \"{0}\", size: {1}, width: \"120px\", url: \"upload_ajax.ashx?action=delfile&fid={2}\", key: {2},downloadUrl: \"{3}\"}}{4}", new object[] { System.Web.HttpUtility.JavaScriptStringEncode(model2.filename), model2.filesize, model2.fid, model2.filepath, (list2.Count == i) ? "" : "," });
                 }
             }
         }

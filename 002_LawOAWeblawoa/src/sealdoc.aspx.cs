@@ -29,7 +29,7 @@ namespace LawOA.Web.lawoa
                 {
                     var attr = filelist[i - 1];
                     initialPreview += string.Format("\"<i class='fa fa-file-word-o'></i>\"{0}",(filelist.Count == i ? "" : ","));
-                    initialPreviewConfig += string.Format("{{ caption: \"{0}\", size: {1}, width: \"120px\", url: \"upload_ajax.ashx?action=delsealfile&fid={2}\", key: {2},downloadUrl: \"{3}\"}}{4}",attr.filename, attr.filesize,attr.fid,attr.filepath,(filelist.Count == i ? "" : ","));
+                    initialPreviewConfig += string.Format("{{ caption: \"{0}\", size: {1}, width: \"120px\", url: \"upload_ajax.ashx?action=delsealfile&fid={2}\", key: {2},downloadUrl: \"{3}\"}}{4}",HttpUtility.JavaScriptStringEncode(attr.filename), attr.filesize,attr.fid,attr.filepath,(filelist.Count == i ? "" : ","));
                 }               
             }
         }

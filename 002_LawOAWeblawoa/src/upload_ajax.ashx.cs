@@ -53,6 +53,11 @@ namespace LawOA.Web.lawoa
             }
             int cid = RequestHelper.GetInt("cid", 0);
             string ext = UtilHelper.GetFileExt(file.FileName);
+            if (UtilHelper.IsServerScriptExt(ext))
+            {
+                context.Response.Write("{\"error\": \"不允许上传此类型的文件！\"}");
+                return;
+            }
             string newFileName = Guid.NewGuid().ToString().Replace("-","") + "." + ext;
             string path = string.Format("/misdata/caseuploads/{0}/", DateTime.Now.Year.ToString());
             CaseFileModel item = new CaseFileModel();
@@ -74,7 +79,7 @@ namespace LawOA.Web.lawoa
                     Directory.CreateDirectory(basePath);
                 }
                 file.SaveAs(basePath + newFileName);
-                rs = "{\"status\": 1, \"msg\": \"上传文件成功！\", \"name\": \""+filename+"\", \"path\": \""+kk+"\", \"size\": "+filesize +", \"ext\": \""+ext+ "\"}";
+                rs = "{\"status\": 1, \"msg\": \"上传文件成功！\", \"name\": \""+HttpUtility.JavaScriptStringEncode(filename)+"\", \"path\": \""+HttpUtility.JavaScriptStringEncode(kk)+"\", \"size\": "+filesize +", \"ext\": \""+HttpUtility.JavaScriptStringEncode(ext)+ "\"}";
 
                 CaseFileFactory fac = new CaseFileFactory();
                 fac.Insert(item);
@@ -98,6 +103,11 @@ namespace LawOA.Web.lawoa
             }
             int sid = RequestHelper.GetInt("sid", 0);
             string ext = UtilHelper.GetFileExt(file.FileName);
+            if (UtilHelper.IsServerScriptExt(ext))
+            {
+                context.Response.Write("{\"error\": \"不允许上传此类型的文件！\"}");
+                return;
+            }
             string newFileName = Guid.NewGuid().ToString().Replace("-", "") + "." + ext;
             string path = string.Format("/misdata/sealuploads/{0}/", DateTime.Now.Year.ToString());
             SealFileModel item = new SealFileModel();
@@ -119,7 +129,7 @@ namespace LawOA.Web.lawoa
                     Directory.CreateDirectory(basePath);
                 }
                 file.SaveAs(basePath + newFileName);
-                rs = "{\"status\": 1, \"msg\": \"上传文件成功！\", \"name\": \"" + filename + "\", \"path\": \"" + kk + "\", \"size\": " + filesize + ", \"ext\": \"" + ext + "\"}";
+                rs = "{\"status\": 1, \"msg\": \"上传文件成功！\", \"name\": \"" + HttpUtility.JavaScriptStringEncode(filename) + "\", \"path\": \"" + HttpUtility.JavaScriptStringEncode(kk) + "\", \"size\": " + filesize + ", \"ext\": \"" + HttpUtility.JavaScriptStringEncode(ext) + "\"}";
 
                 SealFileFactory fac = new SealFileFactory();
                 fac.Insert(item);
@@ -144,6 +154,11 @@ namespace LawOA.Web.lawoa
             }
             int sdid = RequestHelper.GetInt("sdid", 0);
             string ext = UtilHelper.GetFileExt(file.FileName);
+            if (UtilHelper.IsServerScriptExt(ext))
+            {
+                context.Response.Write("{\"error\": \"不允许上传此类型的文件！\"}");
+                return;
+            }
             string newFileName = UtilHelper.GetGuidCode() + "." + ext;
             string path = string.Format("/misdata/docfiles/{0}/", DateTime.Now.Year.ToString());
 
@@ -171,7 +186,7 @@ namespace LawOA.Web.lawoa
                     Directory.CreateDirectory(basePath);
                 }
                 file.SaveAs(basePath + newFileName);
-                rs = "{\"status\": 1, \"msg\": \"上传文件成功！\", \"name\": \"" + filename + "\", \"path\": \"" + kk + "\", \"size\": " + filesize + ", \"ext\": \"" + ext + "\"}";
+                rs = "{\"status\": 1, \"msg\": \"上传文件成功！\", \"name\": \"" + HttpUtility.JavaScriptStringEncode(filename) + "\", \"path\": \"" + HttpUtility.JavaScriptStringEncode(kk) + "\", \"size\": " + filesize + ", \"ext\": \"" + HttpUtility.JavaScriptStringEncode(ext) + "\"}";
 
                 ShareDocFactory fac = new ShareDocFactory();
                 fac.Insert(item);
@@ -189,6 +204,13 @@ namespace LawOA.Web.lawoa
             int fid = RequestHelper.GetInt("fid", 0);
             CaseFileFactory fac = new CaseFileFactory();
             CaseFileModel item = fac.GetById(fid);
+            LawyerModel lawyer = Security.Check();
+            LawCaseModel lawCase = item == null ? null : new LawCaseFactory().GetById(item.cid);
+            if (item != null && lawyer.userlevel < 10 && (lawCase == null || (lawCase.lawyerid != lawyer.lid && lawCase.colawyerid != lawyer.lid)))
+            {
+                context.Response.Write("{\"msg\": \"没有权限删除此文件！\"}");
+                return;
+            }
             if(item != null)
             {
                 File.Delete(UtilHelper.GetMapPath(item.filepath));
@@ -205,6 +227,13 @@ namespace LawOA.Web.lawoa
             int fid = RequestHelper.GetInt("fid", 0);
             SealFileFactory fac = new SealFileFactory();
             SealFileModel item = fac.GetById(fid);
+            LawyerModel lawyer = Security.Check();
+            SealModel seal = item == null ? null : new SealFactory().GetById(item.sid);
+            if (item != null && lawyer.userlevel < 10 && (seal == null || seal.applicantlawyerid != lawyer.lid))
+            {
+                context.Response.Write("{\"msg\": \"没有权限删除此文件！\"}");
+                return;
+            }
             if (item != null)
             {
                 File.Delete(UtilHelper.GetMapPath(item.filepath));
