@@ -100,12 +100,15 @@ namespace LawOA.Tests
 
             string mine = lawyer.Get("caselist.aspx");
             Assert.True(Lists(mine, own) && !Lists(mine, a));
+            mine = Search(lawyer);
+            Assert.True(Lists(mine, own) && !Lists(mine, a));
             Assert.StartsWith("您无权限删除案件", Browser.Alert(lawyer.Get("caselist.aspx?action=del&cid=" + a)));
             lawyer.Get("caseyesno.aspx?action=del&cid=" + a);
             Assert.Equal("/login.aspx", lawyer.LastPath);
             Assert.True(Lists(admin.Get("caselist.aspx"), a));
 
             Assert.StartsWith("已删除案件", Browser.Alert(admin.Get("caselist.aspx?action=del&cid=" + a)));
+            Assert.Contains("共有", admin.Get("caselist.aspx?action=del&cid=" + a));
             Assert.StartsWith("案件已删除", Browser.Alert(admin.Get("caseyesno.aspx?action=del&cid=" + own)));
             string list = admin.Get("caselist.aspx");
             Assert.False(Lists(list, a) || Lists(list, own));
@@ -124,6 +127,8 @@ namespace LawOA.Tests
             Assert.True(Lists(found, byName) && Lists(found, byClient) && !Lists(found, other));
             Assert.Contains("冲突科技有限公司", found);
             Assert.Equal("2", Count(found));
+            found = admin.Get("caseconflictsearch.aspx?action=ctso&ctopposingpartyname=" + Uri.EscapeDataString("冲突科技&合伙"));
+            Assert.Contains("ctopposingpartyname=" + Uri.EscapeDataString("冲突科技&合伙").ToLowerInvariant() + "&amp;action=ctso", found);
         }
     }
 }

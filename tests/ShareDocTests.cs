@@ -90,6 +90,14 @@ namespace LawOA.Tests
             Assert.DoesNotContain("lawyer.txt", lawyer.Get("sharedoclist.aspx?t=del&sdid=" + lawyerFile));
             Assert.StartsWith("您没有权限删除目录", Browser.Alert(lawyer.Get("sharedoclist.aspx?t=del&sdid=" + Folder(admin, folder, "空的"))));
 
+            Assert.StartsWith("您没有权限管理目录", Browser.Alert(lawyer.Post("sharedocdir.aspx?t=add&action=save&sdid=" + folder, ("filename", "律师目录"))));
+            Assert.StartsWith("您没有权限管理目录", Browser.Alert(lawyer.Post("sharedocdir.aspx?t=edit&action=save&sdid=" + folder, ("filename", "律师改名"))));
+            Assert.Contains("不允许上传此类型的文件", Upload(lawyer, folder, "run.ashx", new byte[] { 1 }));
+            string list = admin.Get("sharedoclist.aspx?sdid=" + folder) + admin.Get("sharedoclist.aspx");
+            Assert.DoesNotContain("律师目录", list);
+            Assert.DoesNotContain("律师改名", list);
+            Assert.DoesNotContain("run.ashx", list);
+
             Assert.Contains("您不能上传文件", Upload(site.Anonymous(), folder, "x.txt", new byte[] { 1 }));
             Assert.Contains("请选择要上传文件", admin.Post("upload_ajax.ashx?action=updoc&sdid=" + folder));
         }

@@ -39,9 +39,9 @@ namespace LawOA.Web.lawoa
             string str5 = RequestHelper.GetString("action");
             if (defaultOrderBy == str2)
             {
-                return string.Format(str, defaultOrderBy, (str3 == "asc") ? "desc" : "asc", str4, str5);
+                return string.Format(str, defaultOrderBy, (str3 == "asc") ? "desc" : "asc", base.Server.UrlEncode(str4), base.Server.UrlEncode(str5));
             }
-            return string.Format(str, defaultOrderBy, (str3 == "") ? "asc" : str3, str4, str5);
+            return string.Format(str, defaultOrderBy, (str3 == "") ? "asc" : base.Server.UrlEncode(str3), base.Server.UrlEncode(str4), base.Server.UrlEncode(str5));
         }
 
         protected void Page_Load(object sender, EventArgs e)
@@ -52,7 +52,7 @@ namespace LawOA.Web.lawoa
                 string queryString = RequestHelper.GetString("action");
                 string d = RequestHelper.GetString("ob");
                 string str3 = RequestHelper.GetString("ot");
-                string str4 = "?p={0}&ob=" + d + "&ot=" + str3;
+                string str4 = "?p={0}&ob=" + base.Server.UrlEncode(d) + "&ot=" + base.Server.UrlEncode(str3);
                 string expString = "";
                 if (queryString == "ctso")
                 {

@@ -37,7 +37,7 @@ namespace LawOA.Web.lawoa
                 string action = RequestHelper.GetString("action");
                 string orderField = RequestHelper.GetString("ob");
                 string orderType = RequestHelper.GetString("ot");
-                string pagerUrl = "?p={0}&ob=" + orderField + "&ot=" + orderType;
+                string pagerUrl = "?p={0}&ob=" + base.Server.UrlEncode(orderField) + "&ot=" + base.Server.UrlEncode(orderType);
                 string where = "";
                 if (action == "del")
                 {
@@ -45,6 +45,10 @@ namespace LawOA.Web.lawoa
                     {
                         int cid = RequestHelper.GetInt("cid", 0);
                         LawOA.Core.LawCaseModel lawCase = this.fac.GetById(cid);
+                        if (lawCase == null)
+                        {
+                            base.Response.Redirect("caselist.aspx");
+                        }
                         TimeSpan timeSpan = System.DateTime.Now - lawCase.createtime;
                         if (lawCase.approved == 1 && timeSpan.TotalDays > 30.0)
                         {
@@ -199,9 +203,9 @@ namespace LawOA.Web.lawoa
                 int pageIndex = RequestHelper.GetInt("p", 1);
                 int pageSize = 20;
                 int recordCount = 0;
-                if (this.loginLawyer.userlevel < 10 && action != "search")
+                if (this.loginLawyer.userlevel < 10)
                 {
-                    where = string.Format("lawyerid={0} or colawyerid={0}", this.loginLawyer.lid);
+                    where = string.Format("(lawyerid={0} or colawyerid={0})", this.loginLawyer.lid) + ((action == "search" && where != "") ? " and (" + where + ")" : "");
                 }
                 if (orderField == "")
                 {
@@ -363,9 +367,9 @@ namespace LawOA.Web.lawoa
             string currentAction = RequestHelper.GetString("action");
             if (defaultOrderBy == currentOrderBy)
             {
-                return string.Format(urlFormat, defaultOrderBy, (currentOrderType == "asc") ? "desc" : "asc", currentAction);
+                return string.Format(urlFormat, defaultOrderBy, (currentOrderType == "asc") ? "desc" : "asc", base.Server.UrlEncode(currentAction));
             }
-            return string.Format(urlFormat, defaultOrderBy, (currentOrderType == "") ? "asc" : currentOrderType, currentAction);
+            return string.Format(urlFormat, defaultOrderBy, (currentOrderType == "") ? "asc" : base.Server.UrlEncode(currentOrderType), base.Server.UrlEncode(currentAction));
         }
 
         public string GetRH(string args)

@@ -24,7 +24,7 @@ namespace LawOA.Web.lawoa
             {
                 var OrderBy = RequestHelper.GetString("ob");
                 var OrderType = RequestHelper.GetString("ot");
-                string exUrl = "?p={0}&ob=" + OrderBy + "&ot=" + OrderType;
+                string exUrl = "?p={0}&ob=" + Server.UrlEncode(OrderBy) + "&ot=" + Server.UrlEncode(OrderType);
                 if (string.IsNullOrEmpty(OrderBy) || !Regex.IsMatch(OrderBy, "^[A-Za-z_][A-Za-z0-9_]*$"))
                 {
                     OrderBy = "cid";
@@ -71,7 +71,7 @@ namespace LawOA.Web.lawoa
             }
             else
             {
-                return string.Format(exurl, defaultOrderBy, OrderType == "" ? "asc" : OrderType);
+                return string.Format(exurl, defaultOrderBy, OrderType == "" ? "asc" : Server.UrlEncode(OrderType));
             }
         }
     }

@@ -38,6 +38,11 @@ namespace LawOA.Web.lawoa
         {
             if (action == "save")
             {
+                if (loginLawyer.userlevel < 10)
+                {
+                    UtilHelper.OutputJsTip(Page, "您没有权限管理目录！", "sharedoclist.aspx");
+                    return;
+                }
                 if (t == "add")
                 {
                     ShareDocModel gg = new ShareDocModel();

@@ -30,6 +30,10 @@ namespace LawOA.Web.lawoa
                 if (t=="del")
                 {
                     ShareDocModel sd = fac.GetById(sdid);
+                    if (sd == null)
+                    {
+                        Response.Redirect("sharedoclist.aspx");
+                    }
                     if(sd.isdir)
                     {
                         List<ShareDocModel> list= fac.GetList("parentsdid=" + sdid, "");
