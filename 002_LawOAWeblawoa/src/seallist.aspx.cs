@@ -30,6 +30,10 @@ namespace LawOA.Web.lawoa
                     {
                         int sid = RequestHelper.GetInt("sid", 0);
                         SealModel tt = fac.GetById(sid);
+                        if (tt == null)
+                        {
+                            Response.Redirect("seallist.aspx");
+                        }
                         TimeSpan ts1 = DateTime.Now - tt.createtime;
 
                         if(tt.approved == 1 && ts1.TotalDays > 30)
