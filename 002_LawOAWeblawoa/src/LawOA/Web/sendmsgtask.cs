@@ -28,7 +28,7 @@ namespace LawOA.Web
 
             DateTime now = DateTime.Now;
             string where = string.Format("catid=4 and DateDiff(d,'{0}',flgwendtime)={1}", now.ToString("yyyy-MM-dd"), 30);
-            List<RemindDateModel> remindList = rmdFac.GetList(where, "",1, 20, ref totalCount);
+            List<RemindDateModel> remindList = rmdFac.GetList(where, "",1, int.MaxValue, ref totalCount);
             foreach (RemindDateModel rmdm in remindList)
             {
                 LawCaseModel caseModel = fac.GetById(rmdm.cid);
@@ -45,17 +45,17 @@ namespace LawOA.Web
 
                 string jsonTemplate = "SMS_171854329";
                 string catname = "法律顾问到期";
-                string jsonParam = "{\"username\":\"" + mainLawyer.username + "\", \"sn\":\"" + caseModel.serialnumber + "\",\"brief\":\"" + caseModel.brief + "\", "
-                    + "\"catname\":\""+catname+"\",\"clientname\":\"" + RemindDateBLL.GetClientName(caseModel) + "\", \"enddate\":\"" + rmdm.flgwendtime.ToString("yyyy-MM-dd") + "\"}";
+                string jsonParam = "{\"username\":\"" + HttpUtility.JavaScriptStringEncode(mainLawyer.username) + "\", \"sn\":\"" + caseModel.serialnumber + "\",\"brief\":\"" + HttpUtility.JavaScriptStringEncode(caseModel.brief) + "\", "
+                    + "\"catname\":\""+catname+"\",\"clientname\":\"" + HttpUtility.JavaScriptStringEncode(RemindDateBLL.GetClientName(caseModel)) + "\", \"enddate\":\"" + rmdm.flgwendtime.ToString("yyyy-MM-dd") + "\"}";
                 AliyunHelper.SendSms(mainLawyer.mobile, jsonTemplate, jsonParam, config);
-                jsonParam = "{\"username\":\"" + colawyer.username + "\", \"sn\":\"" + caseModel.serialnumber + "\",\"brief\":\"" + caseModel.brief + "\", "
-                    + "\"catname\":\"" + catname + "\",\"clientname\":\"" + RemindDateBLL.GetClientName(caseModel) + "\", \"enddate\":\"" + rmdm.flgwendtime.ToString("yyyy-MM-dd") + "\"}";
+                jsonParam = "{\"username\":\"" + HttpUtility.JavaScriptStringEncode(colawyer.username) + "\", \"sn\":\"" + caseModel.serialnumber + "\",\"brief\":\"" + HttpUtility.JavaScriptStringEncode(caseModel.brief) + "\", "
+                    + "\"catname\":\"" + catname + "\",\"clientname\":\"" + HttpUtility.JavaScriptStringEncode(RemindDateBLL.GetClientName(caseModel)) + "\", \"enddate\":\"" + rmdm.flgwendtime.ToString("yyyy-MM-dd") + "\"}";
                 AliyunHelper.SendSms(colawyer.mobile, jsonTemplate, jsonParam, config);
             }
 
             //冻结银行存款到期
             where = string.Format("DateDiff(d,'{0}',blockdepositsenddate)={1}", now.ToString("yyyy-MM-dd"), 30);
-            remindList = rmdFac.GetList(where, "", 1, 20, ref totalCount);
+            remindList = rmdFac.GetList(where, "", 1, int.MaxValue, ref totalCount);
             foreach (RemindDateModel rmdm in remindList)
             {
                 LawCaseModel caseModel = fac.GetById(rmdm.cid);
@@ -72,17 +72,17 @@ namespace LawOA.Web
 
                 string jsonTemplate = "SMS_171854329";
                 string catname = "冻结银行存款到期";
-                string jsonParam = "{\"username\":\"" + mainLawyer.username + "\", \"sn\":\"" + caseModel.serialnumber + "\",\"brief\":\"" + caseModel.brief + "\", "
-                    + "\"catname\":\"" + catname + "\", \"clientname\":\"" + RemindDateBLL.GetClientName(caseModel) + "\",\"enddate\":\"" + rmdm.blockdepositsenddate.ToString("yyyy-MM-dd") + "\"}";
+                string jsonParam = "{\"username\":\"" + HttpUtility.JavaScriptStringEncode(mainLawyer.username) + "\", \"sn\":\"" + caseModel.serialnumber + "\",\"brief\":\"" + HttpUtility.JavaScriptStringEncode(caseModel.brief) + "\", "
+                    + "\"catname\":\"" + catname + "\", \"clientname\":\"" + HttpUtility.JavaScriptStringEncode(RemindDateBLL.GetClientName(caseModel)) + "\",\"enddate\":\"" + rmdm.blockdepositsenddate.ToString("yyyy-MM-dd") + "\"}";
                 AliyunHelper.SendSms(mainLawyer.mobile, jsonTemplate, jsonParam, config);
-                jsonParam = "{\"username\":\"" + colawyer.username + "\",\"sn\":\"" + caseModel.serialnumber + "\", \"brief\":\"" + caseModel.brief + "\", "
-                    + "\"catname\":\"" + catname + "\", \"clientname\":\"" + RemindDateBLL.GetClientName(caseModel) + "\",\"enddate\":\"" + rmdm.blockdepositsenddate.ToString("yyyy-MM-dd") + "\"}";
+                jsonParam = "{\"username\":\"" + HttpUtility.JavaScriptStringEncode(colawyer.username) + "\",\"sn\":\"" + caseModel.serialnumber + "\", \"brief\":\"" + HttpUtility.JavaScriptStringEncode(caseModel.brief) + "\", "
+                    + "\"catname\":\"" + catname + "\", \"clientname\":\"" + HttpUtility.JavaScriptStringEncode(RemindDateBLL.GetClientName(caseModel)) + "\",\"enddate\":\"" + rmdm.blockdepositsenddate.ToString("yyyy-MM-dd") + "\"}";
                 AliyunHelper.SendSms(colawyer.mobile, jsonTemplate, jsonParam, config);
             }
 
             //上诉截止到期
             where = string.Format("DateDiff(d,datexuanpan,'{0}')={1} or DateDiff(d,datexuanpan,'{0}')={2}", now.ToString("yyyy-MM-dd"), 6, 8);
-            remindList = rmdFac.GetList(where, "", 1, 20, ref totalCount);
+            remindList = rmdFac.GetList(where, "", 1, int.MaxValue, ref totalCount);
             foreach (RemindDateModel rmdm in remindList)
             {
                 LawCaseModel caseModel = fac.GetById(rmdm.cid);
@@ -99,17 +99,17 @@ namespace LawOA.Web
 
                 string jsonTemplate = "SMS_171854329";
                 string catname = "上诉截止日期";
-                string jsonParam = "{\"username\":\"" + mainLawyer.username + "\", \"sn\":\"" + caseModel.serialnumber + "\",\"brief\":\"" + caseModel.brief + "\", "
-                    + "\"catname\":\"" + catname + "\",\"clientname\":\"" + RemindDateBLL.GetClientName(caseModel) + "\", \"enddate\":\"" + rmdm.datexuanpan.AddDays(10).ToString("yyyy-MM-dd") + "\"}";
+                string jsonParam = "{\"username\":\"" + HttpUtility.JavaScriptStringEncode(mainLawyer.username) + "\", \"sn\":\"" + caseModel.serialnumber + "\",\"brief\":\"" + HttpUtility.JavaScriptStringEncode(caseModel.brief) + "\", "
+                    + "\"catname\":\"" + catname + "\",\"clientname\":\"" + HttpUtility.JavaScriptStringEncode(RemindDateBLL.GetClientName(caseModel)) + "\", \"enddate\":\"" + rmdm.datexuanpan.AddDays(10).ToString("yyyy-MM-dd") + "\"}";
                 AliyunHelper.SendSms(mainLawyer.mobile, jsonTemplate, jsonParam, config);
-                jsonParam = "{\"username\":\"" + colawyer.username + "\", \"sn\":\"" + caseModel.serialnumber + "\",\"brief\":\"" + caseModel.brief + "\", "
-                    + "\"catname\":\"" + catname + "\", \"clientname\":\"" + RemindDateBLL.GetClientName(caseModel) + "\",\"enddate\":\"" + rmdm.datexuanpan.AddDays(10).ToString("yyyy-MM-dd") + "\"}";
+                jsonParam = "{\"username\":\"" + HttpUtility.JavaScriptStringEncode(colawyer.username) + "\", \"sn\":\"" + caseModel.serialnumber + "\",\"brief\":\"" + HttpUtility.JavaScriptStringEncode(caseModel.brief) + "\", "
+                    + "\"catname\":\"" + catname + "\", \"clientname\":\"" + HttpUtility.JavaScriptStringEncode(RemindDateBLL.GetClientName(caseModel)) + "\",\"enddate\":\"" + rmdm.datexuanpan.AddDays(10).ToString("yyyy-MM-dd") + "\"}";
                 AliyunHelper.SendSms(colawyer.mobile, jsonTemplate, jsonParam, config);
             }
 
             //开庭时间提醒
             where = string.Format("DateDiff(d,'{0}',datekaiting)={1} or DateDiff(d,'{0}',datekaiting)={2}", now.ToString("yyyy-MM-dd"), 7, 1);
-            remindList = rmdFac.GetList(where, "", 1, 20, ref totalCount);
+            remindList = rmdFac.GetList(where, "", 1, int.MaxValue, ref totalCount);
             foreach (RemindDateModel rmdm in remindList)
             {
                 LawCaseModel caseModel = fac.GetById(rmdm.cid);
@@ -126,17 +126,17 @@ namespace LawOA.Web
 
                 string jsonTemplate = "SMS_171854329";
                 string catname = "开庭时间提醒";
-                string jsonParam = "{\"username\":\"" + mainLawyer.username +"\", \"sn\":\"" + caseModel.serialnumber + "\",\"brief\":\"" + caseModel.brief + "\", "
-                    + "\"catname\":\"" + catname + "\", \"clientname\":\"" + RemindDateBLL.GetClientName(caseModel) + "\" , \"enddate\":\"" + rmdm.datekaiting.ToString("yyyy-MM-dd HH:mm") + "\"}";
+                string jsonParam = "{\"username\":\"" + HttpUtility.JavaScriptStringEncode(mainLawyer.username) +"\", \"sn\":\"" + caseModel.serialnumber + "\",\"brief\":\"" + HttpUtility.JavaScriptStringEncode(caseModel.brief) + "\", "
+                    + "\"catname\":\"" + catname + "\", \"clientname\":\"" + HttpUtility.JavaScriptStringEncode(RemindDateBLL.GetClientName(caseModel)) + "\" , \"enddate\":\"" + rmdm.datekaiting.ToString("yyyy-MM-dd HH:mm") + "\"}";
                 AliyunHelper.SendSms(mainLawyer.mobile, jsonTemplate, jsonParam, config);
-                jsonParam = "{\"username\":\"" + colawyer.username + "\", \"sn\":\"" + caseModel.serialnumber + "\",\"brief\":\"" + caseModel.brief + "\", "
-                    + "\"catname\":\"" + catname + "\",\"clientname\":\"" + RemindDateBLL.GetClientName(caseModel) + "\" , \"enddate\":\"" + rmdm.datekaiting.ToString("yyyy-MM-dd HH:mm") + "\"}";
+                jsonParam = "{\"username\":\"" + HttpUtility.JavaScriptStringEncode(colawyer.username) + "\", \"sn\":\"" + caseModel.serialnumber + "\",\"brief\":\"" + HttpUtility.JavaScriptStringEncode(caseModel.brief) + "\", "
+                    + "\"catname\":\"" + catname + "\",\"clientname\":\"" + HttpUtility.JavaScriptStringEncode(RemindDateBLL.GetClientName(caseModel)) + "\" , \"enddate\":\"" + rmdm.datekaiting.ToString("yyyy-MM-dd HH:mm") + "\"}";
                 AliyunHelper.SendSms(colawyer.mobile, jsonTemplate, jsonParam, config);
             }
 
             //举证提醒
             where = string.Format("DateDiff(d,'{0}',datejuzheng)={1}", now.ToString("yyyy-MM-dd"), 3);
-            remindList = rmdFac.GetList(where, "", 1, 20, ref totalCount);
+            remindList = rmdFac.GetList(where, "", 1, int.MaxValue, ref totalCount);
             foreach (RemindDateModel rmdm in remindList)
             {
                 LawCaseModel caseModel = fac.GetById(rmdm.cid);
@@ -153,11 +153,11 @@ namespace LawOA.Web
 
                 string jsonTemplate = "SMS_171854329";
                 string catname = "举证时间提醒";
-                string jsonParam = "{\"username\":\"" + mainLawyer.username +"\",\"sn\":\"" + caseModel.serialnumber + "\", \"brief\":\"" + caseModel.brief + "\", "
-                    + "\"catname\":\"" + catname + "\", \"clientname\":\"" + RemindDateBLL.GetClientName(caseModel) + "\" ,\"enddate\":\"" + rmdm.datejuzheng.ToString("yyyy-MM-dd HH:mm") + "\"}";
+                string jsonParam = "{\"username\":\"" + HttpUtility.JavaScriptStringEncode(mainLawyer.username) +"\",\"sn\":\"" + caseModel.serialnumber + "\", \"brief\":\"" + HttpUtility.JavaScriptStringEncode(caseModel.brief) + "\", "
+                    + "\"catname\":\"" + catname + "\", \"clientname\":\"" + HttpUtility.JavaScriptStringEncode(RemindDateBLL.GetClientName(caseModel)) + "\" ,\"enddate\":\"" + rmdm.datejuzheng.ToString("yyyy-MM-dd HH:mm") + "\"}";
                 AliyunHelper.SendSms(mainLawyer.mobile, jsonTemplate, jsonParam, config);
-                jsonParam = "{\"username\":\"" + colawyer.username + "\",\"sn\":\"" + caseModel.serialnumber + "\", \"brief\":\"" + caseModel.brief + "\", "
-                    + "\"catname\":\"" + catname + "\",\"clientname\":\"" + RemindDateBLL.GetClientName(caseModel) + "\" , \"enddate\":\"" + rmdm.datejuzheng.ToString("yyyy-MM-dd HH:mm") + "\"}";
+                jsonParam = "{\"username\":\"" + HttpUtility.JavaScriptStringEncode(colawyer.username) + "\",\"sn\":\"" + caseModel.serialnumber + "\", \"brief\":\"" + HttpUtility.JavaScriptStringEncode(caseModel.brief) + "\", "
+                    + "\"catname\":\"" + catname + "\",\"clientname\":\"" + HttpUtility.JavaScriptStringEncode(RemindDateBLL.GetClientName(caseModel)) + "\" , \"enddate\":\"" + rmdm.datejuzheng.ToString("yyyy-MM-dd HH:mm") + "\"}";
                 AliyunHelper.SendSms(colawyer.mobile, jsonTemplate, jsonParam, config);
             }
 

@@ -30,7 +30,7 @@ namespace LawOA.Web
             WxAccessTokenResult result = WxMsgHelper.GetToken();
 
             string where = string.Format("catid=4 and DateDiff(d,'{0}',flgwendtime)={1}", now.ToString("yyyy-MM-dd"), 30);
-            List<RemindDateModel> remindList = rmdFac.GetList(where, "", 1, 20, ref totalCount);
+            List<RemindDateModel> remindList = rmdFac.GetList(where, "", 1, int.MaxValue, ref totalCount);
             foreach (RemindDateModel rmdm in remindList)
             {
                 LawCaseModel caseModel = fac.GetById(rmdm.cid);
@@ -55,7 +55,7 @@ namespace LawOA.Web
 
             //冻结银行存款到期
             where = string.Format("DateDiff(d,'{0}',blockdepositsenddate)={1}", now.ToString("yyyy-MM-dd"), 30);
-            remindList = rmdFac.GetList(where, "", 1, 20, ref totalCount);
+            remindList = rmdFac.GetList(where, "", 1, int.MaxValue, ref totalCount);
             foreach (RemindDateModel rmdm in remindList)
             {
                 LawCaseModel caseModel = fac.GetById(rmdm.cid);
@@ -80,7 +80,7 @@ namespace LawOA.Web
 
             //上诉截止到期
             where = string.Format("DateDiff(d,datexuanpan,'{0}')={1} or DateDiff(d,datexuanpan,'{0}')={2}", now.ToString("yyyy-MM-dd"), 6, 8);
-            remindList = rmdFac.GetList(where, "", 1, 20, ref totalCount);
+            remindList = rmdFac.GetList(where, "", 1, int.MaxValue, ref totalCount);
             foreach (RemindDateModel rmdm in remindList)
             {
                 LawCaseModel caseModel = fac.GetById(rmdm.cid);
@@ -105,7 +105,7 @@ namespace LawOA.Web
 
             //开庭时间提醒
             where = string.Format("DateDiff(d,'{0}',datekaiting)={1} or DateDiff(d,'{0}',datekaiting)={2}", now.ToString("yyyy-MM-dd"), 7, 1);
-            remindList = rmdFac.GetList(where, "", 1, 20, ref totalCount);
+            remindList = rmdFac.GetList(where, "", 1, int.MaxValue, ref totalCount);
             foreach (RemindDateModel rmdm in remindList)
             {
                 LawCaseModel caseModel = fac.GetById(rmdm.cid);
@@ -130,7 +130,7 @@ namespace LawOA.Web
 
             //举证提醒
             where = string.Format("DateDiff(d,'{0}',datejuzheng)={1}", now.ToString("yyyy-MM-dd"), 3);
-            remindList = rmdFac.GetList(where, "", 1, 20, ref totalCount);
+            remindList = rmdFac.GetList(where, "", 1, int.MaxValue, ref totalCount);
             foreach (RemindDateModel rmdm in remindList)
             {
                 LawCaseModel caseModel = fac.GetById(rmdm.cid);
