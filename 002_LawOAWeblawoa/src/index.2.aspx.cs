@@ -168,7 +168,7 @@ namespace LawOA.Web.lawoa
                         if(caseinfo != null)
                         {
                             var rmodel = new WelcomePageRemindModel();
-                            rmodel.RemindMsg = string.Format("[案件管理]‘{0}’的法律顾问服务将于'{1}'到期", caseinfo.brief, rd.flgwendtime.ToString("yyyy-MM-dd"));
+                            rmodel.RemindMsg = string.Format("[案件管理]‘{0}’的法律顾问服务将于'{1}'到期", HttpUtility.HtmlEncode(caseinfo.brief), rd.flgwendtime.ToString("yyyy-MM-dd"));
                             rmodel.catid = rd.catid;
                             rmodel.cid = rd.cid;
                             list.Add(rmodel);
@@ -186,7 +186,7 @@ namespace LawOA.Web.lawoa
                         if (caseinfo != null)
                         {                           
                             var rmodel = new WelcomePageRemindModel();
-                            rmodel.RemindMsg = string.Format("[案件管理]‘{0}’案件将于'{1}'开庭", caseinfo.brief, rd.datekaiting.ToString("yyyy-MM-dd HH:mm"));
+                            rmodel.RemindMsg = string.Format("[案件管理]‘{0}’案件将于'{1}'开庭", HttpUtility.HtmlEncode(caseinfo.brief), rd.datekaiting.ToString("yyyy-MM-dd HH:mm"));
                             rmodel.catid = rd.catid;
                             rmodel.cid = rd.cid;
                             list.Add(rmodel);
@@ -204,7 +204,7 @@ namespace LawOA.Web.lawoa
                         if (caseinfo != null)
                         {                            
                             var rmodel = new WelcomePageRemindModel();
-                            rmodel.RemindMsg = string.Format("[案件管理]‘{0}’案件的冻结银行存款将于'{1}'到期", caseinfo.brief, rd.blockdepositsenddate.ToString("yyyy-MM-dd"));
+                            rmodel.RemindMsg = string.Format("[案件管理]‘{0}’案件的冻结银行存款将于'{1}'到期", HttpUtility.HtmlEncode(caseinfo.brief), rd.blockdepositsenddate.ToString("yyyy-MM-dd"));
                             rmodel.catid = rd.catid;
                             rmodel.cid = rd.cid;
                             list.Add(rmodel);
@@ -222,7 +222,7 @@ namespace LawOA.Web.lawoa
                         if (caseinfo != null)
                         {                            
                             var rmodel = new WelcomePageRemindModel();
-                            rmodel.RemindMsg =string.Format("案件‘{0}’的上诉截止日期将于'{1}'到期",caseinfo.brief, rd.datexuanpan.ToString("yyyy-MM-dd"));
+                            rmodel.RemindMsg =string.Format("案件‘{0}’的上诉截止日期将于'{1}'到期",HttpUtility.HtmlEncode(caseinfo.brief), rd.datexuanpan.AddDays(10).ToString("yyyy-MM-dd"));
                             rmodel.catid = rd.catid;
                             rmodel.cid = rd.cid;
                             list.Add(rmodel);
@@ -240,7 +240,7 @@ namespace LawOA.Web.lawoa
                         if (caseinfo != null)
                         {                            
                             var rmodel = new WelcomePageRemindModel();
-                            rmodel.RemindMsg = string.Format("案件‘{0}’的举证时间将于'{1}'到期", caseinfo.brief, rd.datejuzheng.ToString("yyyy-MM-dd HH:mm"));
+                            rmodel.RemindMsg = string.Format("案件‘{0}’的举证时间将于'{1}'到期", HttpUtility.HtmlEncode(caseinfo.brief), rd.datejuzheng.ToString("yyyy-MM-dd HH:mm"));
                             rmodel.catid = rd.catid;
                             rmodel.cid = rd.cid;
                             list.Add(rmodel);
@@ -256,7 +256,7 @@ namespace LawOA.Web.lawoa
                     foreach(var item in iflag_list)
                     {
                         var rmodel = new WelcomePageRemindModel();
-                        rmodel.RemindMsg = string.Format("[财务管理]‘{0}’的收入‘{1}’", item.remark + "(" + item.iecate + item.moneycount.ToString() + ")"
+                        rmodel.RemindMsg = string.Format("[财务管理]‘{0}’的收入‘{1}’", HttpUtility.HtmlEncode(item.remark + "(" + item.iecate + item.moneycount.ToString() + ")")
                             , "<font color=green>等待处理中</font>");
                         rmodel.IsModalView = false;
                         rmodel.ViewUrl = "incomeexpenselist.aspx?ietype=1";

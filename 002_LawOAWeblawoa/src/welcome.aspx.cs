@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Web;
 using LawOA.Core;
 
 namespace LawOA.Web.lawoa
@@ -84,7 +85,7 @@ namespace LawOA.Web.lawoa
                 string where = string.Format("catid=4 and DateDiff(d,'{0}',flgwendtime) >=0 and DateDiff(d,'{0}',flgwendtime)<={1}",
                     dt.ToString("yyyy-MM-dd"),
                     30);
-                foreach (RemindDateModel model in fac.GetList(where, "", 1, 60, ref totalcount))
+                foreach (RemindDateModel model in fac.GetList(where, "", 1, int.MaxValue, ref totalcount))
                 {
                     LawCaseModel _modelc = casefac.GetById(model.cid);
                     if (_modelc == null)
@@ -92,7 +93,7 @@ namespace LawOA.Web.lawoa
                     if (_modelc.lawyerid != loginLawyer.lid && _modelc.colawyerid != loginLawyer.lid)
                         continue;
                     WelcomePageRemindModel _remindModel = new WelcomePageRemindModel();
-                    _remindModel.RemindMsg = string.Format("[案件管理]‘{0}’的法律顾问服务将于'{1}'到期", _modelc.brief, model.flgwendtime.ToString("yyyy-MM-dd"));
+                    _remindModel.RemindMsg = string.Format("[案件管理]‘{0}’的法律顾问服务将于'{1}'到期", HttpUtility.HtmlEncode(_modelc.brief), model.flgwendtime.ToString("yyyy-MM-dd"));
                     _remindModel.catid = model.catid;
                     _remindModel.cid = model.cid;
                     list.Add(_remindModel);
@@ -102,7 +103,7 @@ namespace LawOA.Web.lawoa
                 where = string.Format("DateDiff(d,'{0}',datekaiting) >=0 and DateDiff(d,'{0}',datekaiting)<={1}",
                     dt.ToString("yyyy-MM-dd"),
                     7);
-                foreach (RemindDateModel model in fac.GetList(where, "", 1, 60, ref totalcount))
+                foreach (RemindDateModel model in fac.GetList(where, "", 1, int.MaxValue, ref totalcount))
                 {
                     LawCaseModel _modelc = casefac.GetById(model.cid);
                     if (_modelc == null)
@@ -110,7 +111,7 @@ namespace LawOA.Web.lawoa
                     if (_modelc.lawyerid != loginLawyer.lid && _modelc.colawyerid != loginLawyer.lid)
                         continue;
                     WelcomePageRemindModel _remindModel = new WelcomePageRemindModel();
-                    _remindModel.RemindMsg = string.Format("[案件管理]‘{0}’案件将于'{1}'开庭", _modelc.brief, model.datekaiting.ToString("yyyy-MM-dd HH:mm"));
+                    _remindModel.RemindMsg = string.Format("[案件管理]‘{0}’案件将于'{1}'开庭", HttpUtility.HtmlEncode(_modelc.brief), model.datekaiting.ToString("yyyy-MM-dd HH:mm"));
                     _remindModel.catid = model.catid;
                     _remindModel.cid = model.cid;
                     list.Add(_remindModel);
@@ -120,7 +121,7 @@ namespace LawOA.Web.lawoa
                 where = string.Format("DateDiff(d,'{0}',blockdepositsenddate)>=0 and DateDiff(d,'{0}',blockdepositsenddate)<={1}",
                     dt.ToString("yyyy-MM-dd"),
                     30);
-                foreach (RemindDateModel model in fac.GetList(where, "", 1, 60, ref totalcount))
+                foreach (RemindDateModel model in fac.GetList(where, "", 1, int.MaxValue, ref totalcount))
                 {
                     LawCaseModel _modelc = casefac.GetById(model.cid);
                     if (_modelc == null)
@@ -128,7 +129,7 @@ namespace LawOA.Web.lawoa
                     if (_modelc.lawyerid != loginLawyer.lid && _modelc.colawyerid != loginLawyer.lid)
                         continue;
                     WelcomePageRemindModel _remindModel = new WelcomePageRemindModel();
-                    _remindModel.RemindMsg = string.Format("[案件管理]‘{0}’案件的冻结银行存款将于'{1}'到期", _modelc.brief, model.blockdepositsenddate.ToString("yyyy-MM-dd"));
+                    _remindModel.RemindMsg = string.Format("[案件管理]‘{0}’案件的冻结银行存款将于'{1}'到期", HttpUtility.HtmlEncode(_modelc.brief), model.blockdepositsenddate.ToString("yyyy-MM-dd"));
                     _remindModel.catid = model.catid;
                     _remindModel.cid = model.cid;
                     list.Add(_remindModel);
@@ -138,7 +139,7 @@ namespace LawOA.Web.lawoa
                 where = string.Format("DateDiff(d,datexuanpan,'{0}')>=0 and DateDiff(d,datexuanpan,'{0}')<={1}",
                     dt.ToString("yyyy-MM-dd"),
                     8);
-                foreach (RemindDateModel model in fac.GetList(where, "", 1, 20, ref totalcount))
+                foreach (RemindDateModel model in fac.GetList(where, "", 1, int.MaxValue, ref totalcount))
                 {
                     LawCaseModel _modelc = casefac.GetById(model.cid);
                     if (_modelc == null)
@@ -146,7 +147,7 @@ namespace LawOA.Web.lawoa
                     if (_modelc.lawyerid != loginLawyer.lid && _modelc.colawyerid != loginLawyer.lid)
                         continue;
                     WelcomePageRemindModel _remindModel = new WelcomePageRemindModel();
-                    _remindModel.RemindMsg = string.Format("[案件管理]‘{0}’案件的上诉截止日期将于'{1}'到期", _modelc.brief, model.datexuanpan.ToString("yyyy-MM-dd"));
+                    _remindModel.RemindMsg = string.Format("[案件管理]‘{0}’案件的上诉截止日期将于'{1}'到期", HttpUtility.HtmlEncode(_modelc.brief), model.datexuanpan.AddDays(10).ToString("yyyy-MM-dd"));
                     _remindModel.catid = model.catid;
                     _remindModel.cid = model.cid;
                     list.Add(_remindModel);
@@ -156,7 +157,7 @@ namespace LawOA.Web.lawoa
                 where = string.Format("DateDiff(d,'{0}',datejuzheng)>=0 and DateDiff(d,'{0}',datejuzheng)<={1}",
                     dt.ToString("yyyy-MM-dd"),
                     3);
-                foreach (RemindDateModel model in fac.GetList(where, "", 1, 20, ref totalcount))
+                foreach (RemindDateModel model in fac.GetList(where, "", 1, int.MaxValue, ref totalcount))
                 {
                     LawCaseModel _modelc = casefac.GetById(model.cid);
                     if (_modelc == null)
@@ -164,7 +165,7 @@ namespace LawOA.Web.lawoa
                     if (_modelc.lawyerid != loginLawyer.lid && _modelc.colawyerid != loginLawyer.lid)
                         continue;
                     WelcomePageRemindModel _remindModel = new WelcomePageRemindModel();
-                    _remindModel.RemindMsg = string.Format("[案件管理]‘{0}’案件的举证时间将于'{1}'到期", _modelc.brief, model.datejuzheng.ToString("yyyy-MM-dd HH:mm"));
+                    _remindModel.RemindMsg = string.Format("[案件管理]‘{0}’案件的举证时间将于'{1}'到期", HttpUtility.HtmlEncode(_modelc.brief), model.datejuzheng.ToString("yyyy-MM-dd HH:mm"));
                     _remindModel.catid = model.catid;
                     _remindModel.cid = model.cid;
                     list.Add(_remindModel);
@@ -175,7 +176,7 @@ namespace LawOA.Web.lawoa
                 foreach (LawCaseModel model in casefac.GetList(where, "", 1, 10, ref totalcount))
                 {
                     WelcomePageRemindModel _remindModel = new WelcomePageRemindModel();
-                    _remindModel.RemindMsg = string.Format("[案件管理]‘{0}’的新增案件‘{1}’", model.brief, "<font color=blue>等待审批中</font>");
+                    _remindModel.RemindMsg = string.Format("[案件管理]‘{0}’的新增案件‘{1}’", HttpUtility.HtmlEncode(model.brief), "<font color=blue>等待审批中</font>");
                     _remindModel.catid = model.catid;
                     _remindModel.cid = model.cid;
                     list.Add(_remindModel);
@@ -184,7 +185,7 @@ namespace LawOA.Web.lawoa
                 foreach (LawCaseModel model in casefac.GetList(where, "", 1, 10, ref totalcount))
                 {
                     WelcomePageRemindModel _remindModel = new WelcomePageRemindModel();
-                    _remindModel.RemindMsg = string.Format("[案件管理]‘{0}’的新增案件‘{1}’", model.brief, model.approved == 1 ? "<font color=green>已审批通过</font>" : "<font color=red>未通过审批</font>");
+                    _remindModel.RemindMsg = string.Format("[案件管理]‘{0}’的新增案件‘{1}’", HttpUtility.HtmlEncode(model.brief), model.approved == 1 ? "<font color=green>已审批通过</font>" : "<font color=red>未通过审批</font>");
                     _remindModel.catid = model.catid;
                     _remindModel.cid = model.cid;
                     list.Add(_remindModel);
@@ -193,7 +194,7 @@ namespace LawOA.Web.lawoa
                 foreach (SealModel model in sealfac.GetList(where, "", 1, 5, ref totalcount))
                 {
                     WelcomePageRemindModel _remindModel = new WelcomePageRemindModel();
-                    _remindModel.RemindMsg = string.Format("[所务行政]‘{0}’的用章申请‘{1}’", model.title, "<font color=blue>等待审批中</font>");
+                    _remindModel.RemindMsg = string.Format("[所务行政]‘{0}’的用章申请‘{1}’", HttpUtility.HtmlEncode(model.title), "<font color=blue>等待审批中</font>");
                     _remindModel.IsModalView = true;
                     _remindModel.ViewUrl = "sealview.aspx?sid=" + model.sid;
                     list.Add(_remindModel);
@@ -202,7 +203,7 @@ namespace LawOA.Web.lawoa
                 foreach (SealModel model in sealfac.GetList(where, "", 1, 5, ref totalcount))
                 {
                     WelcomePageRemindModel _remindModel = new WelcomePageRemindModel();
-                    _remindModel.RemindMsg = string.Format("[所务行政]‘{0}’的用章申请‘{1}’", model.title, model.approved == 1 ? "<font color=green>已审批通过</font>" : "<font color=red>未通过审批</font>");
+                    _remindModel.RemindMsg = string.Format("[所务行政]‘{0}’的用章申请‘{1}’", HttpUtility.HtmlEncode(model.title), model.approved == 1 ? "<font color=green>已审批通过</font>" : "<font color=red>未通过审批</font>");
                     _remindModel.IsModalView = true;
                     _remindModel.ViewUrl = "sealview.aspx?sid=" + model.sid;
                     list.Add(_remindModel);
@@ -215,7 +216,7 @@ namespace LawOA.Web.lawoa
                 {
                     WelcomePageRemindModel _remindModel = new WelcomePageRemindModel();
                     string vacdate = model.startdate.ToString("yyyy/MM/dd") + (model.startapm == "am" ? "上午" : "下午") + "-" + model.enddate.ToString("yyyy/MM/dd") + (model.endapm == "am" ? "上午" : "下午");
-                    _remindModel.RemindMsg = string.Format("[所务行政]‘{0}’的请假申请‘{1}’", vacdate + "(" + model.vcate + model.daynums + ")", model.approved == 1 ? "<font color=green>已审批通过</font>" : "<font color=red>未通过审批</font>");
+                    _remindModel.RemindMsg = string.Format("[所务行政]‘{0}’的请假申请‘{1}’", HttpUtility.HtmlEncode(vacdate + "(" + model.vcate + model.daynums + ")"), model.approved == 1 ? "<font color=green>已审批通过</font>" : "<font color=red>未通过审批</font>");
                     _remindModel.IsModalView = true;
                     _remindModel.ViewUrl = "vacateview.aspx?vid=" + model.vid;
                     list.Add(_remindModel);
@@ -227,7 +228,7 @@ namespace LawOA.Web.lawoa
                 foreach (InvoiceModel model in invfac.GetList(where, "", 1, 5, ref totalcount))
                 {
                     WelcomePageRemindModel _remindModel = new WelcomePageRemindModel();
-                    _remindModel.RemindMsg = string.Format("[财务管理]‘{0}’的开票申请‘{1}’", model.title + "(" + model.icate + ")", model.opened == 1 ? "<font color=green>已开票</font>" : "<font color=red>不可开票</font>");
+                    _remindModel.RemindMsg = string.Format("[财务管理]‘{0}’的开票申请‘{1}’", HttpUtility.HtmlEncode(model.title + "(" + model.icate + ")"), model.opened == 1 ? "<font color=green>已开票</font>" : "<font color=red>不可开票</font>");
                     _remindModel.IsModalView = true;
                     _remindModel.ViewUrl = "invoiceview.aspx?iid=" + model.iid;
                     list.Add(_remindModel);
@@ -239,7 +240,7 @@ namespace LawOA.Web.lawoa
                 foreach (IncomeExpenseModel model in incfac.GetList(where, "", 1, 5, ref totalcount))
                 {
                     WelcomePageRemindModel _remindModel = new WelcomePageRemindModel();
-                    _remindModel.RemindMsg = string.Format("[财务管理]‘{0}’的收入‘{1}’", model.remark + "(" + model.iecate + model.moneycount.ToString() + ")", model.verify == 1 ? "<font color=green>已确认到账</font>" : "<font color=red>未到账</font>");
+                    _remindModel.RemindMsg = string.Format("[财务管理]‘{0}’的收入‘{1}’", HttpUtility.HtmlEncode(model.remark + "(" + model.iecate + model.moneycount.ToString() + ")"), model.verify == 1 ? "<font color=green>已确认到账</font>" : "<font color=red>未到账</font>");
                     _remindModel.IsModalView = false;
                     _remindModel.ViewUrl = "incomeexpenselist.aspx?ietype=1";
                     list.Add(_remindModel);
