@@ -48,6 +48,21 @@ namespace LawOA.Web.lawoa
 
                     UtilHelper.OutputJsTip(Page, "新增印章申请成功！", "sealdoc.aspx?sid="+sid);
                 }
+                else if (t == "edit")
+                {
+                    SealModel cm = fac.GetById(RequestHelper.GetInt("sid", 0));
+                    if (cm.approved != 0 || (cm.applicantlawyerid != loginLawyer.lid && loginLawyer.userlevel < 10))
+                    {
+                        UtilHelper.OutputJsTip(Page, "只能修改本人未审批的印章申请！", "seallist.aspx");
+                        return;
+                    }
+                    cm.title = RequestHelper.GetString("title");
+                    cm.remark = RequestHelper.GetString("remark");
+                    cm.sealcate = RequestHelper.GetString("sealcate");
+                    fac.Update(cm);
+
+                    UtilHelper.OutputJsTip(Page, "编辑印章申请成功！", "sealdoc.aspx?sid=" + cm.sid);
+                }
             }
         }
     }
