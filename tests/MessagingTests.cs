@@ -173,5 +173,21 @@ namespace LawOA.Tests
             Assert.Empty(Texts());
             Assert.Empty(Cards());
         }
+
+        [Fact]
+        public void BothTasksSendTheEvidenceReminderOfEachOfMoreThanTwentyDueCases()
+        {
+            for (int i = 0; i < 21; i++) Save("ms", 0, "add", "-1", "批量举证" + i, "2", Date("datejuzheng", DateTime.Now.AddDays(3)));
+            Clear();
+
+            Assert.Equal("发送成功！", site.Anonymous().Get("sendmsgtask.ashx?safecode=" + SafeCode));
+            var texts = Texts().Where(t => t[2].Contains("\"catname\":\"举证时间提醒\"") && t[2].Contains("\"brief\":\"批量举证")).ToArray();
+            Assert.Equal(42, texts.Length);
+            Assert.Equal(21, texts.Select(t => t[2].Split("\"brief\":\"")[1].Split('"')[0]).Distinct().Count());
+
+            Assert.Equal("发送成功！", site.Anonymous().Get("sendwxmsgtask.ashx?safecode=" + SafeCode));
+            var cards = Cards().Where(c => c[1] == "举证时间提醒" && c[2].Contains("事项：批量举证")).ToArray();
+            Assert.Equal(21, cards.Select(c => c[2].Split("事项：")[1].Split('<')[0]).Distinct().Count());
+        }
     }
 }
