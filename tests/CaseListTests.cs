@@ -125,5 +125,31 @@ namespace LawOA.Tests
             Assert.Contains("冲突科技有限公司", found);
             Assert.Equal("2", Count(found));
         }
+
+        [Fact]
+        public void BothHomePagesShowTheAppealDeadlineTenDaysAfterTheVerdictAndEncodeTheBrief()
+        {
+            Browser admin = site.Admin();
+            DateTime verdict = DateTime.Now.AddDays(-6);
+            admin.SaveCase("xs", "add", "-1", 3, Browser.DateFields("datexuanpan", verdict).Concat(new[] {
+                ("brief", "宣判\"案件"), ("stateid", "0"), ("stagedesc", "一审"), ("colawyerid", "-1"), ("clientid", "-1") }).ToArray());
+            string deadline = "上诉截止日期将于'" + verdict.AddDays(10).ToString("yyyy-MM-dd") + "'到期";
+            foreach (string page in new[] { admin.Get("index.aspx"), admin.Get("welcome.aspx") })
+            {
+                Assert.Contains(deadline, page);
+                Assert.Contains("‘宣判&quot;案件’", page);
+            }
+        }
+
+        [Fact]
+        public void TheWelcomePageListsTheUsersOwnDueReminderBehindTwentyOthersAndEncodesItsBrief()
+        {
+            Browser lawyer = site.Lawyer(), admin = site.Admin();
+            var due = Browser.DateFields("datejuzheng", DateTime.Now.AddDays(2));
+            lawyer.SaveCase("ms", "add", "-1", 0, due.Concat(new[] { ("brief", "本人\"举证\"案"), ("stateid", "0"), ("colawyerid", "-1"), ("clientid", "-1") }).ToArray());
+            for (int i = 0; i < 20; i++)
+                admin.SaveCase("ms", "add", "-1", 0, due.Concat(new[] { ("brief", "他人举证" + i), ("stateid", "0"), ("colawyerid", "-1"), ("clientid", "-1") }).ToArray());
+            Assert.Contains("‘本人&quot;举证&quot;案’案件的举证时间将于", lawyer.Get("welcome.aspx"));
+        }
     }
 }
