@@ -101,5 +101,17 @@ namespace LawOA.Tests
             Assert.Contains("<h1>归档</h1>", view);
             Assert.Contains("<td>已归档 ", view);
         }
+
+        [Fact]
+        public void AnEditOfAnOtherCaseKeepsTheArchiveDateApartFromTheReceiptDate()
+        {
+            Browser admin = site.Admin();
+            string cid = Save(admin, "qt", "add", "-1", 9, ("brief", "其他原案"), ("stateid", "0")).cid;
+            Assert.StartsWith("修改案件成功", Save(admin, "qt", "edit", cid, 9, Date("dateshouan", 2026, 12, 20).Concat(Date("dateguidang", 2027, 1, 6))
+                .Concat(new[] { ("brief", "其他改案"), ("stateid", "0") }).ToArray()).alert);
+            string view = admin.Get("caseview_qt.aspx?cid=" + cid);
+            Assert.Contains("<th>收案日期</th><td>2026-12-20", view);
+            Assert.Contains("<th>归档日期</th><td>2027-01-06", view);
+        }
     }
 }
