@@ -170,5 +170,23 @@ namespace LawOA.Tests
             Assert.Contains("vid=" + kept + "\"", list);
             Assert.DoesNotContain("vid=" + gone + "\"", list);
         }
+
+        [Fact]
+        public void ALawyerEditsHisPendingSealRequestButNotAnApprovedOne()
+        {
+            Browser lawyer = site.Lawyer();
+            string sid = AddSeal(lawyer, "原用章标题");
+            Assert.Contains("value=\"原用章标题\"", lawyer.Get("sealedit.aspx?t=edit&sid=" + sid));
+            string html = lawyer.Post("sealedit.aspx?t=edit&action=save&sid=" + sid, ("title", "改用章标题"), ("sealcate", "行政用章"), ("remark", "改备注"));
+            Assert.StartsWith("编辑印章申请成功", Browser.Alert(html));
+            html = lawyer.Get("sealview.aspx?sid=" + sid);
+            Assert.Contains("改用章标题", html);
+            Assert.Contains("改备注", html);
+
+            site.Admin().Get("seallist.aspx?t=tgsp&sid=" + sid);
+            html = lawyer.Post("sealedit.aspx?t=edit&action=save&sid=" + sid, ("title", "审批后改"), ("sealcate", "行政用章"), ("remark", ""));
+            Assert.StartsWith("只能修改本人未审批的印章申请", Browser.Alert(html));
+            Assert.Contains("改用章标题", lawyer.Get("sealview.aspx?sid=" + sid));
+        }
     }
 }
