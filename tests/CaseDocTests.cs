@@ -128,5 +128,16 @@ namespace LawOA.Tests
             Assert.DoesNotContain("上传文档", doc);
             Assert.Contains("a.txt", doc);
         }
+
+        [Fact]
+        public void AContractValueWithAQuoteIsShownWholeWhenReopened()
+        {
+            Browser admin = site.Admin();
+            string cid = AddCase(admin, "ms", 0, ("brief", "引号案"), ("clientid", "-1"), ("clientname", "委托人"));
+            string tpl = Link(Section(admin.Get("casedoc.aspx?cid=" + cid), "待填写范文"), "律师见证委托合同");
+            var (action, inputs) = Form(tpl, admin.Get(tpl));
+            admin.Post(action, inputs.Select(i => i.Item1 == "甲方" ? (i.Item1, "东方\"贸易\"公司") : i).ToArray());
+            Assert.Equal("东方\"贸易\"公司", WebUtility.HtmlDecode(Value(admin.Get(tpl), "甲方")));
+        }
     }
 }

@@ -54,7 +54,7 @@ namespace LawOA.Core
                     _tplnv.Add("第几号", GetDocNo);
                     _tplnv.Add("发函年", DateTime.Now.Year.ToString().Substring(2, 2));
                     LawCaseModel cinfo = lcfac.GetById(tplcid);
-                    switch (cinfo.catid)
+                    switch (cinfo != null ? cinfo.catid : -1)
                     {
                         case 0:
                             FillMsData(cinfo);
@@ -79,7 +79,7 @@ namespace LawOA.Core
         public string OpDictValue(string fn)
         {
             if (_tplnv.ContainsKey(fn))
-                return _tplnv[fn].Replace(" ","&nbsp;&nbsp;&nbsp;");
+                return HttpUtility.HtmlEncode(_tplnv[fn]).Replace(" ","&nbsp;&nbsp;&nbsp;");
             else
                 return string.Empty;
         }
