@@ -173,5 +173,18 @@ namespace LawOA.Tests
             Assert.Empty(Texts());
             Assert.Empty(Cards());
         }
+
+        [Fact]
+        public void TheAppealDeadlineTextsOfEachKindKeepAQuoteInTheBrief()
+        {
+            var judgment = Date("lingqupanjuedate", new DateTime(2026, 12, 1)).Concat(Date("lingqucaidingdate", new DateTime(2026, 12, 2))).Append(("stagedesc", "一审")).ToArray();
+            Save("ms", 0, "add", "-1", "买卖\"合同", "2", judgment);
+            Save("xz", 1, "add", "-1", "行政\"处罚", "2", judgment);
+            Save("xs", 3, "add", "-1", "刑事\"申诉", "2", Date("datexuanpan", new DateTime(2026, 12, 1)).Append(("stagedesc", "一审")).ToArray());
+            var texts = Texts().Where(t => t[1] != "SMS_166666099").ToArray();
+            Assert.Equal(new[] { "买卖\"合同", "买卖\"合同", "行政\"处罚", "行政\"处罚", "刑事\"申诉", "刑事\"申诉" },
+                texts.Select(t => JsonDocument.Parse(t[2]).RootElement.GetProperty("brief").GetString()));
+            Assert.All(texts, t => Assert.Equal("委托人甲", JsonDocument.Parse(t[2]).RootElement.GetProperty("clientname").GetString()));
+        }
     }
 }

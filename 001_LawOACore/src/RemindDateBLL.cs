@@ -2,6 +2,7 @@ namespace LawOA.Core
 {
     using System;
     using System.Collections.Generic;
+    using System.Web;
 
     /// <summary>
     /// Keeps one RemindDateModel row per case, keyed by cid, holding every deadline the reminder
@@ -225,15 +226,14 @@ namespace LawOA.Core
                     }
                     //短信
                     string templateid = "SMS_171854334";
-                    // The JSON keys must match the variable names in the SMS template. Values are
-                    // concatenated as they are, so a quote in the brief or client name breaks the
-                    // JSON, and the send then fails silently.
-                    string json = "{\"sn\":\"" + lcm.serialnumber + "\", \"brief\":\"" + lcm.brief + "\",\"clientname\":\"" + GetClientName(lcm) + "\", \"pjenddate\":\"" + pjenddate.ToString("yyyy年MM月dd日") + "\", \"cdenddate\":\"" + cdenddate.ToString("yyyy年MM月dd日") + "\"}";
+                    // The JSON keys must match the variable names in the SMS template. The brief and
+                    // client name are escaped, so a quote or backslash in them keeps the JSON valid.
+                    string json = "{\"sn\":\"" + lcm.serialnumber + "\", \"brief\":\"" + HttpUtility.JavaScriptStringEncode(lcm.brief) + "\",\"clientname\":\"" + HttpUtility.JavaScriptStringEncode(GetClientName(lcm)) + "\", \"pjenddate\":\"" + pjenddate.ToString("yyyy年MM月dd日") + "\", \"cdenddate\":\"" + cdenddate.ToString("yyyy年MM月dd日") + "\"}";
                     if (lm != null)
                     {
                         AliyunHelper.SendSms(lm.mobile, templateid, json, ConfigHelper.Instance());
                     }
-                    json = "{\"sn\":\"" + lcm.serialnumber + "\", \"brief\":\"" + lcm.brief + "\",\"clientname\":\"" + GetClientName(lcm) + "\", \"pjenddate\":\"" + pjenddate.ToString("yyyy年MM月dd日") + "\", \"cdenddate\":\"" + cdenddate.ToString("yyyy年MM月dd日") + "\"}";
+                    json = "{\"sn\":\"" + lcm.serialnumber + "\", \"brief\":\"" + HttpUtility.JavaScriptStringEncode(lcm.brief) + "\",\"clientname\":\"" + HttpUtility.JavaScriptStringEncode(GetClientName(lcm)) + "\", \"pjenddate\":\"" + pjenddate.ToString("yyyy年MM月dd日") + "\", \"cdenddate\":\"" + cdenddate.ToString("yyyy年MM月dd日") + "\"}";
                     if (colm != null)
                     {
                         AliyunHelper.SendSms(colm.mobile, templateid, json, ConfigHelper.Instance());
@@ -280,12 +280,12 @@ namespace LawOA.Core
                     }
                     //短信
                     string templateid = "SMS_171854334";
-                    string json = "{\"sn\":\"" + lcm.serialnumber + "\", \"brief\":\"" + lcm.brief + "\", \"clientname\":\"" + GetClientName(lcm) + "\",\"pjenddate\":\"" + pjenddate.ToString("yyyy年MM月dd日") + "\", \"cdenddate\":\"" + cdenddate.ToString("yyyy年MM月dd日") + "\"}";
+                    string json = "{\"sn\":\"" + lcm.serialnumber + "\", \"brief\":\"" + HttpUtility.JavaScriptStringEncode(lcm.brief) + "\", \"clientname\":\"" + HttpUtility.JavaScriptStringEncode(GetClientName(lcm)) + "\",\"pjenddate\":\"" + pjenddate.ToString("yyyy年MM月dd日") + "\", \"cdenddate\":\"" + cdenddate.ToString("yyyy年MM月dd日") + "\"}";
                     if (lm != null)
                     {
                         AliyunHelper.SendSms(lm.mobile, templateid, json, ConfigHelper.Instance());
                     }
-                    json = "{\"sn\":\"" + lcm.serialnumber + "\", \"brief\":\"" + lcm.brief + "\", \"clientname\":\"" + GetClientName(lcm) + "\",\"pjenddate\":\"" + pjenddate.ToString("yyyy年MM月dd日") + "\", \"cdenddate\":\"" + cdenddate.ToString("yyyy年MM月dd日") + "\"}";
+                    json = "{\"sn\":\"" + lcm.serialnumber + "\", \"brief\":\"" + HttpUtility.JavaScriptStringEncode(lcm.brief) + "\", \"clientname\":\"" + HttpUtility.JavaScriptStringEncode(GetClientName(lcm)) + "\",\"pjenddate\":\"" + pjenddate.ToString("yyyy年MM月dd日") + "\", \"cdenddate\":\"" + cdenddate.ToString("yyyy年MM月dd日") + "\"}";
                     if (colm != null)
                     {
                         AliyunHelper.SendSms(colm.mobile, templateid, json, ConfigHelper.Instance());
@@ -334,12 +334,12 @@ namespace LawOA.Core
                     // so the JSON is built for each recipient.
                     if (lm != null)
                     {
-                        json = "{\"username\":\"" + lm.username + "\", \"sn\":\"" + lcm.serialnumber + "\",\"brief\":\"" + lcm.brief + "\", \"catname\":\"" + catname + "\",\"clientname\":\"" + GetClientName(lcm) + "\", \"enddate\":\"" + enddate.ToString("yyyy年MM月dd日") + "\"}";
+                        json = "{\"username\":\"" + HttpUtility.JavaScriptStringEncode(lm.username) + "\", \"sn\":\"" + lcm.serialnumber + "\",\"brief\":\"" + HttpUtility.JavaScriptStringEncode(lcm.brief) + "\", \"catname\":\"" + catname + "\",\"clientname\":\"" + HttpUtility.JavaScriptStringEncode(GetClientName(lcm)) + "\", \"enddate\":\"" + enddate.ToString("yyyy年MM月dd日") + "\"}";
                         AliyunHelper.SendSms(lm.mobile, templateid, json, ConfigHelper.Instance());
                     }
                     if (colm != null)
                     {
-                        json = "{\"username\":\"" + colm.username + "\",\"sn\":\"" + lcm.serialnumber + "\", \"brief\":\"" + lcm.brief + "\", \"catname\":\"" + catname + "\", \"clientname\":\"" + GetClientName(lcm) + "\",\"enddate\":\"" + enddate.ToString("yyyy年MM月dd日") + "\"}";
+                        json = "{\"username\":\"" + HttpUtility.JavaScriptStringEncode(colm.username) + "\",\"sn\":\"" + lcm.serialnumber + "\", \"brief\":\"" + HttpUtility.JavaScriptStringEncode(lcm.brief) + "\", \"catname\":\"" + catname + "\", \"clientname\":\"" + HttpUtility.JavaScriptStringEncode(GetClientName(lcm)) + "\",\"enddate\":\"" + enddate.ToString("yyyy年MM月dd日") + "\"}";
                         AliyunHelper.SendSms(colm.mobile, templateid, json, ConfigHelper.Instance());
                     }
                     //微信

@@ -2,6 +2,7 @@ namespace LawOA.Core
 {
     using System.Collections.Generic;
     using System.Security.Cryptography;
+    using System.Web;
 
     /// <summary>
     /// 短信服务
@@ -28,7 +29,7 @@ namespace LawOA.Core
             List<LawyerModel> lawyers = lawyerFac.GetList("leavepost=0 and userlevel=10", "");
             foreach (LawyerModel item in lawyers)
             {
-                string content = "{\"username\":\"" + item.username + "\", \"brief\":\"" + info.brief + "\", \"catname\":\"" + title + "\"}";
+                string content = "{\"username\":\"" + HttpUtility.JavaScriptStringEncode(item.username) + "\", \"brief\":\"" + HttpUtility.JavaScriptStringEncode(info.brief) + "\", \"catname\":\"" + HttpUtility.JavaScriptStringEncode(title) + "\"}";
                 AliyunHelper.SendSms(item.mobile, templateid, content, cfg);
             }
         }
