@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Threading;
 using Xunit;
 
 namespace LawOA.Tests
@@ -100,6 +101,20 @@ namespace LawOA.Tests
             string view = admin.Get("caseview_" + code + ".aspx?cid=" + cid);
             Assert.Contains("<h1>归档</h1>", view);
             Assert.Contains("<td>已归档 ", view);
+        }
+
+        [Fact]
+        public void CasesAddedAtTheSameTimeGetDistinctSerialNumbers()
+        {
+            Browser[] admins = Enumerable.Range(0, 12).Select(i => site.Admin()).ToArray();
+            Save(admins[0], "qt", "add", "-1", 9, ("brief", "先前"), ("stateid", "0"));
+            string[] cids = new string[admins.Length];
+            Thread[] saves = Enumerable.Range(0, admins.Length).Select(i => new Thread(() => cids[i] = Save(admins[i], "qt", "add", "-1", 9, ("brief", "同时" + i), ("stateid", "0")).cid)).ToArray();
+            foreach (Thread t in saves) t.Start();
+            foreach (Thread t in saves) t.Join();
+            string[] serials = cids.Select(cid => Regex.Match(admins[0].Get("caseview_qt.aspx?cid=" + cid), @"<td>(ls\d{4}B\d{3}_\d{3})</td>").Groups[1].Value).ToArray();
+            Assert.All(serials, s => Assert.NotEqual("", s));
+            Assert.Equal(serials.Length, serials.Distinct().Count());
         }
     }
 }

@@ -453,6 +453,7 @@ namespace LawOA.Core
             }
             return "";
         }
+        static readonly object serialnumberLock = new object();
         /// <summary>
         /// 根据年和类型生成案件序号
         /// </summary>
@@ -461,62 +462,67 @@ namespace LawOA.Core
         /// <returns></returns>
         public string BuildSerialnumber(int year, string catabbr)
         {
-            CaseYearFactory yearfac = new CaseYearFactory();
-            CaseYearModel yearmodel = yearfac.GetByYearAbbr(year, "A");
-            CaseYearModel yearmodel2 = yearfac.GetByYearAbbr(year, "B");
-            // Both yearly counters are read before either is changed, so the combined total after
-            // the underscore adds this category's new count to the other category's current count.
-            // A missing row counts as zero.
-            int seqnoA = yearmodel == null ? 0 : yearmodel.caseseqno;
-            int seqnoB = yearmodel2 == null ? 0 : yearmodel2.caseseqno;
-            if (catabbr == "A")//诉讼类
+            // Requests run at the same time take turns here, so two cases never read the same
+            // counters and get the same serial number.
+            lock (serialnumberLock)
             {
-                // The first case of a year in a category creates its counter row at 1. Later cases
-                // add one to the stored row.
-                if (yearmodel == null)
+                CaseYearFactory yearfac = new CaseYearFactory();
+                CaseYearModel yearmodel = yearfac.GetByYearAbbr(year, "A");
+                CaseYearModel yearmodel2 = yearfac.GetByYearAbbr(year, "B");
+                // Both yearly counters are read before either is changed, so the combined total after
+                // the underscore adds this category's new count to the other category's current count.
+                // A missing row counts as zero.
+                int seqnoA = yearmodel == null ? 0 : yearmodel.caseseqno;
+                int seqnoB = yearmodel2 == null ? 0 : yearmodel2.caseseqno;
+                if (catabbr == "A")//诉讼类
                 {
-                    yearmodel = new CaseYearModel();
-                    yearmodel.caseyear = year;
-                    yearmodel.catabbr = catabbr;
-                    yearmodel.caseseqno = 1;
-                    yearfac.Insert(yearmodel);
+                    // The first case of a year in a category creates its counter row at 1. Later cases
+                    // add one to the stored row.
+                    if (yearmodel == null)
+                    {
+                        yearmodel = new CaseYearModel();
+                        yearmodel.caseyear = year;
+                        yearmodel.catabbr = catabbr;
+                        yearmodel.caseseqno = 1;
+                        yearfac.Insert(yearmodel);
+                    }
+                    else
+                    {
+                        yearmodel.caseseqno = yearmodel.caseseqno + 1;
+                        yearfac.Update(yearmodel);
+                    }
+
+                    int currenttotalno = yearmodel.caseseqno + seqnoB;
+
+                    // The serial is prefix, year, category letter, this category's count padded to
+                    // three digits, an underscore, then the combined count for both categories padded
+                    // to three. With A at 4 and B at 7, an A request stores 5 and returns prefix +
+                    // year + "A005_012". Padding only adds zeros, so counts above 999 come out four
+                    // digits wide.
+                    return string.Format("{0}{1}{2}{3}_{4}", OAConfig.CaseSNPrestr, year, catabbr, yearmodel.caseseqno.ToString().PadLeft(3, '0'), currenttotalno.ToString().PadLeft(3, '0'));
+                }
+                else if (catabbr == "B")
+                {
+                    if (yearmodel2 == null)
+                    {
+                        yearmodel2 = new CaseYearModel();
+                        yearmodel2.caseyear = year;
+                        yearmodel2.catabbr = catabbr;
+                        yearmodel2.caseseqno = 1;
+                        yearfac.Insert(yearmodel2);
+                    }
+                    else
+                    {
+                        yearmodel2.caseseqno = yearmodel2.caseseqno + 1;
+                        yearfac.Update(yearmodel2);
+                    }
+                    int currenttotalno = yearmodel2.caseseqno + seqnoA;
+                    return string.Format("{0}{1}{2}{3}_{4}", OAConfig.CaseSNPrestr, year, catabbr, yearmodel2.caseseqno.ToString().PadLeft(3, '0'), currenttotalno.ToString().PadLeft(3, '0'));
                 }
                 else
                 {
-                    yearmodel.caseseqno = yearmodel.caseseqno + 1;
-                    yearfac.Update(yearmodel);
+                    return string.Empty;
                 }
-
-                int currenttotalno = yearmodel.caseseqno + seqnoB;
-
-                // The serial is prefix, year, category letter, this category's count padded to
-                // three digits, an underscore, then the combined count for both categories padded
-                // to three. With A at 4 and B at 7, an A request stores 5 and returns prefix +
-                // year + "A005_012". Padding only adds zeros, so counts above 999 come out four
-                // digits wide.
-                return string.Format("{0}{1}{2}{3}_{4}", OAConfig.CaseSNPrestr, year, catabbr, yearmodel.caseseqno.ToString().PadLeft(3, '0'), currenttotalno.ToString().PadLeft(3, '0'));
-            }
-            else if (catabbr == "B")
-            {
-                if (yearmodel2 == null)
-                {
-                    yearmodel2 = new CaseYearModel();
-                    yearmodel2.caseyear = year;
-                    yearmodel2.catabbr = catabbr;
-                    yearmodel2.caseseqno = 1;
-                    yearfac.Insert(yearmodel2);
-                }
-                else
-                {
-                    yearmodel2.caseseqno = yearmodel2.caseseqno + 1;
-                    yearfac.Update(yearmodel2);
-                }
-                int currenttotalno = yearmodel2.caseseqno + seqnoA;
-                return string.Format("{0}{1}{2}{3}_{4}", OAConfig.CaseSNPrestr, year, catabbr, yearmodel2.caseseqno.ToString().PadLeft(3, '0'), currenttotalno.ToString().PadLeft(3, '0'));
-            }
-            else
-            {
-                return string.Empty;
             }
         }
         /// <summary>
