@@ -116,5 +116,14 @@ namespace LawOA.Tests
             Assert.All(serials, s => Assert.NotEqual("", s));
             Assert.Equal(serials.Length, serials.Distinct().Count());
         }
+
+        [Fact]
+        public void AFeeGivenAsALoneMinusSignIsSavedAsNoFee()
+        {
+            Browser admin = site.Admin();
+            var (alert, cid) = Save(admin, "ms", "add", "-1", 0, ("brief", "费用未定"), ("stateid", "0"), ("lvshifei", "-"));
+            Assert.StartsWith("新增案件成功", alert);
+            Assert.Contains("<h1>费用未定</h1>", admin.Get("caseview_ms.aspx?cid=" + cid));
+        }
     }
 }

@@ -41,7 +41,7 @@ namespace LawOA.Core
             int intValue = defValue;
             if (strValue != null)
             {
-                Regex r = new Regex("^([-]|[0-9])[0-9]*$");
+                Regex r = new Regex("^[-]?[0-9]+$");
                 if (r.IsMatch(strValue.ToString()))
                 {
                     intValue = Convert.ToInt32(strValue);
@@ -68,7 +68,7 @@ namespace LawOA.Core
             float intValue = defValue;
             if (strValue != null)
             {
-                Regex r = new Regex(@"^([-]|[0-9])[0-9]*(\.\w*)?$");
+                Regex r = new Regex(@"^(?=.*[0-9])([-]|[0-9])[0-9]*(\.[0-9]*)?$");
                 if (r.IsMatch(strValue.ToString()))
                 {
                     intValue = Convert.ToSingle(strValue);
@@ -141,7 +141,7 @@ namespace LawOA.Core
 
             if (_filepath.LastIndexOf("/") >= 0)
             {
-                string small_img_path = GetMapPath(_filepath.Substring(0, _filepath.LastIndexOf("/")) + "mall_" + _filepath.Substring(_filepath.LastIndexOf("/") + 1));
+                string small_img_path = GetMapPath(_filepath.Substring(0, _filepath.LastIndexOf("/")) + "/small_" + _filepath.Substring(_filepath.LastIndexOf("/") + 1));
                 if (File.Exists(small_img_path)) //同时存在缩略图则一起删除
                 {
                     File.Delete(small_img_path);
@@ -167,7 +167,7 @@ namespace LawOA.Core
             strPath = strPath.Replace("/", "\\");
             if (strPath.StartsWith("\\"))
             {
-                strPath = strPath.Substring(strPath.IndexOf('\\', 1)).TrimStart('\\');
+                strPath = strPath.Substring(Math.Max(strPath.IndexOf('\\', 1), 0)).TrimStart('\\');
             }
             return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, strPath);
 
@@ -320,11 +320,11 @@ namespace LawOA.Core
                 number = BitConverter.ToInt32(buffer, 0) & int.MaxValue;
                 if (number % 2 == 0)
                 {
-                    code = (char)('0' + (ushort)(number % 10));
+                    code = (char)('0' + (ushort)(number / 2 % 10));
                 }
                 else
                 {
-                    code = (char)('A' + (ushort)(number % 26));
+                    code = (char)('A' + (ushort)(number / 2 % 26));
                 }
 
                 checkCode.Append(code);
