@@ -66,6 +66,7 @@ namespace LawOA.Core
             catch
             {
                 Db.Ado.RollbackTran();
+                throw;
             }
         }
         /// <summary>
