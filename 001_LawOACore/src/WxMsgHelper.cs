@@ -97,8 +97,8 @@ namespace LawOA.Core
         }
 
         /// <summary>
-        /// This call identifies the member by lid as text, not by qywxid. Failure cases match
-        /// CreateLawyerMember.
+        /// Like CreateLawyerMember, the member is identified by the lawyer's qywxid and kept in
+        /// department 1. Failure cases match CreateLawyerMember.
         /// </summary>
         public static bool UpdateLawyerMember(LawyerModel layer)
         {
@@ -113,13 +113,13 @@ namespace LawOA.Core
                 if (wxtoken.errcode == 0)
                 {
                     QywxMemberModel model = new QywxMemberModel();
-                    model.userid = layer.lid.ToString();
+                    model.userid = layer.qywxid;
                     model.name = layer.username;
                     model.mobile = layer.mobile;
                     // A lawyer with leavepost set is disabled (enable 0). Everyone else is enabled
                     // (1).
                     model.enable = layer.leavepost == true ? 0:1;
-                    model.department = new Int64[] { 5 };
+                    model.department = new Int64[] { 1 };
                     WorkJsonResult updateResult = QywxHelper.UpdateMember(wxtoken.access_token, model, 10000);
                     if (updateResult.errcode == 0)
                     {
