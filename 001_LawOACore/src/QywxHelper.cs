@@ -226,6 +226,7 @@ namespace LawOA.Core
                 {
                     requestStream.Write(buffer, 0, bytesRead);
                 }
+                requestStream.Close();
                 // The caller's stream is closed here, so it cannot be read again after the call.
                 postStream.Close();//关闭文件访问
             }
