@@ -39,10 +39,13 @@ namespace LawOA.Core
                     configFileModifyDate = DateTime.Now;
                 }
                 catch
-                { }
+                {
+                    // A failed reload keeps the copy already loaded; a failed first load is raised.
+                    if (config == null) throw;
+                }
             }
 
-            // Can be null if no load has ever succeeded.
+            // Not null: a first load that fails is raised above.
             return config;
         }
 
