@@ -5,6 +5,7 @@ namespace LawOA.Core
 {
     public class DocYearFactory : DbContext<DocYearModel>
     {
+        static readonly object docNoLock = new object();
         public DocYearModel GetByYear(int year)
         {
             const string whereSqlTemplate = "docyear={0}";
@@ -18,24 +19,29 @@ namespace LawOA.Core
         }
         public string GetDocNo(int caseid)
         {
-            DateTime now = DateTime.Now;
-            int year = now.Year;
-            DocYearModel m= CurrentDb.GetSingle(dm => dm.docyear == year && dm.caseid == caseid);
-            int seqno;
-            if (m!=null)
+            // Requests run at the same time take turns here, so two cases never read the same
+            // maximum and get the same document number.
+            lock (docNoLock)
             {
+                DateTime now = DateTime.Now;
+                int year = now.Year;
+                DocYearModel m= CurrentDb.GetSingle(dm => dm.docyear == year && dm.caseid == caseid);
+                int seqno;
+                if (m!=null)
+                {
+                    seqno = (int)m.docseqno;
+                    return seqno.ToString().PadLeft(4, '0');
+                }
+                seqno = Db.Ado.GetInt(string.Format("select max(docseqno) from DocYear where docyear={0}", year))+1;
+                m = new DocYearModel();
+                m.caseid = caseid;
+                m.docyear = year;
+                m.docseqno = seqno;
+                var fa = new DocYearFactory();
+                fa.Insert(m);
                 seqno = (int)m.docseqno;
                 return seqno.ToString().PadLeft(4, '0');
             }
-            seqno = Db.Ado.GetInt(string.Format("select max(docseqno) from DocYear where docyear={0}", year))+1;
-            m = new DocYearModel();
-            m.caseid = caseid;
-            m.docyear = year;
-            m.docseqno = seqno;
-            var fa = new DocYearFactory();
-            fa.Insert(m);
-            seqno = (int)m.docseqno;
-            return seqno.ToString().PadLeft(4, '0');
         }
     }
 }
