@@ -175,6 +175,23 @@ namespace LawOA.Tests
         }
 
         [Fact]
+        public void TheAppealCardGoesToTheCoLawyerWhenTheLeadLawyerHasNoWorkplaceId()
+        {
+            Browser admin = site.Admin();
+            admin.Post("lawyeredit.aspx?t=edit&action=save&lid=1", ("username", "admin"), ("userlevel", "99"), ("leavepost", "false"), ("mobile", AdminMobile), ("qywxid", ""));
+            try
+            {
+                Save("ms", 0, "add", "-1", "无企业号案", "2", Date("lingqupanjuedate", new DateTime(2026, 12, 1)).Concat(Date("lingqucaidingdate", new DateTime(2026, 12, 2)))
+                    .Append(("stagedesc", "一审")).ToArray());
+                Assert.Equal(new[] { "partner1" }, Cards().Where(c => c[1] == "判决与裁定上诉截止日期提醒").Select(c => c[0]));
+            }
+            finally
+            {
+                admin.Post("lawyeredit.aspx?t=edit&action=save&lid=1", ("username", "admin"), ("userlevel", "99"), ("leavepost", "false"), ("mobile", AdminMobile), ("qywxid", "adminwx"));
+            }
+        }
+
+        [Fact]
         public void BothTasksSendTheEvidenceReminderOfEachOfMoreThanTwentyDueCases()
         {
             for (int i = 0; i < 21; i++) Save("ms", 0, "add", "-1", "批量举证" + i, "2", Date("datejuzheng", DateTime.Now.AddDays(3)));

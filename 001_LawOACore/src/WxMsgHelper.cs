@@ -12,16 +12,21 @@ namespace LawOA.Core
     public class WxMsgHelper
     {
         /// <summary>
-        /// Returns false without any network call when the corp id, secret, agent id or touser is
-        /// empty. Pass a token from GetToken() to reuse it across many sends; otherwise each call
+        /// Returns false without any network call when the corp id, secret or agent id is empty, or
+        /// both touser and touser2 are; with touser empty the card goes to touser2 alone. Pass a token from GetToken() to reuse it across many sends; otherwise each call
         /// fetches a new one.
         /// </summary>
         public static bool SendMsg(string touser, string title, string description, string url = "",string touser2="", WxAccessTokenResult token = null)
         {
             ConfigModel cm = ConfigHelper.Instance();
-            if (cm.QywxCorpId == "" || cm.QywxCorpSecret == "" || cm.QywxAgentid == "" || touser == "")
+            if (cm.QywxCorpId == "" || cm.QywxCorpSecret == "" || cm.QywxAgentid == "" || (touser == "" && touser2 == ""))
             {
                 return false;
+            }
+            if (touser == "")
+            {
+                touser = touser2;
+                touser2 = "";
             }
             
             WxAccessTokenResult wxtoken = token == null ? QywxHelper.GetToken(cm.QywxCorpId, cm.QywxCorpSecret) : token;
