@@ -3,10 +3,10 @@
 # 127.0.0.1. Creates App_Data/lawoa.db from App_Data/schema.sql when it is missing. Ctrl-C (or a
 # TERM signal) ends both servers by their process ids.
 # Settings (environment): LAWOA_PORT (8080), LAWOA_FCGI_PORT (LAWOA_PORT + 1000),
-# LAWOA_SITE_ROOT (002_LawOAWeblawoa/src), LAWOA_RUN_DIR (.run: nginx config, temp files, logs).
+# LAWOA_SITE_ROOT (LawOA.Web/src), LAWOA_RUN_DIR (.run: nginx config, temp files, logs).
 set -e
 cd "$(dirname "$0")"
-SITE_ROOT="$(realpath "${LAWOA_SITE_ROOT:-002_LawOAWeblawoa/src}")"
+SITE_ROOT="$(realpath "${LAWOA_SITE_ROOT:-LawOA.Web/src}")"
 PORT="${LAWOA_PORT:-8080}"
 FCGI_PORT="${LAWOA_FCGI_PORT:-$((PORT + 1000))}"
 RUN_DIR="$(realpath -m "${LAWOA_RUN_DIR:-.run}")"

@@ -1,4 +1,4 @@
-// Runs the real site for a test class: a copy of 002_LawOAWeblawoa/src with a fresh database,
+// Runs the real site for a test class: a copy of LawOA.Web/src with a fresh database,
 // started by start.sh on free loopback ports, and browsers that keep their own login cookie.
 using System;
 using System.Collections.Generic;
@@ -32,7 +32,7 @@ namespace LawOA.Tests
             }
             work = Path.Combine(Path.GetTempPath(), "lawoa-test-" + Guid.NewGuid().ToString("N"));
             Root = Path.Combine(work, "site");
-            Copy(Path.Combine(repo, "002_LawOAWeblawoa", "src"), Root);
+            Copy(Path.Combine(repo, "LawOA.Web", "src"), Root);
             int port = FreePort();
             BaseUrl = "http://127.0.0.1:" + port + "/";
             var start = new ProcessStartInfo("bash", Path.Combine(repo, "start.sh")) { RedirectStandardOutput = true };

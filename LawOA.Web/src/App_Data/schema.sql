@@ -1,4 +1,4 @@
--- Schema of the site's SQLite database: one table per [SugarTable] model in 001_LawOACore/src,
+-- Schema of the site's SQLite database: one table per [SugarTable] model in LawOA.Core/src,
 -- one column per public property. start.sh creates App_Data/lawoa.db from this file when it is missing.
 
 CREATE TABLE [Announcement] (
