@@ -26,15 +26,15 @@ namespace LawOA.Core
         /// </summary>
         public string LawyerLevelView(int level)
         {
-            if (level == 3)
+            if (level == UserLevelType.Lawyer)
             {
                 return "律师";
             }
-            else if (level == 10)
+            else if (level == UserLevelType.Partner)
             {
                 return "合伙人";
             }
-            else if (level == 99)
+            else if (level == UserLevelType.Administrater)
             {
                 return "管理员";
             }
@@ -210,7 +210,7 @@ namespace LawOA.Core
             StringBuilder msb = new StringBuilder();
             msb.AppendLine("<ul class=\"sidebar-menu\" data-widget=\"tree\">");
             //系统首页
-            msb.AppendLine(string.Format("<li><a href=\"{0}\"><i class=\"fa fa-home\"></i> <span>系统首页</span></a></li>", loginLawyer.userlevel>=10?"index.aspx":"welcome.aspx"));
+            msb.AppendLine(string.Format("<li><a href=\"{0}\"><i class=\"fa fa-home\"></i> <span>系统首页</span></a></li>", loginLawyer.userlevel>=UserLevelType.Partner?"index.aspx":"welcome.aspx"));
 
             #region 案件管理
             msb.AppendLine("<li class=\"treeview\"><a href=\"#\"><i class=\"fa fa-th\"></i> <span>案件管理</span> <span class=\"pull-right-container\"> <i class=\"fa fa-angle-left pull-right\"></i></span></a>");
@@ -220,7 +220,7 @@ namespace LawOA.Core
             msb.AppendLine("<li><a href=\"caseconflictsearch.aspx\"><i class=\"fa fa-search-plus\"></i> <span>冲突检索</span></a></li>");
             
             //审批
-            if (loginLawyer.userlevel >= 10)
+            if (loginLawyer.userlevel >= UserLevelType.Partner)
             {
                 msb.AppendLine("<li><a href=\"caselist.aspx?action=viewsp&vt=sp&t=dsp\"><i class=\"fa fa-file-text-o\"></i> <span>审批案件</span></a></li>");
             }
@@ -269,7 +269,7 @@ namespace LawOA.Core
             #region 系统设置
             // The settings group is written only for level 10 and above. Its config page is listed
             // only for exactly 99.
-            if (loginLawyer.userlevel >= 10)
+            if (loginLawyer.userlevel >= UserLevelType.Partner)
             {
                 msb.AppendLine("<li class=\"treeview\"><a href=\"#\"><i class=\"fa fa-cog\"></i> <span>系统设置</span> <span class=\"pull-right-container\"> <i class=\"fa fa-angle-left pull-right\"></i></span></a>");
                 msb.AppendLine("<ul class=\"treeview-menu\">");
@@ -277,7 +277,7 @@ namespace LawOA.Core
                 msb.AppendLine("<li><a href=\"lawyerlist.aspx\"><i class=\"fa fa-user-circle\"></i> <span>律师管理</span></a></li>");
 
 
-                if (loginLawyer.userlevel == 99)
+                if (loginLawyer.userlevel == UserLevelType.Administrater)
                 {
                     msb.AppendLine("<li><a href=\"config.aspx\"><i class=\"fa fa-cog\"></i> <span>系统设置</span></a></li>");
                 }

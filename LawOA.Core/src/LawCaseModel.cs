@@ -539,7 +539,7 @@ namespace LawOA.Core
         private string _qualificationid = "";
         private string _certifiedid = "";
         private string _address = "";
-        private int _userlevel = 3;
+        private int _userlevel = UserLevelType.Lawyer;
         private bool _leavepost = false;
         private string _tel = "";
         private string _mobile = "";
