@@ -33,7 +33,7 @@ namespace LawOA.Core
                 try
                 {
                     config = (ConfigModel)SerializeHelper.LoadFromFile(
-                                    (new ConfigModel()).GetType(), configFilePath);
+                                    typeof(ConfigModel), configFilePath);
                     // The load time is recorded, not the file's write time. A Save after this
                     // moment moves the write time past it and triggers a reload.
                     configFileModifyDate = DateTime.Now;

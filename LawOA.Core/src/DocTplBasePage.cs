@@ -158,7 +158,7 @@ namespace LawOA.Core
             if (colm != null)
                 _tplnv.Add("指派律师2", colm.username);
 
-            LawCaseMsModel msinfo = (LawCaseMsModel)SerializeHelper.LoadFromXml(new LawCaseMsModel().GetType(), info.extmodelxml);
+            LawCaseMsModel msinfo = (LawCaseMsModel)SerializeHelper.LoadFromXml(typeof(LawCaseMsModel), info.extmodelxml);
             if (msinfo != null)
             {
                 _tplnv.Add("案号", msinfo.fayuancaseno);
@@ -207,7 +207,7 @@ namespace LawOA.Core
             if (colm != null)
                 _tplnv.Add("指派律师2", colm.username);
 
-            LawCaseXzModel xzinfo = (LawCaseXzModel)SerializeHelper.LoadFromXml(new LawCaseXzModel().GetType(), info.extmodelxml);
+            LawCaseXzModel xzinfo = (LawCaseXzModel)SerializeHelper.LoadFromXml(typeof(LawCaseXzModel), info.extmodelxml);
             if (xzinfo != null)
             {
                 _tplnv.Add("案号", xzinfo.fayuancaseno);
@@ -261,7 +261,7 @@ namespace LawOA.Core
             if (colm != null)
                 _tplnv.Add("指派律师2", colm.username);
             
-            LawCaseXsModel xsinfo = (LawCaseXsModel)SerializeHelper.LoadFromXml(new LawCaseXsModel().GetType(), info.extmodelxml);
+            LawCaseXsModel xsinfo = (LawCaseXsModel)SerializeHelper.LoadFromXml(typeof(LawCaseXsModel), info.extmodelxml);
             if (xsinfo != null)
             {
                 _tplnv.Add("案号", xsinfo.fayuancaseno);
@@ -298,7 +298,7 @@ namespace LawOA.Core
             if (lm != null)
                 _tplnv.Add("委派律师", lm.username);
 
-            LawCaseFlgwModel flginfo = (LawCaseFlgwModel)SerializeHelper.LoadFromXml(new LawCaseFlgwModel().GetType(), info.extmodelxml);
+            LawCaseFlgwModel flginfo = (LawCaseFlgwModel)SerializeHelper.LoadFromXml(typeof(LawCaseFlgwModel), info.extmodelxml);
             if (flginfo != null)
             {
                 _tplnv.Add("顾问费小写", flginfo.lvshifei.ToString());
@@ -351,7 +351,7 @@ namespace LawOA.Core
             if (lm != null)
                 _tplnv.Add("指派律师", lm.username);
 
-            LawCaseZxflfwModel zxflfwinfo = (LawCaseZxflfwModel)SerializeHelper.LoadFromXml(new LawCaseZxflfwModel().GetType(), info.extmodelxml);
+            LawCaseZxflfwModel zxflfwinfo = (LawCaseZxflfwModel)SerializeHelper.LoadFromXml(typeof(LawCaseZxflfwModel), info.extmodelxml);
             if (zxflfwinfo != null)
             {
                 _tplnv.Add("律师费小写", zxflfwinfo.lvshifei.ToString());

@@ -83,10 +83,9 @@ namespace LawOA.Core
         /// </summary>
         public static void AddOrUpdateXzDate(LawCaseModel lcm)
         {
-            LawCaseXzModel ei = null;
             // The case-type details are stored as XML on the case; a blank or unreadable value
             // that loads as null leaves the reminder row untouched.
-            ei = (LawCaseXzModel)SerializeHelper.LoadFromXml(new LawCaseXzModel().GetType(), lcm.extmodelxml);
+            LawCaseXzModel ei = (LawCaseXzModel)SerializeHelper.LoadFromXml(typeof(LawCaseXzModel), lcm.extmodelxml);
             if (ei == null)
             {
                 return;
@@ -125,8 +124,7 @@ namespace LawOA.Core
         /// </summary>
         public static void AddOrUpdateMsDate(LawCaseModel lcm)
         {
-            LawCaseMsModel ei = null;
-            ei = (LawCaseMsModel)SerializeHelper.LoadFromXml(new LawCaseMsModel().GetType(), lcm.extmodelxml);
+            LawCaseMsModel ei = (LawCaseMsModel)SerializeHelper.LoadFromXml(typeof(LawCaseMsModel), lcm.extmodelxml);
             if (ei == null)
             {
                 return;
@@ -161,8 +159,7 @@ namespace LawOA.Core
         /// </summary>
         public static void AddOrUpdateXsDate(LawCaseModel lcm)
         {
-            LawCaseXsModel ei = null;
-            ei = (LawCaseXsModel)SerializeHelper.LoadFromXml(new LawCaseXsModel().GetType(), lcm.extmodelxml);
+            LawCaseXsModel ei = (LawCaseXsModel)SerializeHelper.LoadFromXml(typeof(LawCaseXsModel), lcm.extmodelxml);
             if (ei == null)
             {
                 return;
