@@ -22,18 +22,18 @@ namespace LawOA.Core
             {
                 string jsonstr = SerializeHelper.JsonSerializer(RequestHelper.FormToDict());
                 CaseDocModel info = ctdfac.GetByCTID(tplcid, tplid);
-                bool is_new = true;
+                bool exists = true;
                 if (info == null)
                 {
                     info = new CaseDocModel();
-                    is_new = false;
+                    exists = false;
                 }
                 info.caseid = tplcid;
                 info.tplid = tplid;
                 info.lawyerid = loginLawyer.lid;
                 info.docxml = jsonstr;
 
-                if (is_new)
+                if (exists)
                     ctdfac.Update(info);
                 else
                     ctdfac.Insert(info);
@@ -119,7 +119,7 @@ namespace LawOA.Core
         #endregion
 
         LawCaseFactory lcfac = new LawCaseFactory();
-        LawyerFactory lyerfac = new LawyerFactory();
+        LawyerFactory lawyerfac = new LawyerFactory();
         ClientFactory clifac = new ClientFactory();
         /// <summary>
         /// 民商案件
@@ -148,13 +148,13 @@ namespace LawOA.Core
                 _tplnv.Add("甲方", info.clientname);
             }
             
-            LawyerModel lm = lyerfac.GetById(info.lawyerid);
+            LawyerModel lm = lawyerfac.GetById(info.lawyerid);
             if (lm != null)
             {
                 _tplnv.Add("指派律师1", lm.username);
                 _tplnv.Add("指派律师", lm.username);
             }
-            LawyerModel colm = lyerfac.GetById(info.colawyerid);
+            LawyerModel colm = lawyerfac.GetById(info.colawyerid);
             if (colm != null)
                 _tplnv.Add("指派律师2", colm.username);
 
@@ -197,13 +197,13 @@ namespace LawOA.Core
                 _tplnv.Add("甲方", info.clientname);
             }
             
-            LawyerModel lm = lyerfac.GetById(info.lawyerid);
+            LawyerModel lm = lawyerfac.GetById(info.lawyerid);
             if (lm != null)
             {
                 _tplnv.Add("指派律师1", lm.username);
                 _tplnv.Add("指派律师", lm.username);
             }
-            LawyerModel colm = lyerfac.GetById(info.colawyerid);
+            LawyerModel colm = lawyerfac.GetById(info.colawyerid);
             if (colm != null)
                 _tplnv.Add("指派律师2", colm.username);
 
@@ -214,7 +214,7 @@ namespace LawOA.Core
                 _tplnv.Add("代理费小写", xzinfo.lvshifei.ToString());
                 if (xzinfo.lvshifei > 0)
                 {
-                    _tplnv.Add("代理费", UtilHelper.AmountToWords((decimal)xzinfo.lvshifei).Replace("元", ""));
+                    _tplnv.Add("代理费", UtilHelper.AmountToWords(xzinfo.lvshifei).Replace("元", ""));
                 }
                 if (xzinfo.dateshouan != UtilHelper.MinDateTime)
                 {
@@ -251,13 +251,13 @@ namespace LawOA.Core
                 _tplnv.Add("甲方", info.clientname);
             }
             
-            LawyerModel lm = lyerfac.GetById(info.lawyerid);
+            LawyerModel lm = lawyerfac.GetById(info.lawyerid);
             if (lm != null)
             {
                 _tplnv.Add("指派律师1", lm.username);
                 _tplnv.Add("指派律师", lm.username);
             }
-            LawyerModel colm = lyerfac.GetById(info.colawyerid);
+            LawyerModel colm = lawyerfac.GetById(info.colawyerid);
             if (colm != null)
                 _tplnv.Add("指派律师2", colm.username);
             
@@ -294,7 +294,7 @@ namespace LawOA.Core
                 _tplnv.Add("委托人", info.clientname);
                 _tplnv.Add("甲方", info.clientname);
             }
-            LawyerModel lm = lyerfac.GetById(info.lawyerid);
+            LawyerModel lm = lawyerfac.GetById(info.lawyerid);
             if (lm != null)
                 _tplnv.Add("委派律师", lm.username);
 
@@ -304,7 +304,7 @@ namespace LawOA.Core
                 _tplnv.Add("顾问费小写", flginfo.lvshifei.ToString());
                 if (flginfo.lvshifei > 10000)
                 {
-                    _tplnv.Add("顾问费", UtilHelper.AmountToWords((decimal)flginfo.lvshifei).Replace("万元", ""));
+                    _tplnv.Add("顾问费", UtilHelper.AmountToWords(flginfo.lvshifei).Replace("万元", ""));
                 }
                 if (flginfo.starttime != UtilHelper.MinDateTime)
                 {
@@ -347,7 +347,7 @@ namespace LawOA.Core
                 _tplnv.Add("委托人", info.clientname);
                 _tplnv.Add("甲方", info.clientname);
             }
-            LawyerModel lm = lyerfac.GetById(info.lawyerid);
+            LawyerModel lm = lawyerfac.GetById(info.lawyerid);
             if (lm != null)
                 _tplnv.Add("指派律师", lm.username);
 
@@ -357,7 +357,7 @@ namespace LawOA.Core
                 _tplnv.Add("律师费小写", zxflfwinfo.lvshifei.ToString());
                 if (zxflfwinfo.lvshifei > 0)
                 {
-                    _tplnv.Add("律师费", UtilHelper.AmountToWords((decimal)zxflfwinfo.lvshifei).Replace("元",""));
+                    _tplnv.Add("律师费", UtilHelper.AmountToWords(zxflfwinfo.lvshifei).Replace("元",""));
                 }
             }
         }
