@@ -51,7 +51,7 @@ namespace LawOA.Core
                 request.TemplateParam = param;
 
                 //hint 此处可能会抛出异常，注意catch
-                SendSmsResponse sendSmsResponse = acsClient.GetAcsResponse(request);
+                acsClient.GetAcsResponse(request);
             }
             catch
             {

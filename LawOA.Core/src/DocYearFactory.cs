@@ -23,13 +23,12 @@ namespace LawOA.Core
             // maximum and get the same document number.
             lock (docNoLock)
             {
-                DateTime now = DateTime.Now;
-                int year = now.Year;
+                int year = DateTime.Now.Year;
                 DocYearModel m= CurrentDb.GetSingle(dm => dm.docyear == year && dm.caseid == caseid);
                 int seqno;
                 if (m!=null)
                 {
-                    seqno = (int)m.docseqno;
+                    seqno = m.docseqno;
                     return seqno.ToString().PadLeft(4, '0');
                 }
                 seqno = Db.Ado.GetInt(string.Format("select max(docseqno) from DocYear where docyear={0}", year))+1;
@@ -37,9 +36,8 @@ namespace LawOA.Core
                 m.caseid = caseid;
                 m.docyear = year;
                 m.docseqno = seqno;
-                var fa = new DocYearFactory();
-                fa.Insert(m);
-                seqno = (int)m.docseqno;
+                Insert(m);
+                seqno = m.docseqno;
                 return seqno.ToString().PadLeft(4, '0');
             }
         }

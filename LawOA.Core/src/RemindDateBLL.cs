@@ -364,7 +364,6 @@ namespace LawOA.Core
             // Only the first page of count rows is returned, soonest deadline first; totalcount
             // receives the number of all matching rows.
             List<RemindDateModel> lst = sf.Db.Queryable<RemindDateModel>().Where(strwhere).OrderBy("flgwendtime asc").ToPageList(1,count,ref totalcount);
-            string ids = "";
             string c = "";
             string sz = "";
             foreach (RemindDateModel item in lst)
@@ -374,8 +373,7 @@ namespace LawOA.Core
                 sz += c + item.cid;
                 c = ",";
             }
-            ids = sz;
-            return ids;
+            return sz;
             #endregion
         }
 

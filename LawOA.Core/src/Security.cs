@@ -144,7 +144,7 @@ namespace LawOA.Core
             ck.Values["auth"] = BuildAuthCode(info.lid, info.username, info.userlevel);
             ck.Values["expires"] = expires.ToString();
             if (expires > 0)
-                ck.Expires = DateTime.Now.AddMinutes((double)expires);
+                ck.Expires = DateTime.Now.AddMinutes(expires);
 
             HttpContext.Current.Response.AppendCookie(ck);
         }

@@ -71,7 +71,7 @@ namespace LawOA.Core
         /// The member's userid is the lawyer's qywxid, and the member is placed in department 1.
         /// Returns false on missing settings, a token error or a non-zero errcode.
         /// </summary>
-        public static bool CreateLawyerMember(LawyerModel layer)
+        public static bool CreateLawyerMember(LawyerModel lawyer)
         {
             ConfigModel cm = ConfigHelper.Instance();
             if (cm.QywxCorpId == "" || cm.QywxCorpSecret == "")
@@ -83,9 +83,9 @@ namespace LawOA.Core
                 if (wxtoken.errcode == 0)
                 {
                     QywxMemberModel model = new QywxMemberModel();
-                    model.userid = layer.qywxid;
-                    model.name = layer.username;
-                    model.mobile = layer.mobile;
+                    model.userid = lawyer.qywxid;
+                    model.name = lawyer.username;
+                    model.mobile = lawyer.mobile;
                     model.department = new Int64[] { 1};
                     WorkJsonResult createResult = QywxHelper.CreateMember(wxtoken.access_token, model, 10000);
                     if (createResult.errcode == 0)
@@ -105,7 +105,7 @@ namespace LawOA.Core
         /// Like CreateLawyerMember, the member is identified by the lawyer's qywxid and kept in
         /// department 1. Failure cases match CreateLawyerMember.
         /// </summary>
-        public static bool UpdateLawyerMember(LawyerModel layer)
+        public static bool UpdateLawyerMember(LawyerModel lawyer)
         {
             ConfigModel cm = ConfigHelper.Instance();
             if (cm.QywxCorpId == "" || cm.QywxCorpSecret == "")
@@ -118,12 +118,12 @@ namespace LawOA.Core
                 if (wxtoken.errcode == 0)
                 {
                     QywxMemberModel model = new QywxMemberModel();
-                    model.userid = layer.qywxid;
-                    model.name = layer.username;
-                    model.mobile = layer.mobile;
+                    model.userid = lawyer.qywxid;
+                    model.name = lawyer.username;
+                    model.mobile = lawyer.mobile;
                     // A lawyer with leavepost set is disabled (enable 0). Everyone else is enabled
                     // (1).
-                    model.enable = layer.leavepost == true ? 0:1;
+                    model.enable = lawyer.leavepost == true ? 0:1;
                     model.department = new Int64[] { 1 };
                     WorkJsonResult updateResult = QywxHelper.UpdateMember(wxtoken.access_token, model, 10000);
                     if (updateResult.errcode == 0)
@@ -177,8 +177,7 @@ namespace LawOA.Core
             }
             else
             {
-                WxAccessTokenResult wxtoken = QywxHelper.GetToken(cm.QywxCorpId, cm.QywxCorpSecret);
-                return wxtoken;
+                return QywxHelper.GetToken(cm.QywxCorpId, cm.QywxCorpSecret);
             }
         }
     }
