@@ -888,24 +888,24 @@ namespace LawOA.Core
                 // Files go under one folder per year of createtime, mapped from the application
                 // path. The folder is created on first use.
                 string contentphysicalpath = string.Format("/misdata/caseuploads/{0}/", createyear);
-                string phypath = System.Web.HttpContext.Current.Server.MapPath(contentphysicalpath);
+                string phypath = HttpContext.Current.Server.MapPath(contentphysicalpath);
                 //单个上传文件，如果文件存在，先删除，再上传
                 if (!string.IsNullOrEmpty(filename))
                 {
-                    string spath = System.IO.Path.Combine(phypath, filename);
-                    if (System.IO.File.Exists(spath))
+                    string spath = Path.Combine(phypath, filename);
+                    if (File.Exists(spath))
                     {
-                        System.IO.File.Delete(spath);
+                        File.Delete(spath);
                     }
                 }
                 // The stored name is filepre plus a random name built from the uploaded name. The
                 // caller must save the returned name, because it differs from filename.
                 string newfilename = filepre + UtilHelper.GetRandomFilename(file.FileName);
-                if (!System.IO.Directory.Exists(phypath))
+                if (!Directory.Exists(phypath))
                 {
-                    System.IO.Directory.CreateDirectory(phypath);
+                    Directory.CreateDirectory(phypath);
                 }
-                file.SaveAs(System.IO.Path.Combine(phypath, newfilename));
+                file.SaveAs(Path.Combine(phypath, newfilename));
                 return newfilename;
 
 

@@ -43,14 +43,14 @@ namespace LawOA.Core
             // The body is built by DataContractJsonSerializer for the declared type, while the
             // response is read with Newtonsoft.Json.
             var jsonString = SerializeHelper.JsonSerializer<QywxMemberModel>(info);  //序列化
-            System.IO.MemoryStream ms = new System.IO.MemoryStream();
+            MemoryStream ms = new MemoryStream();
             try
             {
-                byte[] data = System.Text.Encoding.UTF8.GetBytes(jsonString);
+                byte[] data = Encoding.UTF8.GetBytes(jsonString);
                 ms.Write(data, 0, data.Length);
                 // Rewinding after the write lets HttpPost's length check and copy see the whole
                 // body.
-                ms.Seek(0, System.IO.SeekOrigin.Begin);
+                ms.Seek(0, SeekOrigin.Begin);
                 var result = HttpPost(url, ms, null, null, timeOut, "text/xml");
 
                 return GetObject<WorkJsonResult>(result);
@@ -91,12 +91,12 @@ namespace LawOA.Core
             var url = string.Format("{0}cgi-bin/user/update?access_token={1}", ApiWorkHost, access_token);
 
             var jsonString = SerializeHelper.JsonSerializer<QywxMemberModel>(info);  //序列化
-            System.IO.MemoryStream ms = new System.IO.MemoryStream();
+            MemoryStream ms = new MemoryStream();
             try
             {
-                byte[] data = System.Text.Encoding.UTF8.GetBytes(jsonString);
+                byte[] data = Encoding.UTF8.GetBytes(jsonString);
                 ms.Write(data, 0, data.Length);
-                ms.Seek(0, System.IO.SeekOrigin.Begin);
+                ms.Seek(0, SeekOrigin.Begin);
                 var result = HttpPost(url, ms, null, null, timeOut, "text/xml");
 
                 return GetObject<WorkJsonResult>(result);
@@ -133,12 +133,12 @@ namespace LawOA.Core
             var url = string.Format("{0}cgi-bin/message/send?access_token={1}", ApiWorkHost, access_token);
 
             var jsonString = SerializeHelper.JsonSerializer<QywxTextCardMsgModel>(info);  //序列化
-            System.IO.MemoryStream ms = new System.IO.MemoryStream();
+            MemoryStream ms = new MemoryStream();
             try
             {
-                byte[] data = System.Text.Encoding.UTF8.GetBytes(jsonString);
+                byte[] data = Encoding.UTF8.GetBytes(jsonString);
                 ms.Write(data, 0, data.Length);
-                ms.Seek(0, System.IO.SeekOrigin.Begin);
+                ms.Seek(0, SeekOrigin.Begin);
                 var result = HttpPost(url, ms, null, null, timeOut, "text/xml");
                 return GetObject<QywxMsgResult>(result);
             }
@@ -155,7 +155,7 @@ namespace LawOA.Core
         /// </summary>
         private static T GetObject<T>(string jsonString)
         {
-            return (T)Newtonsoft.Json.JsonConvert.DeserializeObject(jsonString, typeof(T));
+            return (T)JsonConvert.DeserializeObject(jsonString, typeof(T));
         }
 
         #region 几种常见的数据获取方式

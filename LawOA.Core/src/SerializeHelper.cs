@@ -104,7 +104,7 @@ namespace LawOA.Core
             MemoryStream ms = new MemoryStream();
             xs.Serialize(ms, obj);
             byte[] b = ms.ToArray();
-            return System.Text.Encoding.UTF8.GetString(b);
+            return Encoding.UTF8.GetString(b);
         }
 
         ///<summary>
