@@ -15,7 +15,7 @@ public class casecatsel : BasePage
     public List<CaseCatModel> cates = new List<CaseCatModel>();
     protected void Page_Load(object sender, EventArgs e)
     {
-        Security.CheckRedirect(3,ref loginLawyer);
+        Security.CheckRedirect(UserLevelType.Lawyer,ref loginLawyer);
         if (!Page.IsPostBack)
         {
             CaseCatFactory fac = new CaseCatFactory();
