@@ -8,11 +8,11 @@ namespace LawOA.Web.lawoa
     public class caseconflictsearch : BasePage
     {
         private LawCaseFactory fac = new LawCaseFactory();
-        public List<LawOA.Core.LawCaseModel> lawCaseList = new List<LawOA.Core.LawCaseModel>();
+        public List<LawCaseModel> lawCaseList = new List<LawCaseModel>();
         private ClientFactory clientfac = new ClientFactory();
         public string PagerHtml = "";
 
-        public string GetClientName(LawOA.Core.LawCaseModel lcm)
+        public string GetClientName(LawCaseModel lcm)
         {
             if (lcm == null)
             {
@@ -22,7 +22,7 @@ namespace LawOA.Web.lawoa
             {
                 return lcm.clientname;
             }
-            LawOA.Core.ClientModel model = new ClientFactory().GetById((long) lcm.clientid);
+            ClientModel model = new ClientFactory().GetById(lcm.clientid);
             if (model != null)
             {
                 return model.clientname;
@@ -32,34 +32,34 @@ namespace LawOA.Web.lawoa
 
         public string GetThUrl(string defaultOrderBy)
         {
-            string str = "?ob={0}&ot={1}&ctopposingpartyname={2}&action={3}";
-            string str2 = RequestHelper.GetString("ob");
-            string str3 = RequestHelper.GetString("ot");
-            string str4 = RequestHelper.GetString("ctopposingpartyname");
-            string str5 = RequestHelper.GetString("action");
-            if (defaultOrderBy == str2)
+            string urlFormat = "?ob={0}&ot={1}&ctopposingpartyname={2}&action={3}";
+            string currentOrderBy = RequestHelper.GetString("ob");
+            string currentOrderType = RequestHelper.GetString("ot");
+            string currentOpposingPartyName = RequestHelper.GetString("ctopposingpartyname");
+            string currentAction = RequestHelper.GetString("action");
+            if (defaultOrderBy == currentOrderBy)
             {
-                return string.Format(str, defaultOrderBy, (str3 == "asc") ? "desc" : "asc", base.Server.UrlEncode(str4), base.Server.UrlEncode(str5));
+                return string.Format(urlFormat, defaultOrderBy, (currentOrderType == "asc") ? "desc" : "asc", base.Server.UrlEncode(currentOpposingPartyName), base.Server.UrlEncode(currentAction));
             }
-            return string.Format(str, defaultOrderBy, (str3 == "") ? "asc" : base.Server.UrlEncode(str3), base.Server.UrlEncode(str4), base.Server.UrlEncode(str5));
+            return string.Format(urlFormat, defaultOrderBy, (currentOrderType == "") ? "asc" : base.Server.UrlEncode(currentOrderType), base.Server.UrlEncode(currentOpposingPartyName), base.Server.UrlEncode(currentAction));
         }
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            LawOA.Core.Security.CheckRedirect((byte) 3, ref this.loginLawyer);
+            Security.CheckRedirect(UserLevelType.Lawyer, ref this.loginLawyer);
             if (!base.Page.IsPostBack)
             {
-                string queryString = RequestHelper.GetString("action");
-                string d = RequestHelper.GetString("ob");
-                string str3 = RequestHelper.GetString("ot");
-                string str4 = "?p={0}&ob=" + base.Server.UrlEncode(d) + "&ot=" + base.Server.UrlEncode(str3);
+                string action = RequestHelper.GetString("action");
+                string orderField = RequestHelper.GetString("ob");
+                string orderType = RequestHelper.GetString("ot");
+                string pagerUrl = "?p={0}&ob=" + base.Server.UrlEncode(orderField) + "&ot=" + base.Server.UrlEncode(orderType);
                 string expString = "";
-                if (queryString == "ctso")
+                if (action == "ctso")
                 {
-                    string str5 = RequestHelper.GetQueryString("ctopposingpartyname").Trim();
-                    if (!string.IsNullOrEmpty(str5))
+                    string opposingPartyName = RequestHelper.GetQueryString("ctopposingpartyname").Trim();
+                    if (!string.IsNullOrEmpty(opposingPartyName))
                     {
-                        string safeName = str5.Replace("'", "''");
+                        string safeName = opposingPartyName.Replace("'", "''");
                         string listIds = this.clientfac.GetListIds(string.Format("clientname like '%{0}%'", safeName));
                         if (!string.IsNullOrEmpty(listIds))
                         {
@@ -72,18 +72,18 @@ namespace LawOA.Web.lawoa
                         int pageIndex = RequestHelper.GetInt("p", 1);
                         int pageSize = 20;
                         int recordCount = 0;
-                        if (d == "" || !Regex.IsMatch(d, "^[A-Za-z0-9_]+$"))
+                        if (orderField == "" || !Regex.IsMatch(orderField, "^[A-Za-z0-9_]+$"))
                         {
-                            d = "cid";
+                            orderField = "cid";
                         }
-                        if (str3 != "asc")
+                        if (orderType != "asc")
                         {
-                            str3 = "desc";
+                            orderType = "desc";
                         }
-                        string orderBy = d + " " + str3;
+                        string orderBy = orderField + " " + orderType;
                         this.lawCaseList = this.fac.GetList(expString, orderBy, pageIndex, pageSize, ref recordCount);
-                        str4 = str4 + "&action=ctso&ctopposingpartyname=" + base.Server.UrlEncode(str5);
-                        this.PagerHtml = UtilHelper.BuildAdminPager("共有 {0} 条", recordCount, pageSize, pageIndex, str4);
+                        pagerUrl = pagerUrl + "&action=ctso&ctopposingpartyname=" + base.Server.UrlEncode(opposingPartyName);
+                        this.PagerHtml = UtilHelper.BuildAdminPager("共有 {0} 条", recordCount, pageSize, pageIndex, pagerUrl);
                     }
                 }
             }
