@@ -16,42 +16,42 @@ namespace LawOA.Web.lawoa
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            LawOA.Core.Security.CheckRedirect((byte) 3, ref this.loginLawyer);
+            Security.CheckRedirect(UserLevelType.Lawyer, ref this.loginLawyer);
             if (!base.Page.IsPostBack)
             {
                 this.paget = RequestHelper.GetString("t");
                 this.pagecatid = RequestHelper.GetInt("catid", -1);
                 string action = RequestHelper.GetString("action");
-                CaseCatFactory factory = new CaseCatFactory();
+                CaseCatFactory caseCatFactory = new CaseCatFactory();
                 if (this.paget == "add")
                 {
                     if (this.pagecatid == -1)
                     {
                         base.Response.Redirect("casecatsel.aspx");
                     }                 
-                    this.currentCate = factory.GetById(pagecatid);
+                    this.currentCate = caseCatFactory.GetById(pagecatid);
                     this.pageInfo = new LawCaseModel();
                     this.pageInfo.lawyerid = this.loginLawyer.lid;
                 }
                 else if (this.paget == "edit")
                 {
                     this.pageid = RequestHelper.GetInt("cid", 0);
-                    this.pageInfo = this.fac.GetById((long) this.pageid);
-                    this.currentCate = factory.GetById((long) this.pageInfo.catid);
-                    LawCaseZxflfwModel model = (LawCaseZxflfwModel) SerializeHelper.LoadFromXml(typeof(LawCaseZxflfwModel), this.pageInfo.extmodelxml);
-                    if (model != null)
+                    this.pageInfo = this.fac.GetById(this.pageid);
+                    this.currentCate = caseCatFactory.GetById(this.pageInfo.catid);
+                    LawCaseZxflfwModel extModel = (LawCaseZxflfwModel) SerializeHelper.LoadFromXml(typeof(LawCaseZxflfwModel), this.pageInfo.extmodelxml);
+                    if (extModel != null)
                     {
-                        this.extInfo = model;
+                        this.extInfo = extModel;
                     }
-                    if ((this.loginLawyer.userlevel < 10) && ((this.pageInfo.lawyerid != this.loginLawyer.lid) && (this.pageInfo.colawyerid != this.loginLawyer.lid)))
+                    if ((this.loginLawyer.userlevel < UserLevelType.Partner) && ((this.pageInfo.lawyerid != this.loginLawyer.lid) && (this.pageInfo.colawyerid != this.loginLawyer.lid)))
                     {
                         UtilHelper.OutputJsTip(this.Page, "没有权限修改此案件信息！", "caselist.aspx");
                         return;
                     }
-                    int[] collection = new int[] { 8, 14, 0x12, 0x18, 0x19, 0x1b, 0x21, 0x27, 0x2d };
-                    List<int> list = new List<int>();
-                    list.AddRange(collection);
-                    if (list.Contains(this.pageInfo.stateid))
+                    int[] archivedStates = new int[] { 8, 14, 18, 24, 25, 27, 33, 39, 45 };
+                    List<int> archivedStateList = new List<int>();
+                    archivedStateList.AddRange(archivedStates);
+                    if (archivedStateList.Contains(this.pageInfo.stateid))
                     {
                         UtilHelper.OutputJsTip(this.Page, "已归档案件不能修改！", "caselist.aspx");
                         return;
@@ -82,37 +82,37 @@ namespace LawOA.Web.lawoa
                     model.serialnumber = this.BuildSerialnumber(model.createtime.Year, this.currentCate.catabbr);
                     model.approved = 0;
                     model.dateguidang = RequestHelper.GetSelectDateTime("dateguidang", UtilHelper.MinDateTime);
-                    LawCaseZxflfwModel model2 = new LawCaseZxflfwModel();
-                    model2.lianxiren = RequestHelper.GetString("lianxiren");
-                    model2.dateshouan = RequestHelper.GetSelectDateTime("dateshouan", UtilHelper.MinDateTime);
-                    model2.datejiean = RequestHelper.GetSelectDateTime("datejiean", UtilHelper.MinDateTime);
-                    model2.lvshifei = RequestHelper.GetInt("lvshifei", 0);
-                    model2.bananfei = RequestHelper.GetInt("bananfei", 0);
-                    model2.unpaidreason = RequestHelper.GetString("unpaidreason");
-                    model2.zhubanfaguan = RequestHelper.GetString("zhubanfaguan");
-                    model2.yitingchengyuan = RequestHelper.GetString("yitingchengyuan");
-                    model2.shujiyuan = RequestHelper.GetString("shujiyuan");
-                    model2.remarkfile = base.UploadCaseFiles("remarkfile", "lsr", model2.remarkfile, model.createtime);
-                    model.extmodelxml = SerializeHelper.SaveToString(model2);
+                    LawCaseZxflfwModel extModel = new LawCaseZxflfwModel();
+                    extModel.lianxiren = RequestHelper.GetString("lianxiren");
+                    extModel.dateshouan = RequestHelper.GetSelectDateTime("dateshouan", UtilHelper.MinDateTime);
+                    extModel.datejiean = RequestHelper.GetSelectDateTime("datejiean", UtilHelper.MinDateTime);
+                    extModel.lvshifei = RequestHelper.GetInt("lvshifei", 0);
+                    extModel.bananfei = RequestHelper.GetInt("bananfei", 0);
+                    extModel.unpaidreason = RequestHelper.GetString("unpaidreason");
+                    extModel.zhubanfaguan = RequestHelper.GetString("zhubanfaguan");
+                    extModel.yitingchengyuan = RequestHelper.GetString("yitingchengyuan");
+                    extModel.shujiyuan = RequestHelper.GetString("shujiyuan");
+                    extModel.remarkfile = base.UploadCaseFiles("remarkfile", "lsr", extModel.remarkfile, model.createtime);
+                    model.extmodelxml = SerializeHelper.SaveToString(extModel);
                     int cid = this.fac.Insert(model);
                     RemindDateBLL.SendNewCaseRemind(model);
                     UtilHelper.OutputJsTip(this.Page, "新增案件成功！", "casedoc.aspx?cid=" + cid);
                 }
                 else if (t == "edit")
                 {
-                    LawCaseModel byId = this.fac.GetById((long) RequestHelper.GetInt("cid", 0));
-                    byId.brief = RequestHelper.GetString("brief");
-                    byId.lawyerid = RequestHelper.GetInt("lawyerid", this.loginLawyer.lid);
-                    byId.colawyerid = RequestHelper.GetInt("colawyerid", -1);
-                    byId.clientid = RequestHelper.GetInt("clientid", -1);
-                    byId.clientname = RequestHelper.GetString("clientname");
-                    byId.stateid = RequestHelper.GetInt("stateid", 0);
-                    byId.summary = RequestHelper.GetString("summary");
-                    byId.lastmodifiedtime = DateTime.Now;
-                    byId.catid = RequestHelper.GetInt("catid", -1);
-                    byId.catabbr = this.currentCate.catabbr;
-                    byId.dateguidang = RequestHelper.GetSelectDateTime("dateguidang", UtilHelper.MinDateTime);
-                    LawCaseZxflfwModel info = (LawCaseZxflfwModel) SerializeHelper.LoadFromXml(typeof(LawCaseZxflfwModel), byId.extmodelxml);
+                    LawCaseModel model = this.fac.GetById(RequestHelper.GetInt("cid", 0));
+                    model.brief = RequestHelper.GetString("brief");
+                    model.lawyerid = RequestHelper.GetInt("lawyerid", this.loginLawyer.lid);
+                    model.colawyerid = RequestHelper.GetInt("colawyerid", -1);
+                    model.clientid = RequestHelper.GetInt("clientid", -1);
+                    model.clientname = RequestHelper.GetString("clientname");
+                    model.stateid = RequestHelper.GetInt("stateid", 0);
+                    model.summary = RequestHelper.GetString("summary");
+                    model.lastmodifiedtime = DateTime.Now;
+                    model.catid = RequestHelper.GetInt("catid", -1);
+                    model.catabbr = this.currentCate.catabbr;
+                    model.dateguidang = RequestHelper.GetSelectDateTime("dateguidang", UtilHelper.MinDateTime);
+                    LawCaseZxflfwModel info = (LawCaseZxflfwModel) SerializeHelper.LoadFromXml(typeof(LawCaseZxflfwModel), model.extmodelxml);
                     if (info == null)
                     {
                         info = new LawCaseZxflfwModel();
@@ -126,10 +126,10 @@ namespace LawOA.Web.lawoa
                     info.zhubanfaguan = RequestHelper.GetString("zhubanfaguan");
                     info.yitingchengyuan = RequestHelper.GetString("yitingchengyuan");
                     info.shujiyuan = RequestHelper.GetString("shujiyuan");
-                    info.remarkfile = base.UploadCaseFiles("remarkfile", "lsr", info.remarkfile, byId.createtime);
-                    byId.extmodelxml = SerializeHelper.SaveToString(info);
-                    this.fac.Update(byId);
-                    UtilHelper.OutputJsTip(this.Page, "修改案件成功！", "casedoc.aspx?cid=" + byId.cid);
+                    info.remarkfile = base.UploadCaseFiles("remarkfile", "lsr", info.remarkfile, model.createtime);
+                    model.extmodelxml = SerializeHelper.SaveToString(info);
+                    this.fac.Update(model);
+                    UtilHelper.OutputJsTip(this.Page, "修改案件成功！", "casedoc.aspx?cid=" + model.cid);
                 }
             }
         }
