@@ -18,9 +18,9 @@ namespace LawOA.Web.lawoa
 
         private LawCaseFactory fac = new LawCaseFactory();
 
-        protected void Page_Load(object sender, System.EventArgs e)
+        protected void Page_Load(object sender, EventArgs e)
         {
-            Security.CheckRedirect(3, ref loginLawyer);
+            Security.CheckRedirect(UserLevelType.Lawyer, ref loginLawyer);
             if (!Page.IsPostBack)
             {
                 paget = RequestHelper.GetString("t");
@@ -44,13 +44,13 @@ namespace LawOA.Web.lawoa
                     pageInfo = fac.GetById(pageid);
                     currentCate = catFac.GetById(pageInfo.catid);
 
-                    var tempextInfo = (LawCaseMsModel)SerializeHelper.LoadFromXml(new LawCaseMsModel().GetType(), pageInfo.extmodelxml);
+                    var tempextInfo = (LawCaseMsModel)SerializeHelper.LoadFromXml(typeof(LawCaseMsModel), pageInfo.extmodelxml);
                     if (tempextInfo != null)
                     {
                         extInfo = tempextInfo;
                     }
 
-                    if (loginLawyer.userlevel < 10 &&
+                    if (loginLawyer.userlevel < UserLevelType.Partner &&
                         pageInfo.lawyerid != loginLawyer.lid &&
                         pageInfo.colawyerid != loginLawyer.lid)
                     {
@@ -58,9 +58,9 @@ namespace LawOA.Web.lawoa
                         return;
                     }
 
-                    int[] arr = new int[] { 8, 14, 18, 24, 25, 27, 33, 39, 45 };
+                    int[] archivedStates = new int[] { 8, 14, 18, 24, 25, 27, 33, 39, 45 };
                     List<int> stateidList = new List<int>();
-                    stateidList.AddRange(arr);
+                    stateidList.AddRange(archivedStates);
                     if (stateidList.Contains(pageInfo.stateid))
                     {
                         UtilHelper.OutputJsTip(Page, "已归档案件不能修改！", "caselist.aspx");
@@ -144,8 +144,8 @@ namespace LawOA.Web.lawoa
 
                     info.extmodelxml = SerializeHelper.SaveToString(extinfo);
 
-                    int k = fac.Insert(info);
-                    info.cid = k;
+                    int cid = fac.Insert(info);
+                    info.cid = cid;
 
                     RemindDateBLL.SendMsLqpjAndLqcdSMS(info, extinfo);
 
@@ -153,7 +153,7 @@ namespace LawOA.Web.lawoa
 
                     RemindDateBLL.SendNewCaseRemind(info);
 
-                    UtilHelper.OutputJsTip(Page, "新增案件成功！", "casedoc.aspx?cid=" + k);
+                    UtilHelper.OutputJsTip(Page, "新增案件成功！", "casedoc.aspx?cid=" + cid);
                 }
                 else if (t == "edit")
                 {
@@ -173,7 +173,7 @@ namespace LawOA.Web.lawoa
 
                     info.opposingpartyname = RequestHelper.GetString("opposingpartyname");
 
-                    LawCaseMsModel extinfo = (LawCaseMsModel)SerializeHelper.LoadFromXml(new LawCaseMsModel().GetType(), info.extmodelxml);
+                    LawCaseMsModel extinfo = (LawCaseMsModel)SerializeHelper.LoadFromXml(typeof(LawCaseMsModel), info.extmodelxml);
                     if (extinfo == null)
                         extinfo = new LawCaseMsModel();
 
