@@ -18,9 +18,9 @@ namespace LawOA.Web.lawoa
 
         private LawCaseFactory fac = new LawCaseFactory();
 
-        protected void Page_Load(object sender, System.EventArgs e)
+        protected void Page_Load(object sender, EventArgs e)
         {
-            Security.CheckRedirect(3, ref loginLawyer);
+            Security.CheckRedirect(UserLevelType.Lawyer, ref loginLawyer);
             if (!Page.IsPostBack)
             {
                 paget = RequestHelper.GetString("t");
@@ -43,13 +43,13 @@ namespace LawOA.Web.lawoa
                     pageid = RequestHelper.GetInt("cid", 0);
                     pageInfo = fac.GetById(pageid);
                     currentCate = catFac.GetById(pageInfo.catid);
-                    var tempextInfo = (LawCaseQtModel)SerializeHelper.LoadFromXml(new LawCaseQtModel().GetType(), pageInfo.extmodelxml);
+                    var tempextInfo = (LawCaseQtModel)SerializeHelper.LoadFromXml(typeof(LawCaseQtModel), pageInfo.extmodelxml);
                     if (tempextInfo != null)
                     {
                         extInfo = tempextInfo;
                     }
 
-                    if (loginLawyer.userlevel < 10 &&
+                    if (loginLawyer.userlevel < UserLevelType.Partner &&
                         pageInfo.lawyerid != loginLawyer.lid &&
                         pageInfo.colawyerid != loginLawyer.lid)
                     {
@@ -57,9 +57,9 @@ namespace LawOA.Web.lawoa
                         return;
                     }
 
-                    int[] arr = new int[] { 8, 14, 18, 24, 25, 27, 33, 39, 45 };
+                    int[] archivedStates = new int[] { 8, 14, 18, 24, 25, 27, 33, 39, 45 };
                     List<int> stateidList = new List<int>();
-                    stateidList.AddRange(arr);
+                    stateidList.AddRange(archivedStates);
                     if (stateidList.Contains(pageInfo.stateid))
                     {
                         UtilHelper.OutputJsTip(Page, "已归档案件不能修改！", "caselist.aspx");
@@ -106,12 +106,12 @@ namespace LawOA.Web.lawoa
                     extinfo.remark = RequestHelper.GetString("remark");
                     info.extmodelxml = SerializeHelper.SaveToString(extinfo);
 
-                    int k = fac.Insert(info);
+                    int cid = fac.Insert(info);
 
                     RemindDateBLL.SendNewCaseRemind(info);
 
 
-                    UtilHelper.OutputJsTip(Page, "新增案件成功！", "casedoc.aspx?cid=" + k);
+                    UtilHelper.OutputJsTip(Page, "新增案件成功！", "casedoc.aspx?cid=" + cid);
                 }
                 else if (t == "edit")
                 {
