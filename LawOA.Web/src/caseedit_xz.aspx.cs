@@ -23,7 +23,7 @@ namespace LawOA.Web.lawoa
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            Security.CheckRedirect(3, ref loginLawyer);
+            Security.CheckRedirect(UserLevelType.Lawyer, ref loginLawyer);
             if (!Page.IsPostBack)
             {
                 paget = RequestHelper.GetString("t");
@@ -47,13 +47,13 @@ namespace LawOA.Web.lawoa
                     pageInfo = fac.GetById(pageid);
                     currentCate = cateFac.GetById(pageInfo.catid);
 
-                    LawCaseXzModel extModel = (LawCaseXzModel)SerializeHelper.LoadFromXml(new LawCaseXzModel().GetType(), pageInfo.extmodelxml);
+                    LawCaseXzModel extModel = (LawCaseXzModel)SerializeHelper.LoadFromXml(typeof(LawCaseXzModel), pageInfo.extmodelxml);
                     if (extModel != null)
                     {
                         //内部修改则不考虑是否实名，直接加载到页面
                         extInfo = extModel;
                     }
-                    if (loginLawyer.userlevel < 10 &&
+                    if (loginLawyer.userlevel < UserLevelType.Partner &&
                             pageInfo.lawyerid != loginLawyer.lid &&
                             pageInfo.colawyerid != loginLawyer.lid)
                     {
@@ -170,7 +170,7 @@ namespace LawOA.Web.lawoa
                     model.dateguidang = RequestHelper.GetSelectDateTime("dateguidang", UtilHelper.MinDateTime);
 
                     //生成扩展内容
-                    LawCaseXzModel extModel = (LawCaseXzModel)SerializeHelper.LoadFromXml(new LawCaseXzModel().GetType(), model.extmodelxml);
+                    LawCaseXzModel extModel = (LawCaseXzModel)SerializeHelper.LoadFromXml(typeof(LawCaseXzModel), model.extmodelxml);
                     if (extModel == null)
                     {
                         extModel = new LawCaseXzModel();
