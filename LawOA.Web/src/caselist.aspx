@@ -57,7 +57,7 @@ string V(string n) { return HttpUtility.HtmlAttributeEncode(GetRH(n)); }
 <td><a href="caseview_<%= code %>.aspx?cid=<%= c.cid %>">查看</a>
 <a href="caseedit_<%= code %>.aspx?t=edit&amp;cid=<%= c.cid %>">编辑</a>
 <a href="casedoc.aspx?cid=<%= c.cid %>">文档</a>
-<% if (loginLawyer.userlevel >= 10) { %><a href="caseyesno.aspx?cid=<%= c.cid %>">审批</a><% } %>
+<% if (loginLawyer.userlevel >= UserLevelType.Partner) { %><a href="caseyesno.aspx?cid=<%= c.cid %>">审批</a><% } %>
 <a href="caselist.aspx?action=del&amp;cid=<%= c.cid %>" onclick="return confirm('确定删除？');">删除</a></td></tr>
 <% } %>
 </table>

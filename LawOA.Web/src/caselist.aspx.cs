@@ -7,17 +7,17 @@ using LawOA.Core;
 
 namespace LawOA.Web.lawoa
 {
-    public class caselist : LawOA.Core.BasePage
+    public class caselist : BasePage
     {
-        public List<LawOA.Core.LawCaseModel> lawCaseList = new List<LawOA.Core.LawCaseModel>();
+        public List<LawCaseModel> lawCaseList = new List<LawCaseModel>();
 
         public string PagerHtml = "";
 
-        private LawOA.Core.LawCaseFactory fac = new LawOA.Core.LawCaseFactory();
+        private LawCaseFactory fac = new LawCaseFactory();
 
-        private LawOA.Core.CaseFileFactory cfFac = new LawOA.Core.CaseFileFactory();
+        private CaseFileFactory cfFac = new CaseFileFactory();
 
-        private LawOA.Core.ClientFactory clientfac = new LawOA.Core.ClientFactory();
+        private ClientFactory clientfac = new ClientFactory();
 
         private Dictionary<int, string> lawyers = new Dictionary<int, string>();
 
@@ -29,9 +29,9 @@ namespace LawOA.Web.lawoa
 
         private Dictionary<int, string> roles = new Dictionary<int, string>();
 
-        protected void Page_Load(object sender, System.EventArgs e)
+        protected void Page_Load(object sender, EventArgs e)
         {
-            Security.CheckRedirect(3, ref loginLawyer);
+            Security.CheckRedirect(UserLevelType.Lawyer, ref loginLawyer);
             if (!base.Page.IsPostBack)
             {
                 string action = RequestHelper.GetString("action");
@@ -41,30 +41,30 @@ namespace LawOA.Web.lawoa
                 string where = "";
                 if (action == "del")
                 {
-                    if (this.loginLawyer.userlevel >= 10)
+                    if (this.loginLawyer.userlevel >= UserLevelType.Partner)
                     {
                         int cid = RequestHelper.GetInt("cid", 0);
-                        LawOA.Core.LawCaseModel lawCase = this.fac.GetById(cid);
+                        LawCaseModel lawCase = this.fac.GetById(cid);
                         if (lawCase == null)
                         {
                             base.Response.Redirect("caselist.aspx");
                         }
-                        TimeSpan timeSpan = System.DateTime.Now - lawCase.createtime;
+                        TimeSpan timeSpan = DateTime.Now - lawCase.createtime;
                         if (lawCase.approved == 1 && timeSpan.TotalDays > 30.0)
                         {
                             UtilHelper.OutputJsTip(base.Page, "为避免误操作导致数据丢失，系统不允许删除已审批且新增时间超过30天的案件！", "caselist.aspx");
                         }
                         else
                         {
-                            List<LawOA.Core.CaseFileModel> caseFiles = this.cfFac.GetByCid(cid);
-                            foreach (LawOA.Core.CaseFileModel caseFile in caseFiles)
+                            List<CaseFileModel> caseFiles = this.cfFac.GetByCid(cid);
+                            foreach (CaseFileModel caseFile in caseFiles)
                             {
-                                System.IO.File.Delete(base.Server.MapPath(caseFile.filepath));
+                                File.Delete(base.Server.MapPath(caseFile.filepath));
                                 this.cfFac.Delete(caseFile.fid);
                             }
-                            LawOA.Core.CaseDocFactory caseDocFactory = new LawOA.Core.CaseDocFactory();
-                            List<LawOA.Core.CaseDocModel> caseDocs = caseDocFactory.GetByCid(cid);
-                            foreach (LawOA.Core.CaseDocModel caseDoc in caseDocs)
+                            CaseDocFactory caseDocFactory = new CaseDocFactory();
+                            List<CaseDocModel> caseDocs = caseDocFactory.GetByCid(cid);
+                            foreach (CaseDocModel caseDoc in caseDocs)
                             {
                                 caseDocFactory.Delete(caseDoc.docid);
                             }
@@ -97,14 +97,7 @@ namespace LawOA.Web.lawoa
                         }
                         if (lawyerId > -1)
                         {
-                            where = ((where == "") ? string.Concat(new object[]
-							{
-								"(lawyerid=",
-								lawyerId,
-								" or colawyerid=",
-								lawyerId,
-								")"
-							}) : (where + " and (lawyerid=" + lawyerId + " or colawyerid=" + lawyerId + ")"));
+                            where = ((where == "") ? ("(lawyerid=" + lawyerId + " or colawyerid=" + lawyerId + ")") : (where + " and (lawyerid=" + lawyerId + " or colawyerid=" + lawyerId + ")"));
                             pagerUrl = pagerUrl + "&lawyerid=" + lawyerId;
                         }
                         if (clientName != "")
@@ -130,8 +123,8 @@ namespace LawOA.Web.lawoa
                             where = ((where == "") ? ("opposingpartyname like '%" + EscapeSql(opposingPartyName) + "%'") : (where + " and opposingpartyname like '%" + EscapeSql(opposingPartyName) + "%'"));
                             pagerUrl = pagerUrl + "&opposingpartyname=" + base.Server.UrlEncode(opposingPartyName);
                         }
-                        System.DateTime dateTime;
-                        if (System.DateTime.TryParse(dateStart, out dateTime))
+                        DateTime dateTime;
+                        if (DateTime.TryParse(dateStart, out dateTime))
                         {
                             if (where == "")
                             {
@@ -143,7 +136,7 @@ namespace LawOA.Web.lawoa
                             }
                             pagerUrl = pagerUrl + "&dateshouanstart=" + dateStart;
                         }
-                        if (System.DateTime.TryParse(dateEnd, out dateTime))
+                        if (DateTime.TryParse(dateEnd, out dateTime))
                         {
                             if (where == "")
                             {
@@ -203,7 +196,7 @@ namespace LawOA.Web.lawoa
                 int pageIndex = RequestHelper.GetInt("p", 1);
                 int pageSize = 20;
                 int recordCount = 0;
-                if (this.loginLawyer.userlevel < 10)
+                if (this.loginLawyer.userlevel < UserLevelType.Partner)
                 {
                     where = string.Format("(lawyerid={0} or colawyerid={0})", this.loginLawyer.lid) + ((action == "search" && where != "") ? " and (" + where + ")" : "");
                 }
@@ -241,45 +234,45 @@ namespace LawOA.Web.lawoa
 
         private void LoadDicts()
         {
-            LawOA.Core.LawyerFactory lawyerFactory = new LawOA.Core.LawyerFactory();
-            List<LawOA.Core.LawyerModel> lawyerList = lawyerFactory.GetList();
-            foreach (LawOA.Core.LawyerModel lawyer in lawyerList)
+            LawyerFactory lawyerFactory = new LawyerFactory();
+            List<LawyerModel> lawyerList = lawyerFactory.GetList();
+            foreach (LawyerModel lawyer in lawyerList)
             {
                 if (!this.lawyers.ContainsKey(lawyer.lid))
                 {
                     this.lawyers.Add(lawyer.lid, lawyer.username);
                 }
             }
-            LawOA.Core.CaseStateFactory caseStateFactory = new LawOA.Core.CaseStateFactory();
-            List<LawOA.Core.CaseStateModel> stateList = caseStateFactory.GetList();
-            foreach (LawOA.Core.CaseStateModel state in stateList)
+            CaseStateFactory caseStateFactory = new CaseStateFactory();
+            List<CaseStateModel> stateList = caseStateFactory.GetList();
+            foreach (CaseStateModel state in stateList)
             {
                 if (!this.states.ContainsKey(state.sid))
                 {
                     this.states.Add(state.sid, state.statename);
                 }
             }
-            LawOA.Core.CaseCatFactory caseCatFactory = new LawOA.Core.CaseCatFactory();
-            List<LawOA.Core.CaseCatModel> cateList = caseCatFactory.GetList();
-            foreach (LawOA.Core.CaseCatModel cate in cateList)
+            CaseCatFactory caseCatFactory = new CaseCatFactory();
+            List<CaseCatModel> cateList = caseCatFactory.GetList();
+            foreach (CaseCatModel cate in cateList)
             {
                 if (!this.cates.ContainsKey(cate.cid))
                 {
                     this.cates.Add(cate.cid, cate.catname);
                 }
             }
-            LawOA.Core.CaseStageFactory caseStageFactory = new LawOA.Core.CaseStageFactory();
-            List<LawOA.Core.CaseStageModel> stageList = caseStageFactory.GetList();
-            foreach (LawOA.Core.CaseStageModel stage in stageList)
+            CaseStageFactory caseStageFactory = new CaseStageFactory();
+            List<CaseStageModel> stageList = caseStageFactory.GetList();
+            foreach (CaseStageModel stage in stageList)
             {
                 if (!this.stages.ContainsKey(stage.sid))
                 {
                     this.stages.Add(stage.sid, stage.stagename);
                 }
             }
-            LawOA.Core.ClientRoleFactory clientRoleFactory = new LawOA.Core.ClientRoleFactory();
-            List<LawOA.Core.ClientRoleModel> roleList = clientRoleFactory.GetList();
-            foreach (LawOA.Core.ClientRoleModel role in roleList)
+            ClientRoleFactory clientRoleFactory = new ClientRoleFactory();
+            List<ClientRoleModel> roleList = clientRoleFactory.GetList();
+            foreach (ClientRoleModel role in roleList)
             {
                 if (!this.roles.ContainsKey(role.rid))
                 {
@@ -340,7 +333,7 @@ namespace LawOA.Web.lawoa
             return "";
         }
 
-        public string GetClientName(LawOA.Core.LawCaseModel lcm)
+        public string GetClientName(LawCaseModel lcm)
         {
             if (lcm == null)
             {
@@ -350,8 +343,8 @@ namespace LawOA.Web.lawoa
             {
                 return lcm.clientname;
             }
-            LawOA.Core.ClientFactory clientFactory = new LawOA.Core.ClientFactory();
-            LawOA.Core.ClientModel client = clientFactory.GetById(lcm.clientid);
+            ClientFactory clientFactory = new ClientFactory();
+            ClientModel client = clientFactory.GetById(lcm.clientid);
             if (client != null)
             {
                 return client.clientname;
