@@ -3,22 +3,22 @@ using LawOA.Core;
 
 namespace LawOA.Web.lawoa
 {
-    public class caseview_flgw : LawOA.Core.BasePage
+    public class caseview_flgw : BasePage
     {
-        public LawOA.Core.LawCaseModel pageInfo;
-        public LawOA.Core.LawCaseFlgwModel extInfo = new LawOA.Core.LawCaseFlgwModel();
-        public LawOA.Core.CaseCatModel currentCate = new LawOA.Core.CaseCatModel();
-        private LawOA.Core.LawCaseFactory fac = new LawOA.Core.LawCaseFactory();
-        private LawOA.Core.CaseCatFactory catfac = new LawOA.Core.CaseCatFactory();
-        protected void Page_Load(object sender, System.EventArgs e)
+        public LawCaseModel pageInfo;
+        public LawCaseFlgwModel extInfo = new LawCaseFlgwModel();
+        public CaseCatModel currentCate = new CaseCatModel();
+        private LawCaseFactory fac = new LawCaseFactory();
+        private CaseCatFactory catfac = new CaseCatFactory();
+        protected void Page_Load(object sender, EventArgs e)
         {
-            Security.CheckRedirect(3, ref loginLawyer);
+            Security.CheckRedirect(UserLevelType.Lawyer, ref loginLawyer);
             if (!base.Page.IsPostBack)
             {
                 int cid = RequestHelper.GetInt("cid", 0);
                 this.pageInfo = this.fac.GetById(cid);
                 this.currentCate = this.catfac.GetById(this.pageInfo.catid);
-                LawOA.Core.LawCaseFlgwModel lawCaseFlgwModel = (LawOA.Core.LawCaseFlgwModel)SerializeHelper.LoadFromXml(new LawOA.Core.LawCaseFlgwModel().GetType(), this.pageInfo.extmodelxml);
+                LawCaseFlgwModel lawCaseFlgwModel = (LawCaseFlgwModel)SerializeHelper.LoadFromXml(typeof(LawCaseFlgwModel), this.pageInfo.extmodelxml);
                 if (lawCaseFlgwModel != null)
                 {
                     this.extInfo = lawCaseFlgwModel;

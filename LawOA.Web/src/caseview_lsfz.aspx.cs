@@ -3,22 +3,22 @@ using LawOA.Core;
 
 namespace LawOA.Web.lawoa
 {
-    public class caseview_lsfz : LawOA.Core.BasePage
+    public class caseview_lsfz : BasePage
     {
-        public LawOA.Core.LawCaseModel pageInfo;
-        public LawOA.Core.LawCaseZxflfwModel extInfo = new LawOA.Core.LawCaseZxflfwModel();
-        public LawOA.Core.CaseCatModel currentCate = new LawOA.Core.CaseCatModel();
-        private LawOA.Core.LawCaseFactory fac = new LawOA.Core.LawCaseFactory();
-        private LawOA.Core.CaseCatFactory catfac = new LawOA.Core.CaseCatFactory();
-        protected void Page_Load(object sender, System.EventArgs e)
+        public LawCaseModel pageInfo;
+        public LawCaseZxflfwModel extInfo = new LawCaseZxflfwModel();
+        public CaseCatModel currentCate = new CaseCatModel();
+        private LawCaseFactory fac = new LawCaseFactory();
+        private CaseCatFactory catfac = new CaseCatFactory();
+        protected void Page_Load(object sender, EventArgs e)
         {
-            Security.CheckRedirect(3, ref loginLawyer);
+            Security.CheckRedirect(UserLevelType.Lawyer, ref loginLawyer);
             if (!base.Page.IsPostBack)
             {
                 int cid = RequestHelper.GetInt("cid", 0);
                 this.pageInfo = this.fac.GetById(cid);
                 this.currentCate = this.catfac.GetById(this.pageInfo.catid);
-                LawOA.Core.LawCaseZxflfwModel lawCaseZxflfwModel = (LawOA.Core.LawCaseZxflfwModel)SerializeHelper.LoadFromXml(new LawOA.Core.LawCaseZxflfwModel().GetType(), this.pageInfo.extmodelxml);
+                LawCaseZxflfwModel lawCaseZxflfwModel = (LawCaseZxflfwModel)SerializeHelper.LoadFromXml(typeof(LawCaseZxflfwModel), this.pageInfo.extmodelxml);
                 if (lawCaseZxflfwModel != null)
                 {
                     this.extInfo = lawCaseZxflfwModel;

@@ -3,23 +3,23 @@ using LawOA.Core;
 
 namespace LawOA.Web.lawoa
 {
-    public class caseview_ms : LawOA.Core.BasePage
+    public class caseview_ms : BasePage
     {
-        public LawOA.Core.LawCaseModel pageInfo;
-        public LawOA.Core.LawCaseMsModel extInfo = new LawOA.Core.LawCaseMsModel();
-        public LawOA.Core.CaseCatModel currentCate = new LawOA.Core.CaseCatModel();
-        private LawOA.Core.LawCaseFactory fac = new LawOA.Core.LawCaseFactory();
-        private LawOA.Core.CaseCatFactory catfac = new LawOA.Core.CaseCatFactory();
+        public LawCaseModel pageInfo;
+        public LawCaseMsModel extInfo = new LawCaseMsModel();
+        public CaseCatModel currentCate = new CaseCatModel();
+        private LawCaseFactory fac = new LawCaseFactory();
+        private CaseCatFactory catfac = new CaseCatFactory();
 
-        protected void Page_Load(object sender, System.EventArgs e)
+        protected void Page_Load(object sender, EventArgs e)
         {
-            Security.CheckRedirect(3, ref loginLawyer);
+            Security.CheckRedirect(UserLevelType.Lawyer, ref loginLawyer);
             if (!base.Page.IsPostBack)
             {
                 int cid = RequestHelper.GetInt("cid", 0);
                 this.pageInfo = this.fac.GetById(cid);
                 this.currentCate = this.catfac.GetById(this.pageInfo.catid);
-                LawOA.Core.LawCaseMsModel lawCaseMsModel = (LawOA.Core.LawCaseMsModel)SerializeHelper.LoadFromXml(new LawOA.Core.LawCaseMsModel().GetType(), this.pageInfo.extmodelxml);
+                LawCaseMsModel lawCaseMsModel = (LawCaseMsModel)SerializeHelper.LoadFromXml(typeof(LawCaseMsModel), this.pageInfo.extmodelxml);
                 if (lawCaseMsModel != null)
                 {
                     this.extInfo = lawCaseMsModel;
@@ -27,7 +27,7 @@ namespace LawOA.Web.lawoa
             }
         }
 
-        public string OpStagedesc(LawOA.Core.LawCaseMsModel msinfo)
+        public string OpStagedesc(LawCaseMsModel msinfo)
         {
             if (!string.IsNullOrEmpty(msinfo.stagedesc))
             {
@@ -35,7 +35,7 @@ namespace LawOA.Web.lawoa
                 string[] stageNames = msinfo.stagedesc.Split(new string[]
 				{
 					","
-				}, System.StringSplitOptions.RemoveEmptyEntries);
+				}, StringSplitOptions.RemoveEmptyEntries);
                 for (int i = 0; i < stageNames.Length; i++)
                 {
                     string stage = stageNames[i];

@@ -14,13 +14,13 @@ namespace LawOA.Web.lawoa
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            Security.CheckRedirect(3, ref loginLawyer);
+            Security.CheckRedirect(UserLevelType.Lawyer, ref loginLawyer);
             if (!Page.IsPostBack)
             {
                 int cid = RequestHelper.GetInt("cid", 0);
                 pageInfo = fac.GetById(cid);
                 currentCate = catfac.GetById(pageInfo.catid);
-                LawCaseXsModel ext = (LawCaseXsModel)SerializeHelper.LoadFromXml(new LawCaseXsModel().GetType(), pageInfo.extmodelxml);
+                LawCaseXsModel ext = (LawCaseXsModel)SerializeHelper.LoadFromXml(typeof(LawCaseXsModel), pageInfo.extmodelxml);
                 if (ext != null)
                 {
                     extInfo = ext;

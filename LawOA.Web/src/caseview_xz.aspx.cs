@@ -17,13 +17,13 @@ namespace LawOA.Web.lawoa
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            Security.CheckRedirect(3, ref loginLawyer);
+            Security.CheckRedirect(UserLevelType.Lawyer, ref loginLawyer);
             if (!Page.IsPostBack)
             {
                 int cid = RequestHelper.GetInt("cid", 0);
                 pageInfo = fac.GetById(cid);
                 currentCate = catfac.GetById(pageInfo.catid);
-                LawCaseXzModel ext = (LawCaseXzModel)SerializeHelper.LoadFromXml(new LawCaseXzModel().GetType(), pageInfo.extmodelxml);
+                LawCaseXzModel ext = (LawCaseXzModel)SerializeHelper.LoadFromXml(typeof(LawCaseXzModel), pageInfo.extmodelxml);
                 if (ext != null)
                 {
                     extInfo = ext;

@@ -17,13 +17,13 @@ namespace LawOA.Web.lawoa
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            Security.CheckRedirect(3, ref loginLawyer);
+            Security.CheckRedirect(UserLevelType.Lawyer, ref loginLawyer);
             if (!Page.IsPostBack)
             {
                 int cid = RequestHelper.GetInt("cid", 0);
                 pageInfo = fac.GetById(cid);
                 currentCate = catfac.GetById(pageInfo.catid);
-                LawCaseZxModel ext = (LawCaseZxModel)SerializeHelper.LoadFromXml(new LawCaseZxModel().GetType(), pageInfo.extmodelxml);
+                LawCaseZxModel ext = (LawCaseZxModel)SerializeHelper.LoadFromXml(typeof(LawCaseZxModel), pageInfo.extmodelxml);
                 if (ext != null)
                 {
                     extInfo = ext;
