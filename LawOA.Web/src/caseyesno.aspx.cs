@@ -10,7 +10,7 @@ namespace LawOA.Web.lawoa
         private LawCaseFactory fac = new LawCaseFactory();
         protected void Page_Load(object sender, EventArgs e)
         {
-            Security.CheckRedirect(10, ref loginLawyer);
+            Security.CheckRedirect(UserLevelType.Partner, ref loginLawyer);
             if (!Page.IsPostBack)
             {
                 string action = RequestHelper.GetString("action");
