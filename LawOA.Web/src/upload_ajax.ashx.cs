@@ -73,13 +73,13 @@ namespace LawOA.Web.lawoa
                 string filename = item.filename;
 
                 string basePath = UtilHelper.GetMapPath(path);
-                string kk = path + newFileName;
+                string filePath = path + newFileName;
                 if (!Directory.Exists(basePath))
                 {
                     Directory.CreateDirectory(basePath);
                 }
                 file.SaveAs(basePath + newFileName);
-                rs = "{\"status\": 1, \"msg\": \"上传文件成功！\", \"name\": \""+HttpUtility.JavaScriptStringEncode(filename)+"\", \"path\": \""+HttpUtility.JavaScriptStringEncode(kk)+"\", \"size\": "+filesize +", \"ext\": \""+HttpUtility.JavaScriptStringEncode(ext)+ "\"}";
+                rs = "{\"status\": 1, \"msg\": \"上传文件成功！\", \"name\": \""+HttpUtility.JavaScriptStringEncode(filename)+"\", \"path\": \""+HttpUtility.JavaScriptStringEncode(filePath)+"\", \"size\": "+filesize +", \"ext\": \""+HttpUtility.JavaScriptStringEncode(ext)+ "\"}";
 
                 CaseFileFactory fac = new CaseFileFactory();
                 fac.Insert(item);
@@ -123,13 +123,13 @@ namespace LawOA.Web.lawoa
                 string filename = item.filename;
 
                 string basePath = UtilHelper.GetMapPath(path);
-                string kk = path + newFileName;
+                string filePath = path + newFileName;
                 if (!Directory.Exists(basePath))
                 {
                     Directory.CreateDirectory(basePath);
                 }
                 file.SaveAs(basePath + newFileName);
-                rs = "{\"status\": 1, \"msg\": \"上传文件成功！\", \"name\": \"" + HttpUtility.JavaScriptStringEncode(filename) + "\", \"path\": \"" + HttpUtility.JavaScriptStringEncode(kk) + "\", \"size\": " + filesize + ", \"ext\": \"" + HttpUtility.JavaScriptStringEncode(ext) + "\"}";
+                rs = "{\"status\": 1, \"msg\": \"上传文件成功！\", \"name\": \"" + HttpUtility.JavaScriptStringEncode(filename) + "\", \"path\": \"" + HttpUtility.JavaScriptStringEncode(filePath) + "\", \"size\": " + filesize + ", \"ext\": \"" + HttpUtility.JavaScriptStringEncode(ext) + "\"}";
 
                 SealFileFactory fac = new SealFileFactory();
                 fac.Insert(item);
@@ -180,13 +180,13 @@ namespace LawOA.Web.lawoa
                 string filename = item.filename;
 
                 string basePath = UtilHelper.GetMapPath(path);
-                string kk = path + newFileName;
+                string filePath = path + newFileName;
                 if (!Directory.Exists(basePath))
                 {
                     Directory.CreateDirectory(basePath);
                 }
                 file.SaveAs(basePath + newFileName);
-                rs = "{\"status\": 1, \"msg\": \"上传文件成功！\", \"name\": \"" + HttpUtility.JavaScriptStringEncode(filename) + "\", \"path\": \"" + HttpUtility.JavaScriptStringEncode(kk) + "\", \"size\": " + filesize + ", \"ext\": \"" + HttpUtility.JavaScriptStringEncode(ext) + "\"}";
+                rs = "{\"status\": 1, \"msg\": \"上传文件成功！\", \"name\": \"" + HttpUtility.JavaScriptStringEncode(filename) + "\", \"path\": \"" + HttpUtility.JavaScriptStringEncode(filePath) + "\", \"size\": " + filesize + ", \"ext\": \"" + HttpUtility.JavaScriptStringEncode(ext) + "\"}";
 
                 ShareDocFactory fac = new ShareDocFactory();
                 fac.Insert(item);
@@ -206,7 +206,7 @@ namespace LawOA.Web.lawoa
             CaseFileModel item = fac.GetById(fid);
             LawyerModel lawyer = Security.Check();
             LawCaseModel lawCase = item == null ? null : new LawCaseFactory().GetById(item.cid);
-            if (item != null && lawyer.userlevel < 10 && (lawCase == null || (lawCase.lawyerid != lawyer.lid && lawCase.colawyerid != lawyer.lid)))
+            if (item != null && lawyer.userlevel < UserLevelType.Partner && (lawCase == null || (lawCase.lawyerid != lawyer.lid && lawCase.colawyerid != lawyer.lid)))
             {
                 context.Response.Write("{\"msg\": \"没有权限删除此文件！\"}");
                 return;
@@ -229,7 +229,7 @@ namespace LawOA.Web.lawoa
             SealFileModel item = fac.GetById(fid);
             LawyerModel lawyer = Security.Check();
             SealModel seal = item == null ? null : new SealFactory().GetById(item.sid);
-            if (item != null && lawyer.userlevel < 10 && (seal == null || seal.applicantlawyerid != lawyer.lid))
+            if (item != null && lawyer.userlevel < UserLevelType.Partner && (seal == null || seal.applicantlawyerid != lawyer.lid))
             {
                 context.Response.Write("{\"msg\": \"没有权限删除此文件！\"}");
                 return;
