@@ -13,7 +13,7 @@ public class AnnouncementList : BasePage
     public string PagerHtml = "";
     protected void Page_Load(object sender, EventArgs e)
     {
-        Security.CheckRedirect(3,ref loginLawyer);
+        Security.CheckRedirect(UserLevelType.Lawyer,ref loginLawyer);
         if (!Page.IsPostBack)
         {
             int page = RequestHelper.GetInt("p", 1);
@@ -63,7 +63,7 @@ public class AnnouncementList : BasePage
     public string GetTopNavHtml()
     {
         StringBuilder str = new StringBuilder();
-        if (loginLawyer.userlevel >= 10)
+        if (loginLawyer.userlevel >= UserLevelType.Partner)
         {
             str.AppendLine("<a href=\"announcementedit.aspx?t=add\" class=\"btn btn-default\"><i class=\"fa fa-plus-circle\"></i> 发布通知公告</a>");
         }

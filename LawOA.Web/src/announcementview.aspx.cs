@@ -16,7 +16,7 @@ public class announcementview : BasePage
     public AnnouncementModel pageInfo;
     protected void Page_Load(object sender, EventArgs e)
     {
-        Security.CheckRedirect(3,ref loginLawyer);
+        Security.CheckRedirect(UserLevelType.Lawyer,ref loginLawyer);
         if (!Page.IsPostBack)
         {
             int aid = RequestHelper.GetInt("aid", 0);
