@@ -18,7 +18,7 @@ namespace LawOA.Web.lawoa
         private ClientFactory fac = new ClientFactory();
         protected void Page_Load(object sender, EventArgs e)
         {
-            Security.CheckRedirect(3, ref loginLawyer);
+            Security.CheckRedirect(UserLevelType.Lawyer, ref loginLawyer);
             if (!Page.IsPostBack)
             {
                 string action = RequestHelper.GetString("action");

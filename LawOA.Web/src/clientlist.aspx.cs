@@ -19,7 +19,7 @@ namespace LawOA.Web.lawoa
         ClientFactory fac = new ClientFactory();
         protected void Page_Load(object sender, EventArgs e)
         {
-            Security.CheckRedirect(3, ref loginLawyer);
+            Security.CheckRedirect(UserLevelType.Lawyer, ref loginLawyer);
             if (!Page.IsPostBack)
             {
                 var OrderBy = RequestHelper.GetString("ob");

@@ -14,7 +14,7 @@ namespace LawOA.Web.lawoa
         public ClientModel clientInfo = new ClientModel();
         protected void Page_Load(object sender, EventArgs e)
         {
-            Security.CheckRedirect(3, ref loginLawyer);
+            Security.CheckRedirect(UserLevelType.Lawyer, ref loginLawyer);
             if (!Page.IsPostBack)
             {
                 int cid = RequestHelper.GetInt("cid", 0);
