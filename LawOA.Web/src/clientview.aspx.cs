@@ -18,7 +18,7 @@ namespace LawOA.Web.lawoa
             if (!Page.IsPostBack)
             {
                 int cid = RequestHelper.GetInt("cid", 0);
-                ClientFactory fac = new LawOA.Core.ClientFactory();
+                ClientFactory fac = new ClientFactory();
                 clientInfo = fac.GetById(cid);
             }
         }
