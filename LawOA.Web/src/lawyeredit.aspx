@@ -1,4 +1,5 @@
 <%@ Page Language="C#" Inherits="LawOA.Web.lawoa.layeredit" %>
+<%@ Import Namespace="LawOA.Core" %>
 <!DOCTYPE html>
 <html>
 <head><meta charset="utf-8" /><title>律师</title></head>
@@ -10,9 +11,9 @@
 <p>用户名 <input type="text" name="username" value="<%= HttpUtility.HtmlEncode(pageInfo.username) %>" /></p>
 <p>密码 <input type="password" name="userpassword" /></p>
 <p>级别 <select name="userlevel">
-<option value="3"<%= pageInfo.userlevel == 3 ? " selected='selected'" : "" %>><%= LawyerLevelView(3) %></option>
-<option value="10"<%= pageInfo.userlevel == 10 ? " selected='selected'" : "" %>><%= LawyerLevelView(10) %></option>
-<% if (pageInfo.userlevel == 99) { %><option value="99" selected="selected"><%= LawyerLevelView(99) %></option><% } %>
+<option value="3"<%= pageInfo.userlevel == UserLevelType.Lawyer ? " selected='selected'" : "" %>><%= LawyerLevelView(UserLevelType.Lawyer) %></option>
+<option value="10"<%= pageInfo.userlevel == UserLevelType.Partner ? " selected='selected'" : "" %>><%= LawyerLevelView(UserLevelType.Partner) %></option>
+<% if (pageInfo.userlevel == UserLevelType.Administrater) { %><option value="99" selected="selected"><%= LawyerLevelView(UserLevelType.Administrater) %></option><% } %>
 </select></p>
 <p>企业微信账号 <input type="text" name="qywxid" value="<%= HttpUtility.HtmlEncode(pageInfo.qywxid) %>" /></p>
 <p>身份证号 <input type="text" name="idcardno" value="<%= HttpUtility.HtmlEncode(pageInfo.idcardno) %>" /></p>

@@ -16,7 +16,7 @@ namespace LawOA.Web.lawoa
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            Security.CheckRedirect(10,ref loginLawyer);
+            Security.CheckRedirect(UserLevelType.Partner,ref loginLawyer);
 
             if (!Page.IsPostBack)
             {
@@ -54,7 +54,7 @@ namespace LawOA.Web.lawoa
                     mdata.username = RequestHelper.GetString("username");
                     mdata.userpassword = UtilHelper.MD5(RequestHelper.GetString("userpassword"));
                     mdata.qywxid = RequestHelper.GetString("qywxid");
-                    mdata.userlevel = RequestHelper.GetInt("userlevel",3);
+                    mdata.userlevel = RequestHelper.GetInt("userlevel",UserLevelType.Lawyer);
                     mdata.idcardno = RequestHelper.GetString("idcardno");
                     mdata.qualificationid =RequestHelper.GetString("qualificationid");
                     mdata.certifiedid = RequestHelper.GetString("certifiedid");
@@ -84,7 +84,7 @@ namespace LawOA.Web.lawoa
                         dbmodel.userpassword = UtilHelper.MD5(tmpupwd);
                     }
                     dbmodel.qywxid = RequestHelper.GetString("qywxid");
-                    dbmodel.userlevel = RequestHelper.GetInt("userlevel", 3);
+                    dbmodel.userlevel = RequestHelper.GetInt("userlevel", UserLevelType.Lawyer);
                     dbmodel.idcardno = RequestHelper.GetString("idcardno");
                     dbmodel.qualificationid = RequestHelper.GetString("qualificationid");
                     dbmodel.certifiedid = RequestHelper.GetString("certifiedid");

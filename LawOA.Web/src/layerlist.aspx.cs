@@ -17,7 +17,7 @@ namespace LawOA.Web.lawoa
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            Security.CheckRedirect(10, ref loginLawyer);
+            Security.CheckRedirect(UserLevelType.Partner, ref loginLawyer);
 
             if (!Page.IsPostBack)
             {
