@@ -9,7 +9,7 @@ namespace LawOA.Web.lawoa
         public ConfigModel configInfo = ConfigHelper.Instance();
         protected void Page_Load(object sender, EventArgs e)
         {
-            Security.CheckRedirect(99, ref loginLawyer);
+            Security.CheckRedirect(UserLevelType.Administrater, ref loginLawyer);
             if (!Page.IsPostBack)
             {
                 if (RequestHelper.GetString("action") == "save")

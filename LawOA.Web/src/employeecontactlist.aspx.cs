@@ -12,7 +12,7 @@ namespace LawOA.Web.lawoa
         EmployeeContactFactory fac = new EmployeeContactFactory();
         protected void Page_Load(object sender, EventArgs e)
         {
-            Security.CheckRedirect(3, ref loginLawyer);
+            Security.CheckRedirect(UserLevelType.Lawyer, ref loginLawyer);
             if (!Page.IsPostBack)
             {
                 int pageindex = RequestHelper.GetInt("p", 1);

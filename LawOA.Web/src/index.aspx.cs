@@ -14,7 +14,7 @@ namespace LawOA.Web.lawoa
         public IndexPageModel pageInfo;
         protected void Page_Load(object sender, EventArgs e)
         {
-            Security.CheckRedirect(10, ref loginLawyer);
+            Security.CheckRedirect(UserLevelType.Partner, ref loginLawyer);
             if (!Page.IsPostBack)
             {
                 pageInfo = new IndexPageModel();

@@ -34,7 +34,7 @@ namespace LawOA.Web.lawoa
                     if (Security.Login(uname, upwd, out errmsg))
                     {
                         var ulo = new LawyerFactory().GetByName(uname);
-                        Response.Redirect(ulo.userlevel == 3 ? "welcome.aspx" : "index.aspx");
+                        Response.Redirect(ulo.userlevel == UserLevelType.Lawyer ? "welcome.aspx" : "index.aspx");
                     }
                     else
                     {
