@@ -14,7 +14,7 @@ namespace LawOA.Web.lawoa
         private IncomeExpenseFactory fac = new IncomeExpenseFactory();
         protected void Page_Load(object sender, EventArgs e)
         {
-            Security.CheckRedirect(3, ref loginLawyer);
+            Security.CheckRedirect(UserLevelType.Lawyer, ref loginLawyer);
             if (!Page.IsPostBack)
             {
                 string t = RequestHelper.GetString("t");
@@ -62,7 +62,7 @@ namespace LawOA.Web.lawoa
                 {
                     int ieid = RequestHelper.GetInt("ieid", 0);
                     var info = fac.GetById(ieid);
-                    if (info == null || (loginLawyer.userlevel < 10 && (info.lawyerid != loginLawyer.lid || info.verify == 1)))
+                    if (info == null || (loginLawyer.userlevel < UserLevelType.Partner && (info.lawyerid != loginLawyer.lid || info.verify == 1)))
                     {
                         UtilHelper.OutputJsTip(Page, "没有权限修改此信息！", "incomeexpenselist.aspx?ietype=" + ietype);
                         return;

@@ -1,4 +1,5 @@
 <%@ Page Language="C#" Inherits="LawOA.Web.lawoa.incomeexpenselist" %>
+<%@ Import Namespace="LawOA.Core" %>
 <!DOCTYPE html>
 <html>
 <head><meta charset="utf-8" /><title><%= ietype == 1 ? "收入管理" : "支出管理" %></title></head>
@@ -15,7 +16,7 @@
 <td><%= HttpUtility.HtmlEncode(ie.remark) %></td><td><%= GetVerifyInfo(ie) %></td>
 <td><a href="incomeexpenseedit.aspx?t=edit&amp;ietype=<%= ietype %>&amp;ieid=<%= ie.ieid %>">编辑</a>
 <a href="incomeexpenselist.aspx?t=del&amp;ietype=<%= ietype %>&amp;ieid=<%= ie.ieid %>">删除</a>
-<% if (loginLawyer.userlevel >= 10) { %><a href="incomeexpenselist.aspx?t=qrok&amp;ietype=<%= ietype %>&amp;ieid=<%= ie.ieid %>"><%= ietype == 1 ? "确认已到账" : "确认已支出" %></a>
+<% if (loginLawyer.userlevel >= UserLevelType.Partner) { %><a href="incomeexpenselist.aspx?t=qrok&amp;ietype=<%= ietype %>&amp;ieid=<%= ie.ieid %>"><%= ietype == 1 ? "确认已到账" : "确认已支出" %></a>
 <a href="incomeexpenselist.aspx?t=qrno&amp;ietype=<%= ietype %>&amp;ieid=<%= ie.ieid %>"><%= ietype == 1 ? "确认未到账" : "确认未支出" %></a><% } %></td></tr>
 <% } %>
 </table>

@@ -13,7 +13,7 @@ namespace LawOA.Web.lawoa
         public int ietype = 1;
         protected void Page_Load(object sender, EventArgs e)
         {
-            Security.CheckRedirect(3, ref loginLawyer);
+            Security.CheckRedirect(UserLevelType.Lawyer, ref loginLawyer);
             if (!Page.IsPostBack)
             {
                 int pageindex = RequestHelper.GetInt("p", 1);
@@ -34,7 +34,7 @@ namespace LawOA.Web.lawoa
                     {
                         Response.Redirect("incomeexpenselist.aspx?ietype=" + ietype);
                     }
-                    if (loginLawyer.userlevel < 10 && info.lawyerid != loginLawyer.lid)
+                    if (loginLawyer.userlevel < UserLevelType.Partner && info.lawyerid != loginLawyer.lid)
                     {
                         UtilHelper.OutputJsTip(Page, "没有权限删除此信息！", "incomeexpenselist.aspx?ietype=" + ietype);
                     }
@@ -51,7 +51,7 @@ namespace LawOA.Web.lawoa
                 }
                 else if (t == "qrok" || t == "qrno")
                 {
-                    if (loginLawyer.userlevel >= 10)
+                    if (loginLawyer.userlevel >= UserLevelType.Partner)
                     {
                         int ieid = RequestHelper.GetInt("ieid", 0);
                         var info = fac.GetById(ieid);
@@ -64,7 +64,7 @@ namespace LawOA.Web.lawoa
                 }
                 else
                 {
-                    if (loginLawyer.userlevel >= 10)
+                    if (loginLawyer.userlevel >= UserLevelType.Partner)
                     {
                         wheresql = "ietype=" + ietype;
                     }
@@ -117,7 +117,7 @@ namespace LawOA.Web.lawoa
             {
                 sb.AppendLine("<a href=\"incomeexpenseedit.aspx?ietype=2&t=add\" class=\"btn btn-default\"><i class=\"fa fa-plus-circle\"></i> 新增支出</a>");
             }
-            if (loginLawyer.userlevel >= 10)
+            if (loginLawyer.userlevel >= UserLevelType.Partner)
             {
                 if (ietype == 1)
                 {

@@ -16,7 +16,7 @@ namespace LawOA.Web.lawoa
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            Security.CheckRedirect(3, ref loginLawyer);
+            Security.CheckRedirect(UserLevelType.Lawyer, ref loginLawyer);
 
             if (!Page.IsPostBack)
             {
@@ -34,7 +34,7 @@ namespace LawOA.Web.lawoa
                     int iid = RequestHelper.GetInt("iid", 0);
                     pageid = iid.ToString();
                     pageInfo = fac.GetById(iid);
-                    if (pageInfo == null || (loginLawyer.userlevel < 10 && pageInfo.lawyerid != loginLawyer.lid))
+                    if (pageInfo == null || (loginLawyer.userlevel < UserLevelType.Partner && pageInfo.lawyerid != loginLawyer.lid))
                     {
                         Response.Redirect("invoicelist.aspx");
                     }
@@ -78,7 +78,7 @@ namespace LawOA.Web.lawoa
                 {
                     int iid = RequestHelper.GetInt("iid", 0);
                     var dbmodel = fac.GetById(iid);
-                    if (loginLawyer.userlevel < 10 && dbmodel.opened == 1)
+                    if (loginLawyer.userlevel < UserLevelType.Partner && dbmodel.opened == 1)
                     {
                         UtilHelper.OutputJsTip(this.Page, "此申请已开发票，数据需留档保存，禁止修改！", "invoicelist.aspx");
                         return;

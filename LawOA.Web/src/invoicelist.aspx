@@ -1,4 +1,5 @@
 <%@ Page Language="C#" Inherits="LawOA.Web.lawoa.invoicelist" %>
+<%@ Import Namespace="LawOA.Core" %>
 <!DOCTYPE html>
 <html>
 <head><meta charset="utf-8" /><title>发票管理</title></head>
@@ -14,7 +15,7 @@
 <td><%= inv.pubdate.ToString("yyyy-MM-dd") %></td><td><%= GetOpenedInfo(inv) %></td>
 <td><a href="invoiceedit.aspx?t=edit&amp;iid=<%= inv.iid %>">编辑</a>
 <a href="invoicelist.aspx?t=del&amp;iid=<%= inv.iid %>">删除</a>
-<% if (loginLawyer.userlevel >= 10) { %><a href="invoicelist.aspx?t=kpok&amp;iid=<%= inv.iid %>">已开票</a>
+<% if (loginLawyer.userlevel >= UserLevelType.Partner) { %><a href="invoicelist.aspx?t=kpok&amp;iid=<%= inv.iid %>">已开票</a>
 <a href="invoicelist.aspx?t=kpno&amp;iid=<%= inv.iid %>">不开票</a><% } %></td></tr>
 <% } %>
 </table>

@@ -17,7 +17,7 @@ namespace LawOA.Web.lawoa
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            Security.CheckRedirect(3,ref loginLawyer);
+            Security.CheckRedirect(UserLevelType.Lawyer,ref loginLawyer);
 
             if (!Page.IsPostBack)
             {
@@ -37,7 +37,7 @@ namespace LawOA.Web.lawoa
                     {
                         Response.Redirect("invoicelist.aspx");
                     }
-                    if (loginLawyer.userlevel < 10 && dbmodel.lawyerid != loginLawyer.lid)
+                    if (loginLawyer.userlevel < UserLevelType.Partner && dbmodel.lawyerid != loginLawyer.lid)
                     {
                         UtilHelper.OutputJsTip(this.Page, "没有权限删除此发票申请！", "invoicelist.aspx");
                     }
@@ -53,7 +53,7 @@ namespace LawOA.Web.lawoa
                 }
                 else if(t=="kpok")//开票确认
                 {
-                    if (loginLawyer.userlevel >= 10)
+                    if (loginLawyer.userlevel >= UserLevelType.Partner)
                     {
                         int iid = RequestHelper.GetInt("iid", 0);
                         InvoiceModel invoinfo = fac.GetById(iid);
@@ -66,7 +66,7 @@ namespace LawOA.Web.lawoa
                 }
                 else if (t == "kpno")//不开票确认
                 {
-                    if (loginLawyer.userlevel >= 10)
+                    if (loginLawyer.userlevel >= UserLevelType.Partner)
                     {
                         int iid = RequestHelper.GetInt("iid", 0);
                         InvoiceModel invoinfo = fac.GetById(iid);
@@ -78,7 +78,7 @@ namespace LawOA.Web.lawoa
 
                     Response.Redirect("invoicelist.aspx");
                 }
-                else if (loginLawyer.userlevel >= 10)//编辑权限，无任何过滤
+                else if (loginLawyer.userlevel >= UserLevelType.Partner)//编辑权限，无任何过滤
                 {
                     swhere = "";                    
                 }

@@ -13,14 +13,14 @@ namespace LawOA.Web.lawoa
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            Security.CheckRedirect(3, ref loginLawyer);
+            Security.CheckRedirect(UserLevelType.Lawyer, ref loginLawyer);
 
             if (!Page.IsPostBack)
             {
                 int iid = RequestHelper.GetInt("iid", 0);
 
                 pageInfo = fac.GetById(iid);
-                if (pageInfo == null || (loginLawyer.userlevel < 10 && pageInfo.lawyerid != loginLawyer.lid))
+                if (pageInfo == null || (loginLawyer.userlevel < UserLevelType.Partner && pageInfo.lawyerid != loginLawyer.lid))
                 {
                     Response.Redirect("invoicelist.aspx");
                 }
