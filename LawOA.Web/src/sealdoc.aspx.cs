@@ -14,7 +14,7 @@ namespace LawOA.Web.lawoa
         
         protected void Page_Load(object sender, EventArgs e)
         {
-            Security.CheckRedirect(3, ref loginLawyer);
+            Security.CheckRedirect(UserLevelType.Lawyer, ref loginLawyer);
 
             if (!Page.IsPostBack)
             {

@@ -14,7 +14,7 @@ namespace LawOA.Web.lawoa
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            LawyerModel lm = Security.CheckRedirect(3, ref loginLawyer);
+            LawyerModel lm = Security.CheckRedirect(UserLevelType.Lawyer, ref loginLawyer);
             if (!Page.IsPostBack)
             {
                 string t = RequestHelper.GetString("t");
@@ -51,7 +51,7 @@ namespace LawOA.Web.lawoa
                 else if (t == "edit")
                 {
                     SealModel cm = fac.GetById(RequestHelper.GetInt("sid", 0));
-                    if (cm == null || cm.approved != 0 || (cm.applicantlawyerid != loginLawyer.lid && loginLawyer.userlevel < 10))
+                    if (cm == null || cm.approved != 0 || (cm.applicantlawyerid != loginLawyer.lid && loginLawyer.userlevel < UserLevelType.Partner))
                     {
                         UtilHelper.OutputJsTip(Page, "只能修改本人未审批的印章申请！", "seallist.aspx");
                         return;

@@ -27,7 +27,7 @@
 <td><%= HttpUtility.HtmlEncode(GetLawyerName(s.approverid)) %></td>
 <td><a href="sealview.aspx?sid=<%= s.sid %>">查看</a>
 <a href="sealdoc.aspx?sid=<%= s.sid %>">用印文件</a>
-<% if (loginLawyer.userlevel >= 10) { %>
+<% if (loginLawyer.userlevel >= UserLevelType.Partner) { %>
 <a href="seallist.aspx?t=tgsp&amp;sid=<%= s.sid %>">通过</a>
 <a href="sealyesno.aspx?t=yes&amp;sid=<%= s.sid %>">审批通过</a>
 <a href="sealyesno.aspx?t=no&amp;sid=<%= s.sid %>">否决</a>

@@ -13,7 +13,7 @@ namespace LawOA.Web.lawoa
         public string PagerHtml = "";
         protected void Page_Load(object sender, EventArgs e)
         {
-            LawyerModel lm = Security.CheckRedirect(3, ref loginLawyer);
+            LawyerModel lm = Security.CheckRedirect(UserLevelType.Lawyer, ref loginLawyer);
             if (!Page.IsPostBack)
             {
                 int pageindex = RequestHelper.GetInt("p", 1);
@@ -26,7 +26,7 @@ namespace LawOA.Web.lawoa
 
                 if (t == "del")
                 {
-                    if (loginLawyer.userlevel >= 10)
+                    if (loginLawyer.userlevel >= UserLevelType.Partner)
                     {
                         int sid = RequestHelper.GetInt("sid", 0);
                         SealModel tt = fac.GetById(sid);
@@ -58,7 +58,7 @@ namespace LawOA.Web.lawoa
                 }
                 else if(t== "tgsp")
                 {                    
-                    if (loginLawyer.userlevel >= 10)
+                    if (loginLawyer.userlevel >= UserLevelType.Partner)
                     {
                         int sid = RequestHelper.GetInt("sid", 0);
                         SealModel tt = fac.GetById(sid);
@@ -76,25 +76,25 @@ namespace LawOA.Web.lawoa
                     switch (c)
                     {
                         case "dsp":
-                            if (loginLawyer.userlevel <= 3)
+                            if (loginLawyer.userlevel <= UserLevelType.Lawyer)
                                 strWhere = "approved=0 and applicantlawyerid=" + loginLawyer.lid;
                             else
                                 strWhere = "approved=0";
                             break;
                         case "ysp":
-                            if (loginLawyer.userlevel <= 3)
+                            if (loginLawyer.userlevel <= UserLevelType.Lawyer)
                                 strWhere = "approved=1 and applicantlawyerid=" + loginLawyer.lid;
                             else
                                 strWhere = "approved=1";
                             break;
                         case "yfp":
-                            if (loginLawyer.userlevel <= 3)
+                            if (loginLawyer.userlevel <= UserLevelType.Lawyer)
                                 strWhere = "approved=2 and applicantlawyerid=" + loginLawyer.lid;
                             else
                                 strWhere = "approved=2";
                             break;
                         case "sygl":
-                            if (loginLawyer.userlevel < 10)
+                            if (loginLawyer.userlevel < UserLevelType.Partner)
                                 goto default;
                             strWhere = "";
                             //印章使用统计处理
@@ -165,7 +165,7 @@ namespace LawOA.Web.lawoa
             sb.AppendLine(string.Format("<a href=\"seallist.aspx?c=ysp\" class=\"btn {0}\">已审批印章</a>", c == "ysp" ? "btn-info" : "btn-default"));
             sb.AppendLine(string.Format("<a href=\"seallist.aspx?c=yfp\" class=\"btn {0}\">已否批印章</a>", c == "yfp" ? "btn-info" : "btn-default"));
 
-            if(loginLawyer.userlevel >=10)
+            if(loginLawyer.userlevel >=UserLevelType.Partner)
             {
                 sb.AppendLine(string.Format("<a href=\"seallist.aspx?c=wtg\" class=\"btn {0}\">我通过的印章</a>", c == "wtg" ? "btn-info" : "btn-default"));
                 sb.AppendLine(string.Format("<a href=\"seallist.aspx?c=wfj\" class=\"btn {0}\">我否决的印章</a>", c == "wfj" ? "btn-info" : "btn-default"));

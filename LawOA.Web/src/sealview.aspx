@@ -1,4 +1,5 @@
 <%@ Page Language="C#" Inherits="LawOA.Web.lawoa.sealview" %>
+<%@ Import Namespace="LawOA.Core" %>
 <!DOCTYPE html>
 <html>
 <head><meta charset="utf-8" /><title>用章申请</title></head>
@@ -22,7 +23,7 @@
 <li><a href="<%= f.filepath %>"><%= HttpUtility.HtmlEncode(f.filename) %></a> <%= f.filesize %> <%= f.uploaddate.ToString("yyyy-MM-dd HH:mm") %></li>
 <% } %>
 </ul>
-<% if (loginLawyer.userlevel >= 10) { %>
+<% if (loginLawyer.userlevel >= UserLevelType.Partner) { %>
 <p><a href="sealyesno.aspx?t=yes&amp;sid=<%= pageInfo.sid %>">审批通过</a> <a href="sealyesno.aspx?t=no&amp;sid=<%= pageInfo.sid %>">否决</a></p>
 <% } %>
 <p><a href="sealdoc.aspx?sid=<%= pageInfo.sid %>">用印文件</a> <a href="seallist.aspx">返回</a></p>

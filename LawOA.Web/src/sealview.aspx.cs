@@ -17,7 +17,7 @@ namespace LawOA.Web.lawoa
         public List<SealFileModel> sealfiles = new List<SealFileModel>();
         protected void Page_Load(object sender, EventArgs e)
         {
-            LawyerModel lawyer= Security.CheckRedirect(3, ref loginLawyer);
+            LawyerModel lawyer= Security.CheckRedirect(UserLevelType.Lawyer, ref loginLawyer);
             if (!Page.IsPostBack)
             {
                 int sid = RequestHelper.GetInt("sid", 0);

@@ -13,7 +13,7 @@ namespace LawOA.Web.lawoa
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            LawyerModel lm = Security.CheckRedirect(10, ref loginLawyer);
+            LawyerModel lm = Security.CheckRedirect(UserLevelType.Partner, ref loginLawyer);
             if (!Page.IsPostBack)
             {
                 string t = RequestHelper.GetString("t");
