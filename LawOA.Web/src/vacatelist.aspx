@@ -1,4 +1,5 @@
 <%@ Page Language="C#" Inherits="LawOA.Web.lawoa.vacatelist" %>
+<%@ Import Namespace="LawOA.Core" %>
 <!DOCTYPE html>
 <html>
 <head><meta charset="utf-8" /><title>请假管理</title></head>
@@ -21,7 +22,7 @@
 <td><a href="vacateview.aspx?vid=<%= v.vid %>">查看</a>
 <a href="vacateedit.aspx?t=edit&amp;vid=<%= v.vid %>">编辑</a>
 <a href="vacatelist.aspx?t=del&amp;vid=<%= v.vid %>" onclick="return confirm('确定删除？');">删除</a>
-<% if (loginLawyer.userlevel >= 10) { %>
+<% if (loginLawyer.userlevel >= UserLevelType.Partner) { %>
 <a href="vacatelist.aspx?t=tgsp&amp;vid=<%= v.vid %>">通过</a>
 <a href="vacateyesno.aspx?t=yes&amp;vid=<%= v.vid %>">审批通过</a>
 <a href="vacateyesno.aspx?t=no&amp;vid=<%= v.vid %>">否决</a>

@@ -1,4 +1,5 @@
 <%@ Page Language="C#" Inherits="LawOA.Web.lawoa.vacateview" %>
+<%@ Import Namespace="LawOA.Core" %>
 <!DOCTYPE html>
 <html>
 <head><meta charset="utf-8" /><title>请假申请</title></head>
@@ -18,7 +19,7 @@
 <p>审批时间：<%= EchoDateTime(pageInfo.approvedtime, "yyyy-MM-dd HH:mm") %></p>
 <p>审批意见：<%= HttpUtility.HtmlEncode(pageInfo.approvecomment) %></p>
 <% } %>
-<% if (loginLawyer.userlevel >= 10) { %>
+<% if (loginLawyer.userlevel >= UserLevelType.Partner) { %>
 <p><a href="vacateyesno.aspx?t=yes&amp;vid=<%= pageInfo.vid %>">审批通过</a> <a href="vacateyesno.aspx?t=no&amp;vid=<%= pageInfo.vid %>">否决</a></p>
 <% } %>
 <p><a href="vacatelist.aspx">返回</a></p>
