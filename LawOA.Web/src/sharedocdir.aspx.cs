@@ -15,7 +15,7 @@ namespace LawOA.Web.lawoa
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            LawyerModel lm = Security.CheckRedirect(3, ref loginLawyer);
+            LawyerModel lm = Security.CheckRedirect(UserLevelType.Lawyer, ref loginLawyer);
             if (!Page.IsPostBack)
             {
                 string t = RequestHelper.GetString("t");
@@ -38,7 +38,7 @@ namespace LawOA.Web.lawoa
         {
             if (action == "save")
             {
-                if (loginLawyer.userlevel < 10)
+                if (loginLawyer.userlevel < UserLevelType.Partner)
                 {
                     UtilHelper.OutputJsTip(Page, "您没有权限管理目录！", "sharedoclist.aspx");
                     return;

@@ -15,7 +15,7 @@ namespace LawOA.Web.lawoa
         public int psdid = -1;
         protected void Page_Load(object sender, EventArgs e)
         {
-            LawyerModel lawyer= Security.CheckRedirect(3, ref loginLawyer);
+            LawyerModel lawyer= Security.CheckRedirect(UserLevelType.Lawyer, ref loginLawyer);
             if (!Page.IsPostBack)
             {
                 string t = RequestHelper.GetString("t");
@@ -42,7 +42,7 @@ namespace LawOA.Web.lawoa
                             UtilHelper.OutputJsTip(Page, "该目录下有子目录或文件，不能删除！", "sharedoclist.aspx?sdid=" + sd.parentsdid);
                             return;
                         }                        
-                        if (loginLawyer.userlevel>=10)
+                        if (loginLawyer.userlevel>=UserLevelType.Partner)
                         {
                             fac.Delete(sdid);
                             Response.Redirect("sharedoclist.aspx?sdid=" + sd.parentsdid);
@@ -52,7 +52,7 @@ namespace LawOA.Web.lawoa
                         }
                     }else
                     {
-                        if (loginLawyer.userlevel >= 10 || sd.lawyerid== loginLawyer.lid)
+                        if (loginLawyer.userlevel >= UserLevelType.Partner || sd.lawyerid== loginLawyer.lid)
                         {
                             string path = Server.MapPath(sd.filepath);
                             if(File.Exists(path))
@@ -90,7 +90,7 @@ namespace LawOA.Web.lawoa
             StringBuilder sb = new StringBuilder();
             sb.AppendLine(string.Format("<a href=\"sharedocupload.aspx?sdid={0}\" class=\"btn btn-default\" data-toggle=\"modal\" data-target=\"#modal\"><i class=\"fa fa-upload\"></i> 上传文件</a>",this.sdid));
 
-            if(loginLawyer.userlevel>=10)
+            if(loginLawyer.userlevel>=UserLevelType.Partner)
                 sb.AppendLine(string.Format("<a href=\"sharedocdir.aspx?t=add&sdid={0}\" class=\"btn btn-default\" data-toggle=\"modal\" data-target=\"#modal\"><i class=\"fa fa-plus-circle\"></i> 新建目录</a>",this.sdid));
 
             return sb.ToString();

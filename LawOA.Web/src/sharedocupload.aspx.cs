@@ -12,7 +12,7 @@ namespace LawOA.Web.lawoa
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            LawyerModel lm = Security.CheckRedirect(3, ref loginLawyer);
+            LawyerModel lm = Security.CheckRedirect(UserLevelType.Lawyer, ref loginLawyer);
             if (!Page.IsPostBack)
             {
             }
