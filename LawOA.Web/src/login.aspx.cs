@@ -7,7 +7,7 @@ using LawOA.Core;
 
 namespace LawOA.Web.lawoa
 {
-    public class login : System.Web.UI.Page
+    public class login : Page
     {
         public ConfigModel OAConfig = ConfigHelper.Instance();
        

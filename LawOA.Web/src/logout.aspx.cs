@@ -6,7 +6,7 @@ using LawOA.Core;
 
 namespace LawOA.Web.lawoa
 {
-    public class logout : System.Web.UI.Page
+    public class logout : Page
     {
         protected HtmlForm form1;
 
