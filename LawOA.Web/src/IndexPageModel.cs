@@ -295,7 +295,7 @@ namespace LawOA.Web.lawoa
         /// <returns></returns>
         public string GetFlgwEnddate(LawCaseModel info)
         {
-            var dbmodel = SerializeHelper.LoadFromXml(new LawCaseFlgwModel().GetType(), info.extmodelxml) as LawCaseFlgwModel;
+            var dbmodel = SerializeHelper.LoadFromXml(typeof(LawCaseFlgwModel), info.extmodelxml) as LawCaseFlgwModel;
             if (dbmodel != null)
             {
                 return dbmodel.endtime.ToString("yyyy-MM-dd");
