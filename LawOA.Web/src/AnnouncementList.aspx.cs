@@ -62,12 +62,12 @@ public class AnnouncementList : BasePage
     }
     public string GetTopNavHtml()
     {
-        StringBuilder str = new StringBuilder();
+        StringBuilder sb = new StringBuilder();
         if (loginLawyer.userlevel >= UserLevelType.Partner)
         {
-            str.AppendLine("<a href=\"announcementedit.aspx?t=add\" class=\"btn btn-default\"><i class=\"fa fa-plus-circle\"></i> 发布通知公告</a>");
+            sb.AppendLine("<a href=\"announcementedit.aspx?t=add\" class=\"btn btn-default\"><i class=\"fa fa-plus-circle\"></i> 发布通知公告</a>");
         }
-        return str.ToString();
+        return sb.ToString();
     }
 }
 }

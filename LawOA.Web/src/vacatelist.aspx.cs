@@ -122,15 +122,15 @@ namespace LawOA.Web.lawoa
         public string GetTopNavHtml()
         {
             string c = RequestHelper.GetString("c");
-            StringBuilder str = new StringBuilder();
-            str.AppendLine("<a href=\"vacateedit.aspx?t=add\" class=\"btn btn-default\"><i class=\"fa fa-plus-circle\"></i> 请假申请</a>");
+            StringBuilder sb = new StringBuilder();
+            sb.AppendLine("<a href=\"vacateedit.aspx?t=add\" class=\"btn btn-default\"><i class=\"fa fa-plus-circle\"></i> 请假申请</a>");
             if (loginLawyer.userlevel >= (int)Employees_Power.DeputyDirector)
             {
-                str.AppendLine(string.Format("<a href=\"vacatelist.aspx?c=wtg\" class=\"btn {0}\">我通过的请假申请</a>", (c == "wtg" ? "btn-info" : "btn-default")));
-                str.AppendLine(string.Format("<a href=\"vacatelist.aspx?c=wfj\" class=\"btn {0}\">我否决的请假申请</a>", (c == "wfj" ? "btn-info" : "btn-default")));
-                str.AppendLine(string.Format("<a href=\"vacatelist.aspx\" class=\"btn {0}\">全部请假申请</a>", (c == "" ? "btn-info" : "btn-default")));
+                sb.AppendLine(string.Format("<a href=\"vacatelist.aspx?c=wtg\" class=\"btn {0}\">我通过的请假申请</a>", (c == "wtg" ? "btn-info" : "btn-default")));
+                sb.AppendLine(string.Format("<a href=\"vacatelist.aspx?c=wfj\" class=\"btn {0}\">我否决的请假申请</a>", (c == "wfj" ? "btn-info" : "btn-default")));
+                sb.AppendLine(string.Format("<a href=\"vacatelist.aspx\" class=\"btn {0}\">全部请假申请</a>", (c == "" ? "btn-info" : "btn-default")));
             }
-            return str.ToString();
+            return sb.ToString();
         }
     }
 }
