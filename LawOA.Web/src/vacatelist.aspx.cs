@@ -22,7 +22,7 @@ namespace LawOA.Web.lawoa
                 int pagesize = 20;
                 int totalcount = 0;
                 string orderby = "";
-                string whereppc = "";
+                string wheresql = "";
                 string url = "?p={0}";
                 string t = RequestHelper.GetString("t");
                 if (t == "del")
@@ -68,25 +68,25 @@ namespace LawOA.Web.lawoa
                     switch (c)
                     {
                         case "wtg":
-                            whereppc = "approved=1 and approverid=" + loginLawyer.lid;
+                            wheresql = "approved=1 and approverid=" + loginLawyer.lid;
                             break;
                         case "wfj":
-                            whereppc = "approved=2 and approverid=" + loginLawyer.lid;
+                            wheresql = "approved=2 and approverid=" + loginLawyer.lid;
                             break;
                         default:
                             if (loginLawyer.userlevel >= (int)Employees_Power.DeputyDirector)
                             {
-                                whereppc = "";
+                                wheresql = "";
                             }
                             else
                             {
-                                whereppc = "lawyerid=" + loginLawyer.lid;
+                                wheresql = "lawyerid=" + loginLawyer.lid;
                             }
                             break;
                     }
                 }
 
-                vacateList = fac.GetList(whereppc, orderby, pagenumber, pagesize, ref totalcount);
+                vacateList = fac.GetList(wheresql, orderby, pagenumber, pagesize, ref totalcount);
                 PagerHtml = UtilHelper.BuildAdminPager("共有 {0} 条请假申请", totalcount, pagesize, pagenumber, url);
                 LoadLawyers();
             }
