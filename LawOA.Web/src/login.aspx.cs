@@ -7,7 +7,7 @@ using LawOA.Core;
 
 namespace LawOA.Web.lawoa
 {
-    public class login : System.Web.UI.Page
+    public class login : Page
     {
         public ConfigModel OAConfig = ConfigHelper.Instance();
        
@@ -34,7 +34,7 @@ namespace LawOA.Web.lawoa
                     if (Security.Login(uname, upwd, out errmsg))
                     {
                         var ulo = new LawyerFactory().GetByName(uname);
-                        Response.Redirect(ulo.userlevel == 3 ? "welcome.aspx" : "index.aspx");
+                        Response.Redirect(ulo.userlevel == UserLevelType.Lawyer ? "welcome.aspx" : "index.aspx");
                     }
                     else
                     {

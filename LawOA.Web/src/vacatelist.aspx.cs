@@ -22,7 +22,7 @@ namespace LawOA.Web.lawoa
                 int pagesize = 20;
                 int totalcount = 0;
                 string orderby = "";
-                string whereppc = "";
+                string wheresql = "";
                 string url = "?p={0}";
                 string t = RequestHelper.GetString("t");
                 if (t == "del")
@@ -68,25 +68,25 @@ namespace LawOA.Web.lawoa
                     switch (c)
                     {
                         case "wtg":
-                            whereppc = "approved=1 and approverid=" + loginLawyer.lid;
+                            wheresql = "approved=1 and approverid=" + loginLawyer.lid;
                             break;
                         case "wfj":
-                            whereppc = "approved=2 and approverid=" + loginLawyer.lid;
+                            wheresql = "approved=2 and approverid=" + loginLawyer.lid;
                             break;
                         default:
                             if (loginLawyer.userlevel >= (int)Employees_Power.DeputyDirector)
                             {
-                                whereppc = "";
+                                wheresql = "";
                             }
                             else
                             {
-                                whereppc = "lawyerid=" + loginLawyer.lid;
+                                wheresql = "lawyerid=" + loginLawyer.lid;
                             }
                             break;
                     }
                 }
 
-                vacateList = fac.GetList(whereppc, orderby, pagenumber, pagesize, ref totalcount);
+                vacateList = fac.GetList(wheresql, orderby, pagenumber, pagesize, ref totalcount);
                 PagerHtml = UtilHelper.BuildAdminPager("共有 {0} 条请假申请", totalcount, pagesize, pagenumber, url);
                 LoadLawyers();
             }
@@ -122,15 +122,15 @@ namespace LawOA.Web.lawoa
         public string GetTopNavHtml()
         {
             string c = RequestHelper.GetString("c");
-            StringBuilder str = new StringBuilder();
-            str.AppendLine("<a href=\"vacateedit.aspx?t=add\" class=\"btn btn-default\"><i class=\"fa fa-plus-circle\"></i> 请假申请</a>");
+            StringBuilder sb = new StringBuilder();
+            sb.AppendLine("<a href=\"vacateedit.aspx?t=add\" class=\"btn btn-default\"><i class=\"fa fa-plus-circle\"></i> 请假申请</a>");
             if (loginLawyer.userlevel >= (int)Employees_Power.DeputyDirector)
             {
-                str.AppendLine(string.Format("<a href=\"vacatelist.aspx?c=wtg\" class=\"btn {0}\">我通过的请假申请</a>", (c == "wtg" ? "btn-info" : "btn-default")));
-                str.AppendLine(string.Format("<a href=\"vacatelist.aspx?c=wfj\" class=\"btn {0}\">我否决的请假申请</a>", (c == "wfj" ? "btn-info" : "btn-default")));
-                str.AppendLine(string.Format("<a href=\"vacatelist.aspx\" class=\"btn {0}\">全部请假申请</a>", (c == "" ? "btn-info" : "btn-default")));
+                sb.AppendLine(string.Format("<a href=\"vacatelist.aspx?c=wtg\" class=\"btn {0}\">我通过的请假申请</a>", (c == "wtg" ? "btn-info" : "btn-default")));
+                sb.AppendLine(string.Format("<a href=\"vacatelist.aspx?c=wfj\" class=\"btn {0}\">我否决的请假申请</a>", (c == "wfj" ? "btn-info" : "btn-default")));
+                sb.AppendLine(string.Format("<a href=\"vacatelist.aspx\" class=\"btn {0}\">全部请假申请</a>", (c == "" ? "btn-info" : "btn-default")));
             }
-            return str.ToString();
+            return sb.ToString();
         }
     }
 }
